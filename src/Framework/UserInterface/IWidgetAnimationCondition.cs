@@ -1,0 +1,13 @@
+using UnityEngine;
+using Pelsara.Framework.UserInterface.Animation;
+
+namespace Pelsara.Framework.UserInterface
+{
+    /// <summary>
+    /// CanShow decides whether the widget's animation may play.
+    /// </summary>
+    public interface IWidgetAnimationCondition
+    {
+        bool CanShow {get;}
+    }
+}

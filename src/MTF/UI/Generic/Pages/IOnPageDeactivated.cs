@@ -1,0 +1,10 @@
+namespace Pelsara.MTF.UI.Generic.Pages
+{
+    /// <summary>
+    /// Called when the page is deactivated.
+    /// </summary>
+    public interface IOnPageDeactivated
+    {
+        void Deactivate();
+    }
+}

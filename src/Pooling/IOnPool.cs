@@ -1,0 +1,10 @@
+namespace Pelsara.Pooling
+{
+    /// <summary>
+    /// Called on an object when it is pooled.
+    /// </summary>
+    public interface IOnPool
+    {
+        void OnPool();
+    }
+}
