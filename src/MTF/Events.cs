@@ -122,7 +122,7 @@ namespace Pelsara.MTF
 
 			private List<Action> ActiveOnceListeners => activeOnceListenersB ? onceListenersB : onceListenersA;
 
-			public void Subscribe(Action callback)
+			public virtual void Subscribe(Action callback)
 			{
 				listeners.AddLast(callback);
 			}
@@ -153,7 +153,7 @@ namespace Pelsara.MTF
 				return false;
 			}
 
-			public void Dispatch()
+			public virtual void Dispatch()
 			{
 				LinkedListNode<Action> node = listeners.First, next;
 				while (node != null)
@@ -207,7 +207,7 @@ namespace Pelsara.MTF
 			public SingleDispatchEvent() : base(null)
 			{ }
 
-			public new void Dispatch()
+			public override void Dispatch()
 			{
 				if (hasBeenDispatched) throw new InvalidOperationException("Dispatch has already been called");
 				hasBeenDispatched = true;
@@ -215,7 +215,7 @@ namespace Pelsara.MTF
 				base.Dispatch();
 			}
 
-			public new void Subscribe(Action callback)
+			public override void Subscribe(Action callback)
 			{
 				if (hasBeenDispatched) callback();
 				else

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Pelsara.MTF.Gameplay.Evolution;
 using Pelsara.MTF.General;
-using Events.Core;
+using static Pelsara.MTF.Events.Core;
 
 namespace Pelsara.MTF.Gameplay
 {

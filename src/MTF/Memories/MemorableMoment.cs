@@ -9,7 +9,7 @@ using Pelsara.MTF.Frameworks.UI;
 using Pelsara.MTF.Camera;
 using Pelsara.MTF.Environments;
 using Pelsara.MTF.Entities;
-using Pelsara.Events;
+using static Pelsara.MTF.Events;
 using Pelsara.Localizations;
 using Pelsara.Framework.Enums;
 using Pelsara.Sharing;

@@ -18,6 +18,7 @@ using UnityEngine.UI;
 using System.Linq;
 using Pelsara.MTF.Gameplay.Tamatown;
 using Pelsara.Framework.Core;
+using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.System;
 using Pelsara.Framework.Tutorial;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
@@ -49,12 +50,12 @@ namespace Pelsara.MTF.Memories
             // service.
             allTamaTownMomentsCached = new ReadOnlyCollection<TamaTownMemorableMoment>(MemorableMoments.GetMomentsOfType<TamaTownMemorableMoment>());
 
-            ServiceLocator.ServiceReference<Environments.EnvironmentService> environmentServiceReference = Services.References.EnvironmentService;
+            ServiceReference<Environments.EnvironmentService> environmentServiceReference = Services.References.EnvironmentService;
             if (!environmentServiceReference.IsReady)
             {
                 // Subscribing must wait until the environment service is ready, so that scene
                 // switches can hide moments.
-                Services.References.EnvironmentService.WaitForInstance(OnEnvironmentServiceReady, ServiceLocator.ServiceInstanceState.Ready);
+                Services.References.EnvironmentService.WaitForInstance(OnEnvironmentServiceReady, ServiceInstanceState.Ready);
             }
             else
             {

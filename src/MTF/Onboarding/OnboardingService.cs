@@ -3,7 +3,7 @@ using Pelsara.Framework.Services;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.General;
-using Pelsara.MTF.GameStateMachines.GameState;
+using static Pelsara.MTF.GameStateMachines.GameState;
 using Pelsara.MTF.UI.Onboarding;
 using Pelsara.MTF.UI.WindowManager;
 using UnityEngine;

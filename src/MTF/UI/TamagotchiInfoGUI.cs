@@ -1,5 +1,5 @@
-using Events;
-using Events.Game;
+using static Pelsara.MTF.Events;
+using static Pelsara.MTF.Events.Game;
 using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.General;
 using Pelsara.MTF.UI.Generic;

@@ -15,7 +15,7 @@ using Pelsara.MTF.Gameplay.Food;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.General;
 
-using Events;
+using static Pelsara.MTF.Events;
 
 namespace Pelsara.MTF.Activities.Eating
 {

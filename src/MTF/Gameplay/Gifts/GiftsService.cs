@@ -1,5 +1,5 @@
 using System;
-using Events;
+using static Pelsara.MTF.Events;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.TweakPanel;

@@ -3,7 +3,7 @@ using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Framework.Environments;
 using Pelsara.MTF.Data;
-using Pelsara.MTF.GameStateMachines.GameState.InSequence;
+using static Pelsara.MTF.GameStateMachines.GameState;
 using Pelsara.MTF.UI.Generic;
 using UnityEngine;
 using Pelsara.MTF.UI.DailyChallenges;

@@ -1,4 +1,4 @@
-using Events.Game;
+using static Pelsara.MTF.Events.Game;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;

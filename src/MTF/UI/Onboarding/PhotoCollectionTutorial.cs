@@ -1,5 +1,5 @@
 using System.Collections;
-using Events.Game;
+using static Pelsara.MTF.Events.Game;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using Events.Game.Activities.Pooping;
+using static Pelsara.MTF.Events.Game.Activities.Pooping;
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;

@@ -1,0 +1,41 @@
+// The boot scene, as the engine would load it: one object for each of the game's boot components, in this order
+// (their Awake runs as each is added; Start and the rest run from the first frame on). Scenes are not written,
+// so the objects are built here from the game's own classes.
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Boot
+    {
+        /// <summary>The boot scene's components, by their full names in the game's assembly.</summary>
+        public static readonly string[] Components =
+        {
+            "Pelsara.MTF.Initialization.Initializer",
+            "Pelsara.MTF.Initialization.Scenes.SceneLoader",
+            "Pelsara.MTF.UI.WindowManager.TamagotchiWindowManager",
+            "Pelsara.MTF.Environments.EnvironmentService",
+            "Pelsara.MTF.Onboarding.OnboardingService",
+            "Pelsara.MTF.Gameplay.DayNightSwitching.DayNightSwitcher",
+            "Pelsara.MTF.Gameplay.Evolution.InterruptingWindowScheduler",
+            "Pelsara.MTF.UI.Generic.FullScreenFade",
+            "Pelsara.MTF.Gameplay.OpenStartUpWindow",
+            "Pelsara.MTF.Initialization.SplashScreen",
+        };
+
+        /// <summary>Builds the boot scene. Returns the components that are not in the build.</summary>
+        public static string[] Load()
+        {
+            var game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "MTF")
+                ?? System.Reflection.Assembly.Load("MTF");
+            var missing = Components.Where(name => game.GetType(name) == null).ToArray();
+            foreach (string name in missing)
+                Debug.LogWarning("host: boot component " + name + " is not in the build");
+            new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+            foreach (Type type in Components.Select(name => game.GetType(name)).Where(t => t != null))
+                new GameObject(type.Name).AddComponent(type);
+            return missing;
+        }
+    }
+}

@@ -1,0 +1,129 @@
+// The start: plays Unity's part. It builds the boot scene's objects from the game's own components, runs the
+// player loop and reads commands from standard input (see Help below). Rendering is not done: `screen` prints
+// the active windows and objects with their texts and buttons.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Host
+{
+    public static class Program
+    {
+        const float FrameTime = 1f / 30f;
+
+        const string Help = @"commands:
+  frames N          advance N frames (1/30 s each)
+  seconds S         advance S seconds
+  tap PATH          tap the object at hierarchy path PATH (root/child/child)
+  drag PATH DX DY   drag the object at PATH by DX, DY screen pixels
+  screen            print the active windows and objects with their texts and buttons
+  quit";
+
+        public static int Main(string[] args)
+        {
+            Boot.Load();
+            Console.WriteLine("host: boot scene loaded; type 'help' for commands");
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                    continue;
+                try
+                {
+                    if (!Run(words))
+                        break;
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("host: " + e.Message);
+                }
+            }
+            return 0;
+        }
+
+        static bool Run(string[] words)
+        {
+            switch (words[0])
+            {
+                case "frames":
+                    for (int i = int.Parse(words[1]); i > 0; i--)
+                        EngineLoop.Step(FrameTime);
+                    break;
+                case "seconds":
+                    EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture), FrameTime);
+                    break;
+                case "tap":
+                    PointerInput.Tap(Find(words[1]));
+                    EngineLoop.Step(FrameTime);
+                    break;
+                case "drag":
+                    GameObject target = Find(words[1]);
+                    Vector2 from = Camera.main != null ? (Vector2)Camera.main.WorldToScreenPoint(target.transform.position) : Vector2.zero;
+                    Vector2 delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
+                    PointerInput.Drag(target, from, from + delta);
+                    EngineLoop.Step(FrameTime);
+                    break;
+                case "screen":
+                    Console.Write(Screen());
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    Console.WriteLine(Help);
+                    break;
+            }
+            return true;
+        }
+
+        /// <summary>Finds an active object by its hierarchy path from a root object.</summary>
+        public static GameObject Find(string path)
+        {
+            string[] names = path.Split('/');
+            foreach (GameObject root in EngineLoop.AllRootObjects().Where(o => o.name == names[0]))
+            {
+                Transform found = names.Length == 1 ? root.transform : root.transform.Find(string.Join("/", names.Skip(1)));
+                if (found != null)
+                    return found.gameObject;
+            }
+            throw new ArgumentException("no object at " + path);
+        }
+
+        /// <summary>The active windows and objects, indented by depth, with their texts and buttons.</summary>
+        public static string Screen()
+        {
+            StringBuilder text = new StringBuilder();
+            foreach (GameObject root in EngineLoop.AllRootObjects().Where(o => o.activeSelf))
+                Print(root.transform, root.name, 0, text);
+            return text.ToString();
+        }
+
+        static void Print(Transform item, string path, int depth, StringBuilder text)
+        {
+            GameObject go = item.gameObject;
+            string window = go.GetComponents<MonoBehaviour>().Any(c => c != null && IsWindow(c.GetType())) ? " [window]" : "";
+            string button = go.GetComponent<UnityEngine.UI.Button>() != null ? " [button]" : "";
+            string label = go.GetComponent<UnityEngine.UI.Text>() is UnityEngine.UI.Text t && !string.IsNullOrEmpty(t.text) ? " \"" + t.text + "\""
+                : go.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text tmp && !string.IsNullOrEmpty(tmp.text) ? " \"" + tmp.text + "\"" : "";
+            if (window.Length > 0 || button.Length > 0 || label.Length > 0)
+                text.Append(new string(' ', depth * 2)).Append(path).Append(window).Append(button).Append(label).Append('\n');
+            for (int i = 0; i < item.childCount; i++)
+            {
+                Transform child = item.GetChild(i);
+                if (child.gameObject.activeSelf)
+                    Print(child, path + "/" + child.name, depth + 1, text);
+            }
+        }
+
+        static bool IsWindow(Type type)
+        {
+            for (; type != null; type = type.BaseType)
+                if (type.FullName == "Pelsara.Framework.UserInterface.Window")
+                    return true;
+            return false;
+        }
+    }
+}

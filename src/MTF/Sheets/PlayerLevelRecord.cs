@@ -1,0 +1,26 @@
+using System;
+using Pelsara.Framework.Sheets;
+using UnityEngine;
+
+namespace Pelsara.MTF.Sheets
+{
+    /// <summary>
+    /// The rewards of one player level; the row index is the level index.
+    /// </summary>
+    [Serializable]
+    public class PlayerLevelRecord
+    {
+        [SerializeField, Column(Name = "Coin Reward")]
+        private int coinReward;
+
+        [SerializeField, Column(Name = "Send To Tamatown Coin Reward")]
+        private int sendToTamatownCoinReward;
+
+        [SerializeField, Column(Name = "Send To Tamatown Diamond Reward")]
+        private int sendToTamatownDiamondReward;
+
+        public int CoinReward => coinReward;
+        public int SendToTamatownCoinReward => sendToTamatownCoinReward;
+        public int SendToTamatownDiamondReward => sendToTamatownDiamondReward;
+    }
+}

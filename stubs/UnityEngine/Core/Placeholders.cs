@@ -1,0 +1,104 @@
+// Stand-in for missing scene and prefab content: blank placeholders in serialized fields left null.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    // When a component is added (before its Awake), each serialized field that is still null gets a blank
+    // placeholder: a Component type (not abstract) -> a new child object named after the field holding that
+    // component (a RectTransform child under a RectTransform); GameObject -> a new child object; List<T> -> empty
+    // list; T[] -> empty array; string -> ""; a [Serializable] class (UnityEvents too) -> a new instance, filled
+    // the same way. Interfaces, abstract types and other assets (ScriptableObject, Sprite, ...) stay null.
+    // Nesting stops at MaxDepth and at a type that is already being filled further up.
+    internal static class Placeholders
+    {
+        private const int MaxDepth = 3;
+        private static readonly List<Type> chain = new List<Type>();
+
+        internal static void Fill(Component c) => FillFields(c, c.gameObject);
+
+        private static void FillFields(object target, GameObject owner)
+        {
+            Type type = target.GetType();
+            if (chain.Count >= MaxDepth || chain.Contains(type))
+            {
+                return;
+            }
+            chain.Add(type);
+            try
+            {
+                foreach (FieldInfo f in SerializedFields.Of(type))
+                {
+                    if (f.FieldType.IsValueType || f.GetValue(target) != null)
+                    {
+                        continue;
+                    }
+                    object value = Make(f.FieldType, f.Name, owner);
+                    if (value != null)
+                    {
+                        f.SetValue(target, value);
+                    }
+                }
+            }
+            finally
+            {
+                chain.RemoveAt(chain.Count - 1);
+            }
+        }
+
+        private static object Make(Type t, string name, GameObject owner)
+        {
+            if (t == typeof(string))
+            {
+                return "";
+            }
+            if (t.IsArray)
+            {
+                return Array.CreateInstance(t.GetElementType(), 0);
+            }
+            if (SerializedFields.IsListType(t))
+            {
+                return Activator.CreateInstance(t);
+            }
+            if (t.IsAbstract || t.IsInterface || chain.Contains(t))
+            {
+                return null;
+            }
+            if (t == typeof(GameObject))
+            {
+                return NewChild(name, owner);
+            }
+            if (typeof(Component).IsAssignableFrom(t))
+            {
+                GameObject child = NewChild(name, owner);
+                if (t == typeof(RectTransform))
+                {
+                    return child.UpgradeToRect();
+                }
+                return t == typeof(Transform) ? child.transform : child.AddComponent(t);
+            }
+            if (typeof(Object).IsAssignableFrom(t) || !SerializedFields.IsPlainSerializable(t))
+            {
+                return null;
+            }
+            object o = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true)
+                : RuntimeHelpers.GetUninitializedObject(t);
+            FillFields(o, owner);
+            return o;
+        }
+
+        private static GameObject NewChild(string name, GameObject owner)
+        {
+            var child = new GameObject(name);
+            if (owner.transform is RectTransform)
+            {
+                child.UpgradeToRect();
+            }
+            child.transform.SetParent(owner.transform, false);
+            return child;
+        }
+    }
+}
