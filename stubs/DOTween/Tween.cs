@@ -179,3 +179,9 @@ namespace DG.Tweening
         internal override void ResetLoop() => Evaluate(0);
     }
 }
+
+namespace DG.Tweening
+{
+    // Formats the number a counting tween shows (the game's currency labels pass one).
+    public delegate string IntToString(int value);
+}

@@ -6,6 +6,8 @@ using FullSerializer;
 using Pelsara.Framework.Helpers.CommaSeperatedValues;
 using UnityEngine;
 
+[assembly: InternalsVisibleTo("MTF.Tests")]
+
 namespace Pelsara.Framework.Enums
 {
     /// <summary>
@@ -24,7 +26,9 @@ namespace Pelsara.Framework.Enums
         /// Saved data refers to an enum item by its key, so items round-trip through the
         /// serializer as the same assets.
         /// </summary>
+#pragma warning disable CA2255 // runs when the game's assembly loads, before any saved data is read
         [ModuleInitializer]
+#pragma warning restore CA2255
         internal static void RegisterItemConverter()
         {
             Func<object, string> write = fsSerializer.UnityObjectConverter.Write;
@@ -61,6 +65,14 @@ namespace Pelsara.Framework.Enums
             return FindEnumItem(itemType, item => item.Name == name);
         }
 
+        /// <summary>
+        /// Adds a set to the registry; the registry table's rows are added through here.
+        /// </summary>
+        internal static void Register(string guid, string resource)
+        {
+            ResourcePaths[guid] = resource;
+        }
+
         internal static IList<T> GetItems<T>() where T : EnumItem
         {
             return AllEnums.OfType<Enum<T>>().SelectMany(set => set).ToList().AsReadOnly();
@@ -87,7 +99,7 @@ namespace Pelsara.Framework.Enums
                     List<string[]> rows = CommaSeperatedValuesReader.Read(table.text);
                     for (int i = 1; i < rows.Count; i++)
                     {
-                        resources[rows[i][0]] = rows[i][1];
+                        Register(rows[i][0], rows[i][1]);
                     }
                 }
                 return resources;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pelsara.Framework.UserInterface.Animation;
 
 namespace Pelsara.Framework.UserInterface
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pelsara.Framework.UserInterface.Animation;
 using UnityWindow = Pelsara.Framework.UserInterface.Window;
 
 namespace Pelsara.Framework.UserInterface

@@ -1,5 +1,4 @@
 using Pelsara.Framework.Enums;
-using Pelsara.MTF.SaveData;
 using UnityEngine;
 
 namespace Pelsara.Framework.UserInterface

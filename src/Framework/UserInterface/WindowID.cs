@@ -1,8 +1,6 @@
 using System;
-using Pelsara.Framework.Core.Properties;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Enums;
-using Pelsara.Framework.UserInterface.Layers;
 using UnityEngine;
 
 namespace Pelsara.Framework.UserInterface

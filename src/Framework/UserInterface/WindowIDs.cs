@@ -1,8 +1,6 @@
 using UnityEngine;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Framework.Core.Properties;
-using Pelsara.Framework.UserInterface.Layers;
 
 namespace Pelsara.Framework.UserInterface
 {

@@ -249,6 +249,7 @@ namespace Pelsara.Framework.UserInterface
             {
                 Open(history[history.Count - 1], true);
             }
+            UpdateFocus();
             return window;
         }
 
@@ -376,11 +377,14 @@ namespace Pelsara.Framework.UserInterface
             UpdateFocus();
         }
 
+        /// <summary>
+        /// Unfocusses and hides; the caller then updates the focus.
+        /// </summary>
         private void HideWindow(Window window)
         {
             openWindows.Remove(window);
+            window.SetFocus(false);
             window.Hide();
-            UpdateFocus();
         }
 
         private void UpdateFocus()

@@ -17,6 +17,7 @@ using Pelsara.MTF.Sheets;
 using Pelsara.MTF.Tools;
 using Pelsara.MTF.UI.Generic;
 using UnityEngine;
+using Statistics = Pelsara.MTF.Gameplay.Statistics;
 
 namespace Pelsara.MTF.Analytics
 {

@@ -10,6 +10,7 @@ using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using Pelsara.Framework.Core.ServiceLocator;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 namespace Pelsara.MTF.Raygun
 {

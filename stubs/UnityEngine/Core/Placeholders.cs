@@ -7,11 +7,11 @@ using System.Runtime.CompilerServices;
 namespace UnityEngine
 {
     // When a component is added (before its Awake), each serialized field that is still null gets a blank
-    // placeholder: a Component type (not abstract) -> a new child object named after the field holding that
-    // component (a RectTransform child under a RectTransform); GameObject -> a new child object; List<T> -> empty
-    // list; T[] -> empty array; string -> ""; a [Serializable] class (UnityEvents too) -> a new instance, filled
-    // the same way. Interfaces, abstract types and other assets (ScriptableObject, Sprite, ...) stay null.
-    // Nesting stops at MaxDepth and at a type that is already being filled further up.
+    // placeholder: a Component type -> a new child object named after the field holding that component (a
+    // RectTransform child under a RectTransform); GameObject -> a new child object; List<T> -> empty list;
+    // T[] -> empty array; string -> ""; a [Serializable] class (UnityEvents too) -> a new instance, filled the same
+    // way. Interfaces, abstract types, the bare Component/Behaviour/MonoBehaviour and other assets
+    // (ScriptableObject, Sprite, ...) stay null. Nesting stops at MaxDepth and at a type already being filled above.
     internal static class Placeholders
     {
         private const int MaxDepth = 3;
@@ -62,7 +62,7 @@ namespace UnityEngine
             {
                 return Activator.CreateInstance(t);
             }
-            if (t.IsAbstract || t.IsInterface || chain.Contains(t))
+            if (t.IsAbstract || t.IsInterface || chain.Contains(t) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))
             {
                 return null;
             }

@@ -1,4 +1,3 @@
-using Pelsara.Framework.ResourceAssets.Loadables.CommonLoadables;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;
 using Pelsara.MTF.UI.Generic;

@@ -142,7 +142,7 @@ namespace Pelsara.MTF.UI.Settings
         {
             SingletonBehaviour<AlertWindow>.Instance.ShowMessage(
                 LocalizationKeys.SettingsRestorePurchases.Localized,
-                LocalizationKeys.SettingsRestoredXPurchases.FormatLocalized(restoreCount));
+                LocalizationKeys.SettingsRestoredXPurchases.FormatLocalized(restoreCount), null);
         }
 
         private void OnDisableAdsToggleChanged(bool isOn)

@@ -3,7 +3,7 @@ using DG.Tweening;
 
 namespace Pelsara.MTF
 {
-    public static class TweenExtensions
+    public static class TweenEnumeratorExtensions
     {
         /// <summary>
         /// Enumerator for coroutines and routines that ends once the tween has completed (or was
