@@ -14,6 +14,7 @@ namespace Host
         {
             "Pelsara.MTF.Initialization.Initializer",
             "Pelsara.MTF.Initialization.Scenes.SceneLoader",
+            "Pelsara.MTF.Camera.CameraController",
             "Pelsara.MTF.UI.WindowManager.TamagotchiWindowManager",
             "Pelsara.MTF.Environments.EnvironmentService",
             "Pelsara.MTF.Onboarding.OnboardingService",

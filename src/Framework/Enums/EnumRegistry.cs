@@ -50,7 +50,7 @@ namespace Pelsara.Framework.Enums
                 set = Resources.Load<Enum>(resource);
                 if (set == null)
                 {
-                    Debug.LogError("Enum set " + guid + " is not at " + resource + " in resources");
+                    Debug.LogError("Enum set " + guid + " could not be loaded from " + resource + " in resources");
                 }
                 enums[guid] = set;
             }

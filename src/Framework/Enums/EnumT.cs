@@ -29,25 +29,30 @@ namespace Pelsara.Framework.Enums
         public T this[int index]
         {
             get { return (T)items[index]; }
+        }
+
+        T IList<T>.this[int index]
+        {
+            get { return this[index]; }
             set { throw new NotSupportedException(); }
         }
 
-        public bool IsReadOnly
+        bool ICollection<T>.IsReadOnly
         {
             get { return true; }
         }
 
-        public int IndexOf(T item)
+        int IList<T>.IndexOf(T item)
         {
             return items.IndexOf(item);
         }
 
-        public bool Contains(T item)
+        bool ICollection<T>.Contains(T item)
         {
             return items.Contains(item);
         }
 
-        public void CopyTo(T[] array, int arrayIndex)
+        void ICollection<T>.CopyTo(T[] array, int arrayIndex)
         {
             for (int i = 0; i < items.Count; i++)
             {

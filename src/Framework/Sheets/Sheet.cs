@@ -39,12 +39,6 @@ namespace Pelsara.Framework.Sheets
         public TRecord this[int index]
         {
             get { return records[index]; }
-            set { throw new NotSupportedException(); }
-        }
-
-        public bool IsReadOnly
-        {
-            get { return true; }
         }
 
         /// <summary>
@@ -61,17 +55,28 @@ namespace Pelsara.Framework.Sheets
             records = new CSVTable<TRecord>(table.text, IsTransposed).GetAllRows().Select(row => row.Element).ToList();
         }
 
-        public int IndexOf(TRecord item)
+        TRecord IList<TRecord>.this[int index]
+        {
+            get { return records[index]; }
+            set { throw new NotSupportedException(); }
+        }
+
+        bool ICollection<TRecord>.IsReadOnly
+        {
+            get { return true; }
+        }
+
+        int IList<TRecord>.IndexOf(TRecord item)
         {
             return records.IndexOf(item);
         }
 
-        public bool Contains(TRecord item)
+        bool ICollection<TRecord>.Contains(TRecord item)
         {
             return records.Contains(item);
         }
 
-        public void CopyTo(TRecord[] array, int arrayIndex)
+        void ICollection<TRecord>.CopyTo(TRecord[] array, int arrayIndex)
         {
             records.CopyTo(array, arrayIndex);
         }

@@ -255,14 +255,22 @@ namespace Pelsara.Framework.UserInterface
         }
 
         /// <summary>
-        /// Calls every component of type T in the hierarchy, inactive ones included.
+        /// Calls every component of type T in the hierarchy, inactive ones included. A component
+        /// that throws is logged, as the engine does for its messages, and the others still run.
         /// </summary>
         internal void Broadcast<T>(Action<T> call)
         {
             T[] components = GetComponentsInChildren<T>(true);
             for (int i = 0; i < components.Length; i++)
             {
-                call(components[i]);
+                try
+                {
+                    call(components[i]);
+                }
+                catch (Exception exception)
+                {
+                    Debug.LogException(exception, this);
+                }
             }
         }
 

@@ -303,12 +303,19 @@ namespace Pelsara.Framework.UserInterface
         /// </summary>
         public void BackButtonPressed()
         {
-            if (!allowBackButton || focussedWindow == null)
+            if (allowBackButton)
             {
-                return;
+                Back();
             }
+        }
 
-            if (!focussedWindow.BackPressed())
+        /// <summary>
+        /// A back press whether or not the back button is allowed, as the on-screen back button
+        /// gives.
+        /// </summary>
+        protected void Back()
+        {
+            if (focussedWindow != null && !focussedWindow.BackPressed())
             {
                 NavigateBack();
             }

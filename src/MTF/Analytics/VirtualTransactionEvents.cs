@@ -1,5 +1,4 @@
 using Pelsara.Framework.Services;
-using Pelsara.Framework.Tools;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay.Food;
 using Pelsara.MTF.Items;

@@ -13,7 +13,6 @@ using Pelsara.MTF.General;
 using Pelsara.MTF.Audio;
 using Pelsara.MTF.Initialization;
 using Pelsara.MTF.Initialization.Scenes;
-using Pelsara.MTF.Debugging;
 using UnityEngine.UI;
 using TMPro;
 

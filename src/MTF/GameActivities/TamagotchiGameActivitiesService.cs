@@ -1,12 +1,8 @@
-using Pelsara.Framework.Analytics;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.GameActivities;
-using Pelsara.Framework.GameActivities.Awards;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.MTF.Analytics;
-using Pelsara.MTF.GameActivities.Mini;
-using Pelsara.Utility;
 
 namespace Pelsara.MTF.GameActivities
 {

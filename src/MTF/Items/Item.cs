@@ -128,6 +128,6 @@ namespace Pelsara.MTF.Items
 
         #endregion
 
-        public LockedState State => IsLocked ? LockedState.Locked : LockedState.Open;
+        public LockedState State => IsLocked ? LockedState.Locked : LockedState.Unlocked;
     }
 }

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using Pelsara.Framework.Routines;
 using Pelsara.Localizations;
 using Pelsara.MTF.Analytics;
-using Pelsara.MTF.Gameplay.Items;
 using Pelsara.MTF.General;
 using Pelsara.MTF.Minigames;
 using Pelsara.MTF.Minigames.MatchThree;
-using Pelsara.MTF.Minigames.MatchThree.Gems;
 using Pelsara.MTF.Minigames.MatchThree.UI;
-using Pelsara.MTF.Minigames.TapMatch.Data;
 using Pelsara.MTF.UI.Onboarding;
-using Pelsara.MTF.UI.Rooms.Allegro.Items;
 using Pelsara.MTF.UI.WaitForTap;
 using UnityEngine;
 

@@ -97,6 +97,16 @@ namespace Pelsara.MTF.Onboarding
 			}
 		}
 
+		/// <summary>
+		/// Starts a tutorial outside the window check (TutorialID.StartManually).
+		/// </summary>
+		public void StartTutorial(TutorialID tutorial)
+		{
+			Tutorial.Activate(this);
+			currentlyActiveTutorial = tutorial;
+			tutorial.OnStart();
+		}
+
 		public bool IsOnboarding
 		{
 			get

@@ -288,7 +288,7 @@ namespace Pelsara.MTF.Player
 				}
 					
 				Events.Game.Careers.OnCompleted.Dispatch(currentCareerPath);
-				AchievementEvent.Send(AchievementEvent.AchievmentType.career_completed, requirement.AnalyticsName);
+				AchievementEvent.Send(AchievementEvent.AchievmentType.career_completed, currentCareerPath.Name);
 			}
 		}
 	}

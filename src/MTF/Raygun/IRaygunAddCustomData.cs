@@ -1,4 +1,3 @@
-using Pelsara.Framework.Raygun;
 using System.Collections.Generic;
 
 namespace Pelsara.MTF.Raygun

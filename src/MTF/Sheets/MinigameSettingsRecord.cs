@@ -13,6 +13,21 @@ namespace Pelsara.MTF.Sheets
         [SerializeField, Column(Name = "MatchThree.ScorePerMoveLeft")]
         private int matchThreeScorePerMoveLeft;
 
+        [SerializeField, Column(Name = "MatchThree.CoinPerScore")]
+        private int matchThreeCoinPerScore;
+
+        [SerializeField, Column(Name = "MatchThree.MovesPerRound")]
+        private int matchThreeMovesPerRound;
+
+        [SerializeField, Column(Name = "MatchThree.FirstTargetScore")]
+        private int matchThreeFirstTargetScore;
+
+        [SerializeField, Column(Name = "MatchThree.TargetScoreIncreasePerLevel")]
+        private int matchThreeTargetScoreIncreasePerLevel;
+
+        [SerializeField, Column(Name = "MatchThree.ScorePerGem")]
+        private int matchThreeScorePerGem;
+
         [SerializeField, Column(Name = "PianoTiles.MinimumSpeed")]
         private float pianoTilesMinimumSpeed;
 
@@ -59,6 +74,11 @@ namespace Pelsara.MTF.Sheets
         private int planetHopDifficultPartPerParts;
 
         public int MatchThreeScorePerMoveLeft => matchThreeScorePerMoveLeft;
+        public int MatchThreeCoinPerScore => matchThreeCoinPerScore;
+        public int MatchThreeMovesPerRound => matchThreeMovesPerRound;
+        public int MatchThreeFirstTargetScore => matchThreeFirstTargetScore;
+        public int MatchThreeTargetScoreIncreasePerLevel => matchThreeTargetScoreIncreasePerLevel;
+        public int MatchThreeScorePerGem => matchThreeScorePerGem;
         public float PianoTilesMinimumSpeed => pianoTilesMinimumSpeed;
         public float PianoTilesMaximumSpeed => pianoTilesMaximumSpeed;
         public float PianoTilesTimeTillMaximumSpeed => pianoTilesTimeTillMaximumSpeed;

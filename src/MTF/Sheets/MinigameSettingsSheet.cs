@@ -53,6 +53,11 @@ namespace Pelsara.MTF.Sheets
         public static class MatchThree
         {
             public static int ScorePerMoveLeft => Record.MatchThreeScorePerMoveLeft;
+            public static int CoinPerScore => Record.MatchThreeCoinPerScore;
+            public static int MovesPerRound => Record.MatchThreeMovesPerRound;
+            public static int FirstTargetScore => Record.MatchThreeFirstTargetScore;
+            public static int TargetScoreIncreasePerLevel => Record.MatchThreeTargetScoreIncreasePerLevel;
+            public static int ScorePerGem => Record.MatchThreeScorePerGem;
         }
 
         public static class PianoTiles

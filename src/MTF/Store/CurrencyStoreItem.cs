@@ -3,7 +3,6 @@ using Pelsara.Framework.Enums;
 using Pelsara.Framework.ResourceAssets.Loading;
 using Pelsara.Localizations;
 using Pelsara.MTF.Currencies;
-using Pelsara.MTF.Enums;
 using Pelsara.MTF.Player;
 using UnityEngine;
 using UnityEngine.Purchasing;

@@ -4,7 +4,6 @@ using UnityEngine.Purchasing;
 using Pelsara.Framework.Routines;
 using Pelsara.MTF.General;
 using System;
-using Pelsara.MTF.Enums;
 using Pelsara.MTF.Player;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.Enums;

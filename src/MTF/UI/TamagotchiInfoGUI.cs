@@ -18,7 +18,7 @@ namespace Pelsara.MTF.UI
 
         private void Awake()
         {
-            Evolution.OnEvolved += OnEvolved;
+            Events.Game.Evolution.OnEvolved += OnEvolved;
 
             // Texts are first set only once ActiveTamagotchi is ready, because UpdateTexts reads
             // its instance.
@@ -27,7 +27,7 @@ namespace Pelsara.MTF.UI
 
         private void OnDestroy()
         {
-            Evolution.OnEvolved -= OnEvolved;
+            Events.Game.Evolution.OnEvolved -= OnEvolved;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace UnityEngine
             return roots.ToArray();
         }
 
-        // Destroys every object and clears scenes, time, the PlayerPrefs cache and registered prefabs.
+        // Destroys every object and clears scenes, time, the PlayerPrefs cache and registered prefabs (data assets stay).
         public static void Reset()
         {
             foreach (GameObject go in GameObject.All.ToArray())

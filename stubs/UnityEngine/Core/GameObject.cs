@@ -190,6 +190,13 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 
+        // Fills the list with the found components, replacing what it held.
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        {
+            result.Clear();
+            result.AddRange(GetComponentsInChildren<T>(includeInactive));
+        }
+
         public Component GetComponentInParent(Type type, bool includeInactive = false) =>
             GetComponentsInParent(type, includeInactive).FirstOrDefault();
 

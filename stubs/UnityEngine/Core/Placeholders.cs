@@ -10,8 +10,10 @@ namespace UnityEngine
     // placeholder: a Component type -> a new child object named after the field holding that component (a
     // RectTransform child under a RectTransform); GameObject -> a new child object; List<T> -> empty list;
     // T[] -> empty array; string -> ""; a [Serializable] class (UnityEvents too) -> a new instance, filled the same
-    // way. Interfaces, abstract types, the bare Component/Behaviour/MonoBehaviour and other assets
-    // (ScriptableObject, Sprite, ...) stay null. Nesting stops at MaxDepth and at a type already being filled above.
+    // way. An abstract UI Graphic gets a blank Image, an AnimationClip a blank clip, and an array sized by an
+    // enum ([EnumAsIndex]) one placeholder a value. Other interfaces, abstract types, the bare
+    // Component/Behaviour/MonoBehaviour and other assets (ScriptableObject, Sprite, ...) stay null. Nesting stops
+    // at MaxDepth and at a type already being filled above.
     internal static class Placeholders
     {
         private const int MaxDepth = 3;
@@ -35,7 +37,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    object value = Make(f.FieldType, f.Name, owner);
+                    object value = EnumIndexedArray(f, owner) ?? Make(f.FieldType, f.Name, owner);
                     if (value != null)
                     {
                         f.SetValue(target, value);
@@ -61,6 +63,14 @@ namespace UnityEngine
             if (SerializedFields.IsListType(t))
             {
                 return Activator.CreateInstance(t);
+            }
+            if (t.IsAbstract && typeof(UI.Graphic).IsAssignableFrom(t))
+            {
+                t = typeof(UI.Image);
+            }
+            if (t == typeof(AnimationClip))
+            {
+                return new AnimationClip();
             }
             if (t.IsAbstract || t.IsInterface || chain.Contains(t) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))
             {
@@ -88,6 +98,24 @@ namespace UnityEngine
                 : RuntimeHelpers.GetUninitializedObject(t);
             FillFields(o, owner);
             return o;
+        }
+
+        // An array indexed by an enum ([EnumAsIndex(typeof(E))], whose drawer sizes it to E) gets one placeholder a value.
+        private static Array EnumIndexedArray(FieldInfo f, GameObject owner)
+        {
+            foreach (CustomAttributeData a in f.GetCustomAttributesData())
+            {
+                if (f.FieldType.IsArray && a.AttributeType.Name == "EnumAsIndexAttribute" && a.ConstructorArguments.Count > 0 && a.ConstructorArguments[0].Value is Type e)
+                {
+                    Array array = Array.CreateInstance(f.FieldType.GetElementType(), Enum.GetValues(e).Length);
+                    for (int i = 0; i < array.Length; i++)
+                    {
+                        array.SetValue(Make(array.GetType().GetElementType(), f.Name + i, owner), i);
+                    }
+                    return array;
+                }
+            }
+            return null;
         }
 
         private static GameObject NewChild(string name, GameObject owner)

@@ -40,7 +40,9 @@ namespace UnityEngine
         {
             factories.Clear();
             templates.Clear();
-            loaded.Clear();
+            // Data assets live as long as the process, as in the engine: the game keeps them in statics.
+            foreach (var key in loaded.Where(pair => !(pair.Value is ScriptableObject)).Select(pair => pair.Key).ToList())
+                loaded.Remove(key);
         }
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
@@ -118,7 +120,8 @@ namespace UnityEngine
                 return null;
             }
             JObject json = JObject.Parse(File.ReadAllText(file));
-            Type type = json["$type"] != null ? Type.GetType((string)json["$type"], true) : asked;
+            Type type = json["$type"] != null ? Type.GetType((string)json["$type"]) : asked;
+            if (type == null) { Debug.LogError("Asset " + path + " has a class not in the build: " + json["$type"]); return null; }
             json.Remove("$type");
             if (type.IsAbstract)
             {
@@ -155,6 +158,9 @@ namespace UnityEngine
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType) =>
                 SerializedFields.Of(objectType).Cast<MemberInfo>().ToList();
+
+            protected override JsonContract CreateContract(Type objectType) =>
+                typeof(Object).IsAssignableFrom(objectType) ? CreateObjectContract(objectType) : base.CreateContract(objectType);
 
             protected override JsonObjectContract CreateObjectContract(Type objectType)
             {

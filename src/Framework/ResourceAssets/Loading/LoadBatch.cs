@@ -10,9 +10,12 @@ namespace Pelsara.Framework.ResourceAssets.Loading
     {
         private readonly List<ILoadable> loadables = new List<ILoadable>();
 
+        /// <summary>
+        /// Items whose art is missing give null; there is nothing to load for them.
+        /// </summary>
         public void Add(ILoadable loadable)
         {
-            if (!loadables.Contains(loadable))
+            if (loadable != null && !loadables.Contains(loadable))
             {
                 loadables.Add(loadable);
             }

@@ -7,19 +7,19 @@ namespace Pelsara.MTF.Gameplay.DayNightSwitching
 	/// <summary>
 	/// Tints the camera background for day or night, fading with the switcher's transition time.
 	/// </summary>
-	[RequireComponent(typeof(Camera))]
+	[RequireComponent(typeof(UnityEngine.Camera))]
 	[DependsOn(typeof(DayNightSwitcher))]
 	public class CameraBackgroundColorDayNight : MonoBehaviour, ISwitchToDayOrNight
 	{
 		[SerializeField] private Color dayColor;
 		[SerializeField] private Color nightColor;
 		
-		private new Camera camera;
+		private new UnityEngine.Camera camera;
 		private Tweener colorTweener;
 
 		private void Awake()
 		{
-			camera = GetComponent<Camera>();
+			camera = GetComponent<UnityEngine.Camera>();
 			// The callback can run after this object was destroyed, which the null check in
 			// Initialize guards.
 			this.WaitForDependencies(Initialize);

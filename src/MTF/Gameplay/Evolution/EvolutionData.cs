@@ -123,7 +123,7 @@ namespace Pelsara.MTF.Gameplay.Evolution
 			// Points are cleared because they were earned toward the phase just reached.
 			tamagotchiEvolutionPoints.Clear();
 			
-			EvolutionEvent.Send(newTamagotchiID.Name, oldID.Name);
+			EvolutionEvent.Send(newTamagotchiID.Name, newTamagotchiID.EvolutionPhaseID.Name);
 
 			StatType.Dirty.SetValue(1.0f);
 			

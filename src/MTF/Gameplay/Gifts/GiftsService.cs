@@ -218,6 +218,7 @@ namespace Pelsara.MTF.Gameplay.Gifts
                     {
                         // Coins are granted only when the reward window closes, not when the box
                         // is opened.
+                        CurrencyID.Coins.Add(coinAmount);
                         VirtualTransactionEvents.SendAddCurrency(
                             VirtualTransactionEvent.VirtualTransactionType.free_gift,
                             CurrencyID.Coins,

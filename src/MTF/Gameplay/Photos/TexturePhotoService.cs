@@ -15,7 +15,7 @@ namespace Pelsara.MTF.Gameplay.Photos
         /// Renders a copy of the main camera view off screen so a region of it can be cut out as a
         /// photo.
         /// </summary>
-        [SerializeField] Camera photoCamera;
+        [SerializeField] UnityEngine.Camera photoCamera;
 
         RenderTexture renderTexture;
 

@@ -1,19 +1,15 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using Pelsara.Framework.System;
-using Pelsara.Framework.System.Extensions;
 using Pelsara.MTF.General;
 using Pelsara.MTF.Sheets;
 using UnityEngine;
 using TMPro;
-using Pelsara.MTF.Photos;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Pelsara.Framework.Audio;
 using Pelsara.Framework.Audio.Library;
 using Pelsara.MTF.Audio;
-using Pelsara.MTF.Configuration;
 using Pelsara.Pooling;
 using Random = UnityEngine.Random;
 

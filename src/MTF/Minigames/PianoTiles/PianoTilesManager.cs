@@ -22,7 +22,7 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 		private const int EMPTY_ROWS_POST_BONUS = 2;
 		private const float TILE_SIZE_X = 0.2812995f;
 
-		[SerializeField] private Camera gameCamera;
+		[SerializeField] private UnityEngine.Camera gameCamera;
 		[SerializeField] private PianoTilesTile tilePrefab;
 		[SerializeField] private Point gridSize;
 		[SerializeField] private float heightSpace;
@@ -61,7 +61,7 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 		protected override int CurrentLevel => rowsCleared;
 		protected override int CoinPerScore => MinigameSettingsSheet.PlanetHop.CoinPerScore;
 
-		public Camera GameCamera => gameCamera;
+		public UnityEngine.Camera GameCamera => gameCamera;
 		public PianoTilesTile TilePrefab => tilePrefab;
 
 		public float ScaleFactor => scaleFactor;

@@ -20,7 +20,7 @@ namespace Pelsara.MTF.Minigames.PlanetHop
         [SerializeField] private bool debugMode;
 
         [SerializeField] private Transform cameraPivot;
-        [SerializeField] private Camera gameCamera;
+        [SerializeField] private UnityEngine.Camera gameCamera;
 
         [SerializeField] private float offScreenOverflow;
 
@@ -83,7 +83,7 @@ namespace Pelsara.MTF.Minigames.PlanetHop
             get { return cameraPivot; }
         }
 
-        public Camera GameCamera
+        public UnityEngine.Camera GameCamera
         {
             get { return gameCamera; }
         }

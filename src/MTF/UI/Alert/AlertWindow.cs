@@ -1,3 +1,4 @@
+using System;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;
 using Pelsara.MTF.UI.Generic;

@@ -1,13 +1,10 @@
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
-using Pelsara.Framework.Environments;
-using Pelsara.MTF.Data;
 using static Pelsara.MTF.GameStateMachines.GameState;
 using Pelsara.MTF.UI.Generic;
 using UnityEngine;
 using Pelsara.MTF.UI.DailyChallenges;
-using Pelsara.MTF.UI.Inventory;
 using Pelsara.Framework.Enums;
 using Pelsara.MTF.Environments;
 using Pelsara.MTF.Activities;

@@ -1,8 +1,6 @@
 using Pelsara.Framework.Attributes;
 using Pelsara.Framework.ResourceAssets.Loading;
 using Pelsara.Framework.Services;
-using Pelsara.MTF.Rewards;
-using Pelsara.MTF.RewardSystem;
 using Pelsara.MTF.UI.Generic;
 using Pelsara.MTF.UI.WindowManager;
 using UnityEngine;

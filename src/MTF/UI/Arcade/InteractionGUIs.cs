@@ -1,5 +1,4 @@
 using Pelsara.Framework.UserInterface;
-using Pelsara.MTF.Data;
 using Pelsara.MTF.Minigames;
 using Pelsara.MTF.UI.Generic.Pages;
 using UnityEngine;

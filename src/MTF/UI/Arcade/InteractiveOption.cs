@@ -1,5 +1,4 @@
 using Pelsara.Framework.ResourceAssets.Loading;
-using Pelsara.MTF.RewardSystem;
 using UnityEngine;
 
 namespace Pelsara.MTF.UI.Arcade

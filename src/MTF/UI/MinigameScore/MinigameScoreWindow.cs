@@ -114,7 +114,7 @@ namespace Pelsara.MTF.UI.MinigameScore
         {
             this.Window.Close(true);
             // Close ends the playing activity. Restart does not, so the next run keeps it.
-            GameState.InSequence.Deactivate(Activities.ActivityID.Playing);
+            GameState.InSequence.Deactivate(MTF.Activities.ActivityID.Playing);
         }
 
         public void RestartMinigame()

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
-using Pelsara.Framework.Utilities;
 using Pelsara.Localizations;
 using Pelsara.MTF.General;
 using Pelsara.MTF.UI.Alert;

@@ -32,7 +32,7 @@ namespace Pelsara.MTF.UI.Minigames
             this.startScale = this.transform.localScale;
         }
 
-        public void Initialize(Vector3 worldSpacePosition, Camera gameCamera, RectTransform canvasRectTransform, int score)
+        public void Initialize(Vector3 worldSpacePosition, UnityEngine.Camera gameCamera, RectTransform canvasRectTransform, int score)
         {
             this.scoreText.Text = score.ToString();
             this.SetPosition(worldSpacePosition, gameCamera, canvasRectTransform);
@@ -57,7 +57,7 @@ namespace Pelsara.MTF.UI.Minigames
             sequence.Play();
         }
 
-        private void SetPosition(Vector3 position, Camera gameCamera, RectTransform canvasRectTransform)
+        private void SetPosition(Vector3 position, UnityEngine.Camera gameCamera, RectTransform canvasRectTransform)
         {
             Vector2 vector;
             // The world point goes through the game camera to screen space, then into canvas space

@@ -33,13 +33,13 @@ namespace Pelsara.MTF.UI.Onboarding
 		}
 
 		public void PointAt(Component component, HandAnimation handAnimation = HandAnimation.None, float angle = 0,
-			float distance = 0, string text = null)
+			float distance = 0, string text = null, float targetOffsetX = 0, float targetOffsetY = 0)
 		{
-			PointAt(component.transform, handAnimation, angle, distance, text);
+			PointAt(component.transform, handAnimation, angle, distance, text, targetOffsetX, targetOffsetY);
 		}
 
 		public void PointAt(Transform targetTransform, HandAnimation handAnimation = HandAnimation.None,
-			float angle = 0, float distance = 0, string text = null)
+			float angle = 0, float distance = 0, string text = null, float targetOffsetX = 0, float targetOffsetY = 0)
 		{
 			if (string.IsNullOrEmpty(text))
 			{
@@ -67,7 +67,7 @@ namespace Pelsara.MTF.UI.Onboarding
 			// isPointing is read before being set, so a hand that is already showing blends from
 			// its last pose to the new target.
 			handPointingData = new HandPointingData(targetTransform, angle, distance, isPointing,
-				handPivot.localPosition, handPivot.localRotation, animationClip);
+				handPivot.localPosition, handPivot.localRotation, animationClip, new Vector2(targetOffsetX, targetOffsetY));
 			isPointing = true;
 			handPointingData.Update(handPivot);
 			Window.Open();
@@ -111,10 +111,11 @@ namespace Pelsara.MTF.UI.Onboarding
 		private readonly Vector2 fromPosition;
 		private readonly Quaternion fromRotation;
 		private readonly AnimationClip animationClip;
+		private readonly Vector2 targetOffset;
 
 
 		public HandPointingData(Transform targetTransform, float angle, float distance, bool useFrom,
-			Vector2 fromPosition, Quaternion fromRotation, AnimationClip animationClip)
+			Vector2 fromPosition, Quaternion fromRotation, AnimationClip animationClip, Vector2 targetOffset)
 		{
 			this.targetTransform = targetTransform;
 			this.angle = angle;
@@ -123,6 +124,7 @@ namespace Pelsara.MTF.UI.Onboarding
 			this.fromPosition = fromPosition;
 			this.fromRotation = fromRotation;
 			this.animationClip = animationClip;
+			this.targetOffset = targetOffset;
 			this.blendTimer = 0;
 			this.animationTimer = 0;
 		}
@@ -137,7 +139,7 @@ namespace Pelsara.MTF.UI.Onboarding
 
 			blendTimer += Time.deltaTime;
 
-			Vector2 target = ((RectTransform) uiTransform.parent).ToLocalPosition(targetTransform);
+			Vector2 target = ((RectTransform) uiTransform.parent).ToLocalPosition(targetTransform) + targetOffset;
 			float radianAngle = angle * Mathf.Deg2Rad;
 			// Angle 0 offsets the hand straight below the target; positive angles swing that
 			// offset around the target.

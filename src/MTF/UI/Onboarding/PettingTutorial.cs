@@ -8,13 +8,10 @@ using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.Gameplay.Statistics;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.General;
-using Pelsara.MTF.Minigames.MainGame;
-using Pelsara.MTF.Minigames.Petting.UI.Gestures;
 using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.UI.MainButtons;
 using UnityEngine;
-using UnityEngine.AssetBundles.Compat;
 
 namespace Pelsara.MTF.UI.Onboarding
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using Pelsara.Localizations;
 using Pelsara.MTF.Analytics;
 using Pelsara.MTF.General;
-using Pelsara.MTF.Gameplay.Timers;
 using Pelsara.MTF.Minigames.PlanetHop.UI;
 using Pelsara.MTF.Onboarding;
 using UnityEngine;

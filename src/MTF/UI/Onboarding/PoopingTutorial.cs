@@ -5,7 +5,6 @@ using Pelsara.MTF.Analytics;
 using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.Gameplay.Statistics;
 using Pelsara.MTF.General;
-using Pelsara.MTF.Minigames.Pooping.UI.Screen.Game;
 using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using UnityEngine;

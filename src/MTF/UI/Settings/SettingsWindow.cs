@@ -6,7 +6,6 @@ using Pelsara.MTF.General;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.Social.Facebook;
 using Pelsara.MTF.UI.Alert;
-using Pelsara.MTF.UI.Credits;
 using Pelsara.MTF.UI.Generic;
 using UnityEngine;
 

@@ -5,6 +5,8 @@ using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Environments;
 using Pelsara.MTF.GameStateMachines;
+using Pelsara.MTF.UI.DefaultWindows;
+using Pelsara.MTF.UI.Generic;
 using UnityEngine;
 
 namespace Pelsara.MTF.UI.WindowManager
@@ -37,6 +39,20 @@ namespace Pelsara.MTF.UI.WindowManager
         private LoadingOverlay loadingOverlay;
 
         private INavigationFilter navigationFilter;
+
+        /// <summary>
+        /// A tap on the default back button is a back press, also while the device's back button
+        /// is not allowed (tutorials point at it then).
+        /// </summary>
+        protected override void Awake()
+        {
+            base.Awake();
+
+            if (DefaultBackButton.Instance != null)
+            {
+                DefaultBackButton.Instance.GetButtonTransform().GetComponent<GenericButtonSubprefab>().OnClickEvent += Back;
+            }
+        }
 
         /// <summary>
         /// Null removes the filter.

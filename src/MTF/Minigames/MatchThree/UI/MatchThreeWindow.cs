@@ -6,6 +6,7 @@ using Pelsara.Localizations;
 using Pelsara.MTF.General;
 using Pelsara.MTF.Sheets;
 using Pelsara.MTF.UI;
+using Pelsara.MTF.UI.DailyChallenges;
 using Pelsara.MTF.UI.Generic;
 using Pelsara.MTF.UI.Minigames;
 using Pelsara.Pooling;

@@ -3,7 +3,7 @@ using Pelsara.Framework.Services;
 using Pelsara.Framework.Social.Facebook;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Camera.Interaction;
-using Pelsara.MTF.Gameplay.Locations.LocationID;
+using static Pelsara.MTF.Gameplay.Locations.LocationID;
 using Pelsara.MTF.Social.Facebook;
 using Pelsara.MTF.UI.Generic;
 using Pelsara.MTF.UI.Leveling.PlayerIcons;

@@ -1,0 +1,15 @@
+namespace UnityEngine
+{
+	public static class TransformExtensions
+	{
+		/// <summary>
+		/// Puts the transform at its parent's origin, unrotated, at scale one.
+		/// </summary>
+		public static void ResetLocal(this Transform transform)
+		{
+			transform.localPosition = Vector3.zero;
+			transform.localRotation = Quaternion.identity;
+			transform.localScale = Vector3.one;
+		}
+	}
+}
