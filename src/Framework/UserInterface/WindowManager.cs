@@ -90,21 +90,20 @@ namespace Pelsara.Framework.UserInterface
         /// </summary>
         protected virtual IEnumerable<WindowID> GetWindowIDs()
         {
-            for (int i = 0; WindowID.Values != null && i < WindowID.Values.Count; i++)
+            IEnumerable<WindowID>[] sets =
             {
-                yield return WindowID.Values[i];
-            }
-            for (int i = 0; WindowID.RoomWindowIDs.Values != null && i < WindowID.RoomWindowIDs.Values.Count; i++)
+                WindowID.Values, WindowID.RoomWindowIDs.Values, WindowID.MinigameWindowIDs.Values, WindowID.NavigationWindowIDs.Values
+            };
+            foreach (IEnumerable<WindowID> set in sets)
             {
-                yield return WindowID.RoomWindowIDs.Values[i];
-            }
-            for (int i = 0; WindowID.MinigameWindowIDs.Values != null && i < WindowID.MinigameWindowIDs.Values.Count; i++)
-            {
-                yield return WindowID.MinigameWindowIDs.Values[i];
-            }
-            for (int i = 0; WindowID.NavigationWindowIDs.Values != null && i < WindowID.NavigationWindowIDs.Values.Count; i++)
-            {
-                yield return WindowID.NavigationWindowIDs.Values[i];
+                if (set == null)
+                {
+                    continue;
+                }
+                foreach (WindowID windowId in set)
+                {
+                    yield return windowId;
+                }
             }
         }
 

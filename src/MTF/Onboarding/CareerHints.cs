@@ -17,7 +17,7 @@ namespace Pelsara.MTF.Onboarding
     {
         protected override ILoadableTexture GetHintTexture()
         {
-            var isDinnerRoomFocussed = Services.WindowService.FocussedWindow == WindowID.RoomWindowIDs.DinnerRoom;
+            var isDinnerRoomFocussed = Services.WindowService.FocussedWindow != null && Services.WindowService.FocussedWindow.ID == WindowID.RoomWindowIDs.DinnerRoom;
             var requirements = Services.CareerPathService.Requirements;
             // A fresh random pick each pass; the base class only accepts it if it matches the last
             // shown hint within the consistency window, so the bubble does not flip between goals.

@@ -18,8 +18,10 @@ namespace UnityEngine
     //   A field holding an engine object takes a string, the Resources path of another asset loaded as the field's
     //   type (e.g. "Enums/FoodItems/Apple"), or, for a ScriptableObject type, an inline JSON object.
     //   Then OnAfterDeserialize (ISerializationCallbackReceiver), Awake, OnEnable.
-    // - GameObject prefabs are not files: RegisterPrefab(path, factory) supplies them. The factory runs once, on
-    //   the first Load; what it builds is an inactive template (no Awake) that Instantiate copies.
+    // - GameObject prefabs: a .prefab file, JSON {"name", "components": [{"$type": "Namespace.Type, Assembly",
+    //   field: value...}], "children": [prefab...]} (component fields take the values asset fields take), or a
+    //   factory given to RegisterPrefab(path, factory). Built once, on the first Load, as an inactive template
+    //   (no Awake) that Instantiate copies.
     // One object per file: repeated loads of a path return the same object.
     public static class Resources
     {
@@ -52,6 +54,11 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance;
+            bool prefabType = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            if (prefabType && !factories.ContainsKey(path) && FindFile(path, ".prefab") is string prefab)
+            {
+                factories[path] = () => Build(JObject.Parse(File.ReadAllText(prefab)), null);
+            }
             if (factories.ContainsKey(path) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             {
                 GameObject template = Template(path);
@@ -89,6 +96,32 @@ namespace UnityEngine
                 templates[path] = template;
             }
             return template;
+        }
+
+        private static GameObject Build(JObject json, Transform parent)
+        {
+            var go = new GameObject((string)json["name"] ?? "GameObject");
+            go.transform.SetParent(parent, false);
+            foreach (JObject fields in json["components"] ?? new JArray())
+            {
+                Type type = Type.GetType((string)fields["$type"]);
+                if (type == null)
+                {
+                    Debug.LogError("Prefab " + go.name + " has a component not in the build: " + fields["$type"]);
+                    continue;
+                }
+                fields.Remove("$type");
+                Component component = go.GetComponent(type) ?? go.AddComponent(type);
+                using (JsonReader reader = fields.CreateReader())
+                {
+                    JsonSerializer.Create(Settings).Populate(reader, component);
+                }
+            }
+            foreach (JObject child in json["children"] ?? new JArray())
+            {
+                Build(child, go.transform);
+            }
+            return go;
         }
 
         private static string FindFile(string path, params string[] extensions)

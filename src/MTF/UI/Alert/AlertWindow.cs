@@ -113,12 +113,13 @@ namespace Pelsara.MTF.UI.Alert
 
         void IOnWindowHidden.OnWindowHidden()
         {
-            // Cleared after dispatch so a stale action never fires on the next close; if the
-            // action opens this alert again, its new actions are wiped.
-            targetAction.Dispatch();
+            // Cleared before dispatch so a stale action never fires on the next close, and an
+            // action that opens this alert again keeps its new actions.
+            System.Action action = targetAction;
             onConfirmAction = null;
             onCancelAction = null;
             targetAction = null;
+            action.Dispatch();
         }
 
         void IOnWindowBackPressed.OnWindowBackPressed()

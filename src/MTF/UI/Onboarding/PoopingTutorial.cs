@@ -50,8 +50,8 @@ namespace Pelsara.MTF.UI.Onboarding
 
         protected override bool CanPerformNavigation(WindowID windowID)
         {
-            // Navigation to the bathroom is blocked until this tutorial is marked complete.
-            return TutorialID.IsComplete && windowID == WindowID.RoomWindowIDs.BathRoom;
+            // Back to the bathroom only, once the player has tapped urgency full.
+            return StatType.Urgency.Value >= 0.99f && windowID == WindowID.RoomWindowIDs.BathRoom;
         }
     }
 

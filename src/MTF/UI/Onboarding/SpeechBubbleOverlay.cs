@@ -42,15 +42,14 @@ namespace Pelsara.MTF.UI.Onboarding
 			}
 			else
 			{
-				openRoutine = Routine.Start(OpenEnumerator(text));
+				openRoutine = Routine.Start(OpenEnumerator(text, focusEyes));
 			}
 		}
 
-		private IEnumerator OpenEnumerator(string text)
+		private IEnumerator OpenEnumerator(string text, bool focusEyes)
 		{
 			yield return Window.Close().WaitForHidden();
-			// The reopen always uses focusEyes = true, whatever the caller passed in.
-			Show(text);
+			Show(text, focusEyes);
 		}
 
 		public void Hide()

@@ -79,6 +79,7 @@ namespace Pelsara.MTF.UI.Onboarding
 			// right after.
 			playRoutine.Stop();
 			HideTutorialOverlays();
+			isStarted = false;
 		}
 
 		protected virtual void OnWindowHide()
@@ -88,14 +89,15 @@ namespace Pelsara.MTF.UI.Onboarding
 		void IOnWindowHide.OnWindowHide()
 		{
 			// A window that hides before its tutorial started skips the teardown and the subclass
-			// hook.
+			// hook. The hook runs first: when it completes the tutorial, the teardown finds no
+			// tutorial active and gives the back button back.
 			if (!isStarted)
 			{
 				return;
 			}
 
-			StopTutorial();
 			OnWindowHide();
+			StopTutorial();
 		}
 
 		private static void HideTutorialOverlays()
