@@ -11,5 +11,18 @@ namespace UnityEngine
 			transform.localRotation = Quaternion.identity;
 			transform.localScale = Vector3.one;
 		}
+
+		/// <summary>
+		/// The direct children, in order.
+		/// </summary>
+		public static Transform[] GetChildren(this Transform transform)
+		{
+			Transform[] children = new Transform[transform.childCount];
+			for (int i = 0; i < children.Length; i++)
+			{
+				children[i] = transform.GetChild(i);
+			}
+			return children;
+		}
 	}
 }

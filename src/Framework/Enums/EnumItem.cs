@@ -12,6 +12,12 @@ namespace Pelsara.Framework.Enums
         private string enumItemGuid;
 
         /// <summary>
+        /// The item's place in its set, as analytics report it.
+        /// </summary>
+        [SerializeField]
+        protected int order;
+
+        /// <summary>
         /// The asset name; sheets name items by it.
         /// </summary>
         public string Name

@@ -69,11 +69,11 @@ namespace Pelsara.MTF.AR
 			tamagotchiGO.SetActive(false);
 
 			HandOverlay.Instance.PointAt(
-				pinTarget         : doorButton,
+				component         : doorButton,
 				handAnimation     : HandAnimation.None,
-				handOffsetY       : 0f,
-				handOffsetX       : 0f,
-				key: "knock here"
+				targetOffsetY     : 0f,
+				targetOffsetX     : 0f,
+				text: "knock here"
 			);
 
 			// Runs once; raising the limit would ask for more knocks.

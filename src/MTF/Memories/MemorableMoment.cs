@@ -14,7 +14,6 @@ using Pelsara.Localizations;
 using Pelsara.Framework.Enums;
 using Pelsara.Sharing;
 using Pelsara.MTF.General;
-using Pelsara.MTF.Framework.Frameworks;
 using Pelsara.Framework.Services;
 using Pelsara.MTF.UI.Generic;
 using Pelsara.Framework.ResourceAssets;

@@ -6,7 +6,7 @@ using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.Timelines;
-using Pelsara.MTF.Visuals.VisualEffect;
+using Pelsara.MTF.Visuals;
 using Pelsara.Pooling;
 using UnityEngine;
 using UnityEngine.Timeline;

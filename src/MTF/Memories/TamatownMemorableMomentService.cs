@@ -19,7 +19,6 @@ using System.Linq;
 using Pelsara.MTF.Gameplay.Tamatown;
 using Pelsara.Framework.Core;
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Framework.System;
 using Pelsara.Framework.Tutorial;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.OpenWorld.Photo;

@@ -95,7 +95,6 @@ namespace Pelsara.MTF.Player
             }
 
             Events.Game.Evolution.OnEvolved += OnEvolved;
-            Events.Game.Tamagotchi.OnNewStarted += UnlockTamagotchi;
             Events.Game.Tamagotchi.OnSentToTown += OnSentToTown;
 
             ApplicationServices.OnApplicationPauseEvent += OnApplicationPause;

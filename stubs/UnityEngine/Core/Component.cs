@@ -47,6 +47,8 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 
+        public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
+
         // Fills the list with the found components, replacing what it held.
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
         {

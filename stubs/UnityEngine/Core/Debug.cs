@@ -17,6 +17,8 @@ namespace UnityEngine
 
         public static void Log(object message) => Write(LogType.Log, message, null);
 
+        public static void Log(object message, Object context) => Write(LogType.Log, message, context);
+
         public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args), null);
 
         public static void LogWarning(object message) => Write(LogType.Warning, message, null);

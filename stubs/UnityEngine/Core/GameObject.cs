@@ -190,6 +190,8 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 
+        public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
+
         // Fills the list with the found components, replacing what it held.
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
         {
@@ -217,5 +219,12 @@ namespace UnityEngine
 
         public T[] GetComponentsInParent<T>(bool includeInactive = false) =>
             GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray();
+
+        // Fills the list with the found components, replacing what it held.
+        public void GetComponentsInParent<T>(bool includeInactive, List<T> result)
+        {
+            result.Clear();
+            result.AddRange(GetComponentsInParent<T>(includeInactive));
+        }
     }
 }

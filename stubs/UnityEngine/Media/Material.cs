@@ -7,6 +7,9 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         private static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
+        private static readonly Dictionary<string, float> globalFloats = new Dictionary<string, float>();
+
+        public static void SetGlobalFloat(string name, float value) => globalFloats[name] = value;
 
         public static int PropertyToID(string name)
         {

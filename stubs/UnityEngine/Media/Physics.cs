@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine 3D physics: colliders as world boxes, rigidbodies as state, ray queries against the boxes.
+// Stand-in for UnityEngine 3D physics: colliders as world boxes, ray queries against the boxes, rigidbodies that fall onto them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -135,6 +135,11 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
+        public Rigidbody()
+        {
+            Physics.AutoSimulate();
+        }
+
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool isKinematic;
@@ -162,7 +167,7 @@ namespace UnityEngine
 
         public void MoveRotation(Quaternion rot) => rotation = rot;
 
-        // Changes the velocity as one physics step would; nothing integrates it.
+        // Changes the velocity as one physics step would.
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             switch (mode)
@@ -201,6 +206,51 @@ namespace UnityEngine
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
+
+        private static bool simulating;
+
+        // Bodies move by themselves, once a frame, from the first Rigidbody made on.
+        internal static void AutoSimulate()
+        {
+            if (!simulating)
+            {
+                simulating = true;
+                EngineLoop.Updated += () => Simulate(Time.deltaTime);
+            }
+        }
+
+        // One step: each non-kinematic body on an active object gains gravity and moves by its velocity, up to the
+        // first solid collider in its way (not its own), where it stops dead. No rotation, no bounce.
+        public static void Simulate(float step)
+        {
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+            {
+                if (body.isKinematic || !body.gameObject.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (body.useGravity)
+                {
+                    body.velocity += gravity * step;
+                }
+                Vector3 move = body.velocity * step;
+                if (move.sqrMagnitude == 0f)
+                {
+                    continue;
+                }
+                RaycastHit hit = RaycastAll(new Ray(body.position, move.normalized), move.magnitude, AllLayers)
+                    .FirstOrDefault(h => !h.collider.isTrigger && h.collider.attachedRigidbody != body);
+                if (hit.collider != null)
+                {
+                    body.position = hit.point;
+                    body.velocity = Vector3.zero;
+                }
+                else
+                {
+                    body.position += move;
+                }
+            }
+        }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {

@@ -18,11 +18,8 @@ namespace Pelsara.MTF.Gameplay.TamagotchiVisuals
     [DependsOn(typeof(ActiveTamagotchi))]
     public class ActiveTamagotchiVisual : TamagotchiVisual, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        /// <summary>
-        /// Effect prefabs by VisualEffect value.
-        /// </summary>
-        [SerializeField] private GameObject[] effectPrefabs = new GameObject[0];
-        [SerializeField] private float effectLifetime = 3f;
+        private const string EFFECTS_PATH = "Effects/";
+        private const float EFFECT_LIFETIME = 2f;
 
         private bool updateTelegraphing = true;
         private bool allowAudio = true;
@@ -168,14 +165,15 @@ namespace Pelsara.MTF.Gameplay.TamagotchiVisuals
         }
 
         /// <summary>
-        /// Plays the effect on the pet; it removes itself after a while.
+        /// Plays the effect's prefab (Resources "Effects/" and the effect's name) on the pet; it
+        /// removes itself after a while. Without the prefab nothing shows.
         /// </summary>
         public void ShowEffect(VisualEffect effect)
         {
-            int index = (int)effect;
-            if (index < effectPrefabs.Length && effectPrefabs[index] != null)
+            GameObject prefab = Resources.Load<GameObject>(EFFECTS_PATH + effect);
+            if (prefab != null)
             {
-                Destroy(Instantiate(effectPrefabs[index], transform), effectLifetime);
+                Destroy(Instantiate(prefab, transform), EFFECT_LIFETIME);
             }
         }
 

@@ -85,6 +85,15 @@ namespace Pelsara.MTF.Gameplay.TamagotchiVisuals
         }
 
         /// <summary>
+        /// Stops and no longer updates itself, until SetUpdateSelf turns that on again.
+        /// </summary>
+        public void Disable()
+        {
+            Stop();
+            updateSelf = false;
+        }
+
+        /// <summary>
         /// Forgets the pet model (it was replaced) and stops.
         /// </summary>
         public void ResetBehaviour()

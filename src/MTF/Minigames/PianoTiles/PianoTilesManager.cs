@@ -233,7 +233,8 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 				return;
 			}
 
-			for (var i = 0; i < tileRows.Count; i++)
+			// Backwards, because a row that leaves the screen is removed from the list.
+			for (var i = tileRows.Count - 1; i >= 0; i--)
 			{
 				tileRows[i].UpdateVerticalPosition();
 			}

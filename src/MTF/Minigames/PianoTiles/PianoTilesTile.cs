@@ -119,7 +119,8 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 				return;
 			}
 
-			switch (laneIndex)
+			// Only note tiles know their lane, so only they count for the column challenges.
+			switch (tileType == TileType.NoteBlock ? laneIndex : -1)
 			{
 				case 0:
 					Events.Minigame.PianoTiles.OnTapColumn1.Dispatch(1);
@@ -199,6 +200,7 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 			customizableTile.SetEmpty();
 
 			isCleared = false;
+			hasCoin = false;
 			tileType = TileType.Empty;
 
 			ResetColliderSize();

@@ -135,6 +135,12 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 
         public void ResetNoteTile()
         {
+            // Empty and bonus rows have no note tile and stay cleared.
+            if (noteIndex == -1)
+            {
+                return;
+            }
+
             isCleared = false;
             if(tiles[noteIndex] != null)
             {

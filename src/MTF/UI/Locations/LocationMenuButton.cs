@@ -1,6 +1,5 @@
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
-using Pelsara.Framework.UserInterface.Resources;
 using Pelsara.MTF.General;
 using Pelsara.MTF.UI.Generic;
 using Pelsara.MTF.UI.Windows;

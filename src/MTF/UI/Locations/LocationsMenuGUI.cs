@@ -4,7 +4,6 @@ using DG.Tweening;
 using Pelsara.Framework.Audio.Library;
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.UserInterface;
-using Pelsara.Framework.UserInterface.Resources;
 using Pelsara.MTF.UI.Windows;
 using UnityEngine;
 using UnityEngine.UI;

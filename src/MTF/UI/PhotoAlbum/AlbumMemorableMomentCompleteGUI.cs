@@ -1,7 +1,7 @@
 namespace Pelsara.MTF.UI.PhotoAlbum
 {
 	using Framework.ResourceAssets.Loading;
-	using Memories;
+	using Pelsara.MTF.Memories;
 	using WindowManager;
 
 	/// <summary>

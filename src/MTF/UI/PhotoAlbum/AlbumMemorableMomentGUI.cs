@@ -2,7 +2,7 @@ namespace Pelsara.MTF.UI.PhotoAlbum
 {
 	using General;
 	using Generic;
-	using Memories;
+	using Pelsara.MTF.Memories;
 	using UnityEngine;
 	using UnityEngine.EventSystems;
 

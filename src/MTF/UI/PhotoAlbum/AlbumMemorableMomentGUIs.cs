@@ -3,7 +3,7 @@ namespace Pelsara.MTF.UI.PhotoAlbum
 	using System.Collections;
 	using DG.Tweening;
 	using Generic;
-	using Memories;
+	using Pelsara.MTF.Memories;
 	using UnityEngine;
 
 	public class AlbumMemorableMomentGUIs : ItemDictionaryGUI<MemorableMoment, AlbumMemorableMomentGUI>

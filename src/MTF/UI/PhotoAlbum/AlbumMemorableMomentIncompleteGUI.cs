@@ -3,7 +3,7 @@ namespace Pelsara.MTF.UI.PhotoAlbum
 	using Framework.Attributes;
 	using Framework.ResourceAssets.Loading;
 	using Generic;
-	using Memories;
+	using Pelsara.MTF.Memories;
 	using UnityEngine;
 	using UnityEngine.UI;
 	using WindowManager;

@@ -2,7 +2,7 @@ namespace Pelsara.MTF.UI.PhotoAlbum
 {
 	using Framework.UserInterface;
 	using Gameplay.Photos;
-	using Memories;
+	using Pelsara.MTF.Memories;
 	using Pelsara.Pooling;
 	using UI.Generic;
 	using UnityEngine;

@@ -3,7 +3,7 @@ namespace Pelsara.MTF.UI.PhotoAlbum
 	using Building;
 	using Generic;
 	using Localizations;
-	using Memories;
+	using Pelsara.MTF.Memories;
 	using UnityEngine;
 
 	public class AlbumMomentWindow : SingletonWindow<AlbumMomentWindow>

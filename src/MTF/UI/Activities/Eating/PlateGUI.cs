@@ -22,7 +22,7 @@ namespace Pelsara.MTF.UI.Activities.Eating
         [SerializeField] private AmountIconSubPrefab amountIcon;
         [SerializeField] private UI.Generic.GenericButtonSubprefab addButton;
 
-        private Camera camera;
+        private UnityEngine.Camera camera;
 
         public FoodItem FoodItem => plate.FoodItem;
 
@@ -34,7 +34,7 @@ namespace Pelsara.MTF.UI.Activities.Eating
         {
             gameObject.SetActive(true);
 
-            camera = Camera.main;
+            camera = UnityEngine.Camera.main;
 
             this.plate = plate;
             if (plate == null)

@@ -19,6 +19,7 @@ using Pelsara.MTF.UI.Windows;
 using Pelsara.MTF.Visuals;
 using System.Collections;
 using UnityEngine;
+using TamagotchiVisuals = Pelsara.MTF.Gameplay.TamagotchiVisuals;
 
 namespace Pelsara.MTF.UI.Activities.Pooping
 {

@@ -13,6 +13,7 @@ using Pelsara.MTF.Sheets;
 using Pelsara.MTF.UI.Onboarding;
 using Pelsara.MTF.Visuals;
 using UnityEngine;
+using TamagotchiVisuals = Pelsara.MTF.Gameplay.TamagotchiVisuals;
 
 namespace Pelsara.MTF.UI.Activities.Sleeping
 {
