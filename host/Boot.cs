@@ -20,7 +20,6 @@ namespace Host
             "Pelsara.MTF.Onboarding.OnboardingService",
             "Pelsara.MTF.Gameplay.DayNightSwitching.DayNightSwitcher",
             "Pelsara.MTF.Gameplay.Evolution.InterruptingWindowScheduler",
-            "Pelsara.MTF.UI.Generic.FullScreenFade",
             "Pelsara.MTF.Gameplay.OpenStartUpWindow",
             "Pelsara.MTF.Initialization.SplashScreen",
         };

@@ -86,7 +86,7 @@ namespace Pelsara.MTF.Gameplay.TamagotchiVisuals
         {
             if (isRubbing)
             {
-                StatType.Happiness.SetValue(StatType.Happiness.Value + GeneralSheet.Happiness.IncreasePerRubSecond * Time.deltaTime);
+                StatType.Happiness.SetValue(StatType.Happiness.Value + GeneralSheet.Instance[0].HappinessIncreasePerRubSecond * Time.deltaTime);
             }
 
             if (updateTelegraphing && Animator != null && Singleton<ActiveTamagotchi>.Instance != null)
@@ -201,7 +201,7 @@ namespace Pelsara.MTF.Gameplay.TamagotchiVisuals
 
             TapCount++;
             TamagotchiAnimatorParameters.InteractionTap.Set();
-            StatType.Happiness.SetValue(StatType.Happiness.Value + GeneralSheet.Happiness.IncreasePerTap);
+            StatType.Happiness.SetValue(StatType.Happiness.Value + GeneralSheet.Instance[0].HappinessIncreasePerTap);
         }
 
         void IBeginDragHandler.OnBeginDrag(PointerEventData eventData)

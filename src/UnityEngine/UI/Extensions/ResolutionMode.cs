@@ -1,4 +1,3 @@
-using Pelsara.UI.Extensions;
 namespace UnityEngine.UI.Extensions {
   /// <summary>
   /// None is 0; the other modes apply per segment or per whole line.
