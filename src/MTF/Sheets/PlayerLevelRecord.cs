@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Pelsara.MTF.Sheets
 {
     /// <summary>
-    /// The rewards of one player level; the row index is the level index.
+    /// The XP and rewards of one player level; the row index is the level index.
     /// </summary>
     [Serializable]
     public class PlayerLevelRecord
@@ -19,8 +19,12 @@ namespace Pelsara.MTF.Sheets
         [SerializeField, Column(Name = "Send To Tamatown Diamond Reward")]
         private int sendToTamatownDiamondReward;
 
+        [SerializeField, Column(Name = "XP Required")]
+        private float xpRequired;
+
         public int CoinReward => coinReward;
         public int SendToTamatownCoinReward => sendToTamatownCoinReward;
         public int SendToTamatownDiamondReward => sendToTamatownDiamondReward;
+        public float XPRequired => xpRequired;
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Pelsara.MTF.Sheets
 {
     /// <summary>
-    /// Player level rewards, one row per level in level order.
+    /// Player level XP and rewards, one row per level in level order.
     /// </summary>
     [Serializable]
     [CreateAssetMenu(fileName = nameof(PlayerLevelSheet), menuName = "Sheets/" + nameof(PlayerLevelSheet))]
@@ -37,6 +37,14 @@ namespace Pelsara.MTF.Sheets
                 }
                 return instance;
             }
+        }
+
+        /// <summary>
+        /// The XP that takes the player from this level to the next.
+        /// </summary>
+        public static float GetXPRequired(int levelIndex)
+        {
+            return Instance[levelIndex].XPRequired;
         }
 
         public static int GetCoinReward(int levelIndex)

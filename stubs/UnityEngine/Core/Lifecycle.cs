@@ -68,7 +68,7 @@ namespace UnityEngine
             Placeholders.Fill(c);
             if (go.activeInHierarchy)
             {
-                Wake(c);
+                Placeholders.Outside(() => Wake(c));
             }
             return c;
         }

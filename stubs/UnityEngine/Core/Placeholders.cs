@@ -21,6 +21,22 @@ namespace UnityEngine
 
         internal static void Fill(Component c) => FillFields(c, c.gameObject);
 
+        // Runs code (an Awake) that adds components of its own: they are filled as if added at the top.
+        internal static void Outside(Action action)
+        {
+            Type[] saved = chain.ToArray();
+            chain.Clear();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                chain.Clear();
+                chain.AddRange(saved);
+            }
+        }
+
         private static void FillFields(object target, GameObject owner)
         {
             Type type = target.GetType();

@@ -139,7 +139,14 @@ namespace UnityEngine.Playables
 
         public void RebuildGraph() => graphBuilt = true;
 
-        public void SetGenericBinding(Object key, Object value) => bindings[key] = value;
+        public void SetGenericBinding(Object key, Object value)
+        {
+            // A binding to a missing track does nothing.
+            if (key != null)
+            {
+                bindings[key] = value;
+            }
+        }
 
         public Object GetGenericBinding(Object key) => key != null && bindings.TryGetValue(key, out Object value) ? value : null;
 

@@ -29,7 +29,7 @@ namespace Pelsara.Framework.ResourceAssets.Loading
 
         public static void UnloadInstantly(this ILoadable loadable)
         {
-            if (loadable.IsLoaded)
+            if (loadable.IsLoaded && Loader.CanUnload(loadable))
             {
                 loadable.Unload();
             }

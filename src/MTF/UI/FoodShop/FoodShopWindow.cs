@@ -8,6 +8,9 @@ namespace Pelsara.MTF.UI.FoodShop
     /// </summary>
     public class FoodShopWindow : SingletonWindow<FoodShopWindow>
     {
+        /// <summary>
+        /// The foods on the shop's pages; they keep themselves up to date.
+        /// </summary>
         [SerializeField]
         private FoodItemGUIs foodItemGUIs;
 

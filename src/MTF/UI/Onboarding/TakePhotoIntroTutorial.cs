@@ -9,7 +9,7 @@ namespace Pelsara.MTF.UI.Onboarding
 	using General;
 	using Items.Town;
 	using Localizations;
-	using Memories;
+	using Pelsara.MTF.Memories;
 	using Player;
 	using UI.Generic;
 	using UnityEngine;

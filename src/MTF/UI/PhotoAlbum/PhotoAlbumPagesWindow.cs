@@ -4,7 +4,7 @@ namespace Pelsara.MTF.UI.PhotoAlbum
 	using System.Collections;
 	using Framework.Routines;
 	using Framework.UserInterface;
-	using Gameplay;
+	using Pelsara.MTF.Gameplay;
 	using Generic;
 	using Pelsara.MTF.Currencies;
 	using Pelsara.MTF.Memories;
