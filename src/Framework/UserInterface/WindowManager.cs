@@ -10,8 +10,8 @@ namespace Pelsara.Framework.UserInterface
     /// The window service. In Awake it registers under IWindowService, builds a window for every
     /// WindowID, initializes each and hides it, and then reports itself ready.
     ///
-    /// A window is built from the prefab at Resources "Windows/&lt;ID name&gt;" when there is one;
-    /// otherwise it is a new object named after the ID holding a Window and, when the game has one,
+    /// A window is built from the prefab at Resources "Windows/&lt;ID name&gt;" when there is one,
+    /// otherwise as a new object named after the ID. It holds a Window and, when the game has one,
     /// the window's script: the MonoBehaviour named "&lt;ID name&gt;Window", or else
     /// "&lt;ID name&gt;". Windows are children of the manager.
     ///
@@ -447,7 +447,7 @@ namespace Pelsara.Framework.UserInterface
             windows[windowId] = window;
 
             Type scriptType = FindWindowScript(windowId.Name);
-            if (prefab == null && scriptType != null)
+            if (scriptType != null && windowObject.GetComponent(scriptType) == null)
             {
                 windowObject.AddComponent(scriptType);
             }
