@@ -15,6 +15,21 @@ namespace Host
             "Pelsara.MTF.Initialization.Initializer",
             "Pelsara.MTF.Initialization.Scenes.SceneLoader",
             "Pelsara.MTF.Camera.CameraController",
+            "Pelsara.MTF.Raygun.RaygunLogger",
+            "Pelsara.MTF.Analytics.AnalyticsService",
+            "Pelsara.MTF.Ads.AdsService",
+            "Pelsara.MTF.Store.StoreService",
+            "Pelsara.MTF.Notifications.NotificationService",
+            "Pelsara.MTF.Social.Facebook.TamagotchiFacebookService",
+            "Pelsara.MTF.GameActivities.TamagotchiGameActivitiesService",
+            "Pelsara.MTF.Player.DailyChallengeService",
+            "Pelsara.MTF.Gameplay.Gifts.GiftsService",
+            "Pelsara.MTF.Activities.Sleeping.SleepingService",
+            "Pelsara.MTF.Snapshots.SnapshotSystem",
+            "Pelsara.MTF.Gameplay.Photos.TexturePhotoService",
+            "Pelsara.MTF.Memories.TakePhotoService",
+            "Pelsara.MTF.Memories.TamatownMemorableMomentService",
+            "Pelsara.MTF.Gameplay.Tamatown.TamatownTamagotchiService",
             "Pelsara.MTF.UI.WindowManager.TamagotchiWindowManager",
             "Pelsara.MTF.Environments.EnvironmentService",
             "Pelsara.MTF.Onboarding.OnboardingService",
@@ -24,8 +39,8 @@ namespace Host
             "Pelsara.MTF.Initialization.SplashScreen",
         };
 
-        /// <summary>Builds the boot scene. Returns the components that are not in the build.</summary>
-        public static string[] Load()
+        /// <summary>Builds the boot scene, less the components named in leaveOut. Returns the components that are not in the build.</summary>
+        public static string[] Load(params string[] leaveOut)
         {
             var game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "MTF")
                 ?? System.Reflection.Assembly.Load("MTF");
@@ -33,7 +48,7 @@ namespace Host
             foreach (string name in missing)
                 Debug.LogWarning("host: boot component " + name + " is not in the build");
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
-            foreach (Type type in Components.Select(name => game.GetType(name)).Where(t => t != null))
+            foreach (Type type in Components.Except(leaveOut).Select(name => game.GetType(name)).Where(t => t != null))
                 new GameObject(type.Name).AddComponent(type);
             return missing;
         }

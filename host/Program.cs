@@ -20,11 +20,16 @@ namespace Host
   tap PATH          tap the object at hierarchy path PATH (root/child/child)
   drag PATH DX DY   drag the object at PATH by DX, DY screen pixels
   screen            print the active windows and objects with their texts and buttons
+" + ARScene.Help + @"
   quit";
 
         public static int Main(string[] args)
         {
-            Boot.Load();
+            ARScene.Register();
+            if (args.Contains("ar"))
+                ARScene.Boot();
+            else
+                Boot.Load();
             Console.WriteLine("host: boot scene loaded; type 'help' for commands");
             string line;
             while ((line = Console.ReadLine()) != null)
@@ -42,6 +47,8 @@ namespace Host
                     Console.WriteLine("host: " + e.Message);
                 }
             }
+            // Leaving the game, as the player closes it: the game saves what it keeps on quit.
+            Application.Quit();
             return 0;
         }
 
@@ -65,6 +72,10 @@ namespace Host
                     Vector2 from = Camera.main != null ? (Vector2)Camera.main.WorldToScreenPoint(target.transform.position) : Vector2.zero;
                     Vector2 delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
                     PointerInput.Drag(target, from, from + delta);
+                    EngineLoop.Step(FrameTime);
+                    break;
+                case "ar":
+                    ARScene.Command(words);
                     EngineLoop.Step(FrameTime);
                     break;
                 case "screen":

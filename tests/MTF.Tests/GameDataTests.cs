@@ -68,6 +68,7 @@ namespace MTF.Tests
             Write("Tests/Fruits.json", "{\"$type\": \"" + setType + "\", \"items\": [\"Tests/Fruits/Apple\", \"Tests/Fruits/Pear\"]}");
             Write("Tests/Fruits/Apple.json", "{\"$type\": \"" + type + "\", \"enumItemGuid\": \"" + AppleKey + "\"}");
             Write("Tests/Fruits/Pear.json", "{\"$type\": \"" + type + "\", \"enumItemGuid\": \"" + PearKey + "\"}");
+            Write("Tests/DataTestFruitSheet.json", "{}");
             Write("Sheets/DataTestFruitSheet.csv", "Fruit,Weight,Goes With\nPear,1.5,\"Apple, Pear\"\nApple,0.25,\n");
             EnumRegistry.Register(FruitsKey, "Tests/Fruits");
         }
@@ -94,7 +95,7 @@ namespace MTF.Tests
         [Fact]
         public void SheetRowIsReadWithItsEnumColumnResolved()
         {
-            var sheet = ScriptableObject.CreateInstance<DataTestFruitSheet>();
+            var sheet = Resources.Load<DataTestFruitSheet>("Tests/DataTestFruitSheet");
             EnumSet fruits = EnumRegistry.GetEnum(FruitsKey);
 
             Assert.Equal(2, sheet.Count);

@@ -12,7 +12,7 @@ namespace Pelsara.Framework.Sheets
     /// comma-separated export shipped as the text asset "Sheets/&lt;sheet class name&gt;" in
     /// Resources. The records read as a read-only list.
     /// </summary>
-    public abstract class Sheet<TRecord> : ScriptableObject, IList<TRecord>
+    public abstract class Sheet<TRecord> : ScriptableObject, IList<TRecord>, ISerializationCallbackReceiver
     {
         private const string TABLES_FOLDER = "Sheets/";
 
@@ -41,10 +41,16 @@ namespace Pelsara.Framework.Sheets
             get { return records[index]; }
         }
 
+        void ISerializationCallbackReceiver.OnBeforeSerialize()
+        {
+        }
+
         /// <summary>
-        /// Runs before the sheet's own OnEnable, which indexes the records.
+        /// The records are part of the asset's data: they are read with it, before anything wakes,
+        /// so the sheet's own OnEnable, which indexes them, and the items whose OnEnable looks them up
+        /// find them all.
         /// </summary>
-        private void Awake()
+        void ISerializationCallbackReceiver.OnAfterDeserialize()
         {
             TextAsset table = Resources.Load<TextAsset>(TABLES_FOLDER + GetType().Name);
             if (table == null)

@@ -11,8 +11,21 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
 
         // The stack trace is only taken when someone listens.
-        internal static void RaiseLog(string condition, string stackTrace, LogType type) =>
-            logMessageReceived?.Invoke(condition, stackTrace ?? Environment.StackTrace, type);
+        // As in the engine, a handler that throws does not reach the code that logged.
+        internal static void RaiseLog(string condition, string stackTrace, LogType type)
+        {
+            foreach (LogCallback handler in logMessageReceived?.GetInvocationList() ?? Array.Empty<Delegate>())
+            {
+                try
+                {
+                    handler(condition, stackTrace ?? Environment.StackTrace, type);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("[Exception in a log handler] " + e.Message);
+                }
+            }
+        }
 
         public static bool isPlaying => true;
 

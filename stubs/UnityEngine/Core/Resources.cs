@@ -164,8 +164,30 @@ namespace UnityEngine
             so.name = Path.GetFileName(path);
             // Cached before its fields are read, so assets that refer to each other resolve.
             loaded[(path, true)] = so;
-            Populate(so, json);
+            loading++;
+            try
+            {
+                Populate(so, json);
+            }
+            finally
+            {
+                loading--;
+            }
+            WakeLoaded();
             return so;
+        }
+
+        // As in the engine, assets loaded together (one referring to the next) are all read before any of them wakes
+        // (Awake, OnEnable): an OnEnable never sees an asset that is half read.
+        private static int loading;
+        private static readonly Queue<ScriptableObject> waking = new Queue<ScriptableObject>();
+
+        private static void WakeLoaded()
+        {
+            while (loading == 0 && waking.Count > 0)
+            {
+                waking.Dequeue().Wake();
+            }
         }
 
         private static void Populate(ScriptableObject so, JObject json)
@@ -174,7 +196,7 @@ namespace UnityEngine
             {
                 JsonSerializer.Create(Settings).Populate(reader, so);
             }
-            so.Wake();
+            waking.Enqueue(so);
         }
 
         public static AsyncOperation UnloadUnusedAssets() => AsyncOperation.Done();
