@@ -131,9 +131,13 @@ namespace Pelsara.Framework.Core.ServiceLocator
             registrations.Remove((type, null));
         }
 
+        /// <summary>
+        /// Also drops the callbacks still waiting for a service: they waited for instances that are gone.
+        /// </summary>
         public void RemoveAll()
         {
             registrations.Clear();
+            waits.Clear();
         }
 
         public bool HasService<T>()
