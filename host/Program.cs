@@ -26,6 +26,7 @@ namespace Host
         public static int Main(string[] args)
         {
             ARScene.Register();
+            MinigameContent.Register();
             if (args.Contains("ar"))
                 ARScene.Boot();
             else

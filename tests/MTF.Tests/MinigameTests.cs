@@ -11,6 +11,7 @@ using Pelsara.MTF.Ads;
 using Pelsara.MTF.Analytics;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.GameStateMachines;
 using Pelsara.MTF.General;
 using Pelsara.MTF.Minigames;
 using Pelsara.MTF.Minigames.MatchThree;
@@ -38,7 +39,7 @@ namespace MTF.Tests
     }
 
     [Collection("Engine")]
-    public class MinigameTests
+    public class MinigameTests : IDisposable
     {
         static MinigameTests()
         {
@@ -65,6 +66,12 @@ namespace MTF.Tests
             new GameObject("Ads").AddComponent<AdsService>();
             new GameObject("Windows").AddComponent<MinigameTestWindowManager>();
             new GameObject("Analytics").AddComponent<AnalyticsService>();
+        }
+
+        /// <summary>A game keeps the player in a sequence until the score window closes; none is open here.</summary>
+        public void Dispose()
+        {
+            GameState.InSequence.Deactivate(Pelsara.MTF.Activities.ActivityID.Playing);
         }
 
         // Scene and prefab content is not written: the tests set the fields a scene would.
