@@ -37,8 +37,8 @@ namespace MTF.Tests
 
     /// <summary>
     /// The store over the billing stand-in (products shown, a purchase refused as unpaid), the ads
-    /// stand-in (no ad), analytics recording and the settings window. The store window's prefab
-    /// (lines and item templates) is built here, as a prefab would hold it.
+    /// stand-in (no ad), analytics recording and the settings window. The store window is the
+    /// shipped prefab (Resources/Windows/Store.prefab: its lines and item templates).
     /// </summary>
     [Collection("Engine")]
     public class StoreAdsAnalyticsTests
@@ -53,7 +53,6 @@ namespace MTF.Tests
         public StoreAdsAnalyticsTests()
         {
             EngineLoop.Reset();
-            Resources.RegisterPrefab("Windows/Store", BuildStorePrefab);
             // The store lists the watch-ad entry as its windows are built, so ads come first.
             new GameObject("Ads").AddComponent<AdsService>();
             StoreTestWindowManager.TestIDs = new[] { store, alert, settings };
@@ -65,24 +64,6 @@ namespace MTF.Tests
             WindowID id = ScriptableObject.CreateInstance<WindowID>();
             id.name = name;
             return id;
-        }
-
-        private static GameObject BuildStorePrefab()
-        {
-            var root = new GameObject("Store", typeof(RectTransform));
-            root.AddComponent<StoreWindow>();
-            var lines = new StoreLineGUI[2];
-            for (int i = 0; i < lines.Length; i++)
-            {
-                var line = new GameObject("Line" + i, typeof(RectTransform));
-                line.transform.SetParent(root.transform, false);
-                lines[i] = line.AddComponent<StoreLineGUI>();
-                typeof(StoreLineGUI).GetField("maximumItems", Private).SetValue(lines[i], 4);
-            }
-            var items = new GameObject("Items", typeof(RectTransform));
-            items.transform.SetParent(root.transform, false);
-            typeof(StoreItemGUIs).GetField("availableLines", Private).SetValue(items.AddComponent<StoreItemGUIs>(), lines);
-            return root;
         }
 
         private string[] AlertTexts => alert.Window.GetComponentsInChildren<StyledText>().Select(t => t.Text).ToArray();

@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.UI.Alert;
 using Pelsara.MTF.UI.DefaultWindows;
 using Pelsara.MTF.UI.Generic;
+using Pelsara.MTF.UI.PhotoAlbum;
 using Pelsara.MTF.UI.WindowManager;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -209,6 +211,24 @@ namespace MTF.Tests
             PointerInput.Tap(confirm.Instance.gameObject);
 
             Assert.Equal("second", result);
+        }
+
+        private static object Field(object target, string name) =>
+            target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+
+        [Fact]
+        public void APrefabFileNamesItsOwnObjectsAndKeepsTheFieldsItLeavesEmpty()
+        {
+            // The shipped album moment window: "#Moment" is its child; the moment view there belongs to no album page.
+            GameObject prefab = Resources.Load<GameObject>("Windows/AlbumMoment");
+            AlbumMomentWindow window = prefab.GetComponent<AlbumMomentWindow>();
+            AlbumMemorableMomentGUI moment = prefab.transform.Find("Moment").GetComponent<AlbumMemorableMomentGUI>();
+
+            Assert.Same(moment, Field(window, "memorableMomentGUI"));
+            Assert.Null(Field(moment, "albumMemorableMomentGUIs"));
+            Assert.Empty(prefab.GetComponentsInChildren<AlbumMemorableMomentGUIs>(true));
+            // A field the file leaves out gets its placeholder.
+            Assert.NotNull(Field(window, "memorableMomentTitleStyledText"));
         }
     }
 }

@@ -50,7 +50,8 @@ namespace UnityEngine
         // Every live MonoBehaviour, for the frame loop.
         internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
 
-        internal static Component Add(GameObject go, Type type)
+        // fill false: the caller fills the placeholders itself (a prefab file, after setting the fields it gives).
+        internal static Component Add(GameObject go, Type type, bool fill = true)
         {
             foreach (Type required in RequiredTypes(type))
             {
@@ -65,7 +66,10 @@ namespace UnityEngine
             }
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(go, c);
-            Placeholders.Fill(c);
+            if (fill)
+            {
+                Placeholders.Fill(c);
+            }
             if (go.activeInHierarchy)
             {
                 Placeholders.Outside(() => Wake(c));

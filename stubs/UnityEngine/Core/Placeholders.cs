@@ -19,7 +19,8 @@ namespace UnityEngine
         private const int MaxDepth = 3;
         private static readonly List<Type> chain = new List<Type>();
 
-        internal static void Fill(Component c) => FillFields(c, c.gameObject);
+        // given: names of fields a prefab file sets, left as it sets them (null too).
+        internal static void Fill(Component c, ICollection<string> given = null) => FillFields(c, c.gameObject, given);
 
         // Runs code (an Awake) that adds components of its own: they are filled as if added at the top.
         internal static void Outside(Action action)
@@ -37,7 +38,7 @@ namespace UnityEngine
             }
         }
 
-        private static void FillFields(object target, GameObject owner)
+        private static void FillFields(object target, GameObject owner, ICollection<string> given = null)
         {
             Type type = target.GetType();
             if (chain.Count >= MaxDepth || chain.Contains(type))
@@ -49,7 +50,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in SerializedFields.Of(type))
                 {
-                    if (f.FieldType.IsValueType || f.GetValue(target) != null)
+                    if (f.FieldType.IsValueType || f.GetValue(target) != null || given != null && given.Contains(f.Name))
                     {
                         continue;
                     }

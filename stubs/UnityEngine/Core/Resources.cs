@@ -21,7 +21,10 @@ namespace UnityEngine
     // - GameObject prefabs: a .prefab file, JSON {"name", "components": [{"$type": "Namespace.Type, Assembly",
     //   field: value...}], "children": [prefab...]} (component fields take the values asset fields take), or a
     //   factory given to RegisterPrefab(path, factory). Built once, on the first Load, as an inactive template
-    //   (no Awake) that Instantiate copies.
+    //   (no Awake) that Instantiate copies. In a prefab file, a field holding an engine object may also take
+    //   "#path": the object at that path under the prefab's root ("#" alone: the root), or its component of the
+    //   field's type. Fields the file gives keep what it gives (null too); the others get placeholders. A UI
+    //   object lists {"$type": "UnityEngine.RectTransform, Stubs"}.
     // One object per file: repeated loads of a path return the same object.
     public static class Resources
     {
@@ -98,7 +101,39 @@ namespace UnityEngine
             return template;
         }
 
+        // The root being built: "#path" field values name objects under it.
+        private static Transform building;
+
+        // In three steps, so a field may name any object of the prefab: the objects and their components, the
+        // fields the file gives, then placeholders for the fields it leaves out.
         private static GameObject Build(JObject json, Transform parent)
+        {
+            var given = new List<(Component, JObject)>();
+            GameObject root = BuildObject(json, parent, given);
+            Transform outer = building;
+            building = root.transform;
+            try
+            {
+                foreach ((Component component, JObject fields) in given)
+                {
+                    using (JsonReader reader = fields.CreateReader())
+                    {
+                        JsonSerializer.Create(Settings).Populate(reader, component);
+                    }
+                }
+            }
+            finally
+            {
+                building = outer;
+            }
+            foreach ((Component component, JObject fields) in given)
+            {
+                Placeholders.Fill(component, fields.Properties().Select(p => p.Name).ToList());
+            }
+            return root;
+        }
+
+        private static GameObject BuildObject(JObject json, Transform parent, List<(Component, JObject)> given)
         {
             var go = new GameObject((string)json["name"] ?? "GameObject");
             go.transform.SetParent(parent, false);
@@ -111,15 +146,13 @@ namespace UnityEngine
                     continue;
                 }
                 fields.Remove("$type");
-                Component component = go.GetComponent(type) ?? go.AddComponent(type);
-                using (JsonReader reader = fields.CreateReader())
-                {
-                    JsonSerializer.Create(Settings).Populate(reader, component);
-                }
+                Component component = go.GetComponent(type)
+                    ?? (type == typeof(RectTransform) ? go.UpgradeToRect() : Lifecycle.Add(go, type, false));
+                given.Add((component, fields));
             }
             foreach (JObject child in json["children"] ?? new JArray())
             {
-                Build(child, go.transform);
+                BuildObject(child, go.transform, given);
             }
             return go;
         }
@@ -245,6 +278,12 @@ namespace UnityEngine
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
                 JToken token = JToken.Load(reader);
+                if (token.Type == JTokenType.String && building != null && ((string)token).StartsWith("#"))
+                {
+                    string path = ((string)token).Substring(1);
+                    Transform found = path.Length == 0 ? building : building.Find(path);
+                    return found == null ? null : objectType == typeof(GameObject) ? found.gameObject : (Object)found.GetComponent(objectType);
+                }
                 if (token.Type == JTokenType.String)
                 {
                     return Load((string)token, objectType);
