@@ -47,6 +47,7 @@ namespace Host
             var missing = Components.Where(name => game.GetType(name) == null).ToArray();
             foreach (string name in missing)
                 Debug.LogWarning("host: boot component " + name + " is not in the build");
+            House.Register();
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
             foreach (Type type in Components.Except(leaveOut).Select(name => game.GetType(name)).Where(t => t != null))
                 new GameObject(type.Name).AddComponent(type);

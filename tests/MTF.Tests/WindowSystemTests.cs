@@ -50,8 +50,8 @@ namespace MTF.Tests
     [Collection("Engine")]
     public class WindowSystemTests
     {
-        private readonly WindowID mainRoom = NewID("MainRoom");
-        private readonly WindowID dinnerRoom = NewID("DinnerRoom");
+        private readonly WindowID mainRoom = NewID("RoomA");
+        private readonly WindowID dinnerRoom = NewID("RoomB");
         private readonly WindowID convertCoins = NewID("ConvertCoins");
         private readonly WindowID floater = NewID("Floater");
         private readonly WindowID alert = NewID("Alert");

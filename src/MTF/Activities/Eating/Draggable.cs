@@ -118,11 +118,10 @@ namespace Pelsara.MTF.Activities.Eating
 
 		void IEndDragHandler.OnEndDrag(PointerEventData eventData)
 		{
-			// When dragging is off the position is still updated once before DragEnd, so drop
-			// tests use the release point.
+			// Food in the middle of a bite can't be dragged, so it can't be dropped (and eaten) again either.
 			if(!canDrag)
 			{
-				UpdatePositionOnDrag(eventData);
+				return;
 			}
 
 			DragEnd(eventData);
