@@ -3,6 +3,8 @@
 // so the objects are built here from the game's own classes.
 using System;
 using System.Linq;
+using System.Reflection;
+using Pelsara.MTF.Snapshots.Camera;
 using UnityEngine;
 
 namespace Host
@@ -51,6 +53,13 @@ namespace Host
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
             foreach (Type type in Components.Except(leaveOut).Select(name => game.GetType(name)).Where(t => t != null))
                 new GameObject(type.Name).AddComponent(type);
+            // The snapshot studio's camera, where the shops' item pictures are shot.
+            var studio = new GameObject("SnapshotCamera");
+            studio.SetActive(false);
+            var camera = studio.AddComponent<SnapshotCameraPositionComponent>();
+            typeof(SnapshotCameraPositionComponent).GetField("cameraLocationID", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(camera, SnapshotCameraLocationID.Default);
+            studio.transform.position = new Vector3(0f, -100f, 0f);
+            studio.SetActive(true);
             return missing;
         }
     }

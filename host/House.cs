@@ -78,7 +78,7 @@ namespace Host
             var droppingLocations = Child(null, "DroppingLocations", new Vector3(-2f, -1.5f, 5f)).AddComponent<DroppingLocations>();
             for (int id = 0; id < 3; id++)
             {
-                var dropping = Child(droppingLocations.gameObject, "Dropping " + id, new Vector3(id * 0.6f, 0f, 0f));
+                var dropping = Child(droppingLocations.gameObject, "Dropping" + id, new Vector3(id * 0.6f, 0f, 0f));
                 dropping.AddComponent<BoxCollider>();
                 Set(dropping.AddComponent<DroppingLocation>(), "droppingId", id);
             }

@@ -27,6 +27,7 @@ namespace Host
         {
             ARScene.Register();
             MinigameContent.Register();
+            TownContent.Register();
             if (args.Contains("ar"))
                 ARScene.Boot();
             else
@@ -53,7 +54,8 @@ namespace Host
             return 0;
         }
 
-        static bool Run(string[] words)
+        /// <summary>Runs one command, given as its words; false for quit.</summary>
+        public static bool Run(string[] words)
         {
             switch (words[0])
             {
@@ -91,17 +93,37 @@ namespace Host
             return true;
         }
 
-        /// <summary>Finds an active object by its hierarchy path from a root object.</summary>
+        /// <summary>
+        /// Finds an object by its hierarchy path from a root object. "Name#N" is the N-th child of that name
+        /// (from 1), as the screen prints same-named siblings (item copies).
+        /// </summary>
         public static GameObject Find(string path)
         {
             string[] names = path.Split('/');
             foreach (GameObject root in EngineLoop.AllRootObjects().Where(o => o.name == names[0]))
             {
-                Transform found = names.Length == 1 ? root.transform : root.transform.Find(string.Join("/", names.Skip(1)));
+                Transform found = root.transform;
+                foreach (string name in names.Skip(1))
+                {
+                    int hash = name.LastIndexOf('#');
+                    int n = 1;
+                    string childName = hash > 0 && int.TryParse(name.Substring(hash + 1), out n) ? name.Substring(0, hash) : name;
+                    found = found?.Cast<Transform>().Where(c => c.name == childName).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+                }
                 if (found != null)
                     return found.gameObject;
             }
             throw new ArgumentException("no object at " + path);
+        }
+
+        /// <summary>The child's name in a path: "Name#N" when an earlier sibling has the same name.</summary>
+        static string PathName(Transform child)
+        {
+            int n = 1;
+            for (int i = 0; i < child.GetSiblingIndex(); i++)
+                if (child.parent.GetChild(i).name == child.name)
+                    n++;
+            return n > 1 ? child.name + "#" + n : child.name;
         }
 
         /// <summary>The active windows and objects, indented by depth, with their texts and buttons.</summary>
@@ -126,7 +148,7 @@ namespace Host
             {
                 Transform child = item.GetChild(i);
                 if (child.gameObject.activeSelf)
-                    Print(child, path + "/" + child.name, depth + 1, text);
+                    Print(child, path + "/" + PathName(child), depth + 1, text);
             }
         }
 

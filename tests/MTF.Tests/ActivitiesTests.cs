@@ -65,7 +65,7 @@ namespace MTF.Tests
         /// plain singletons (player, pet, the pet's career) live as long as the process, so they are registered
         /// again, and the once-per-run start-up state is cleared.
         /// </summary>
-        private static void Boot()
+        internal static void Boot()
         {
             EngineLoop.Reset();
             ServiceLocator.Instance.RemoveAll();

@@ -1,14 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
-using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Enums;
+using Pelsara.Framework.Services;
 using Pelsara.Framework.SubPrefab;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Camera;
 using Pelsara.MTF.GameStateMachines;
 using Pelsara.MTF.Onboarding;
-using Pelsara.MTF.UI.Onboarding;
 using Pelsara.MTF.UI.WindowManager;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -32,24 +30,6 @@ namespace MTF.Tests
                 WindowID.RoomWindowIDs.MainRoom, WindowID.RoomWindowIDs.DinnerRoom, WindowID.RoomWindowIDs.BathRoom,
                 WindowID.FullScreenFade, WindowID.HandOverlay, WindowID.SpeechBubbleOverlay, WindowID.SpeechDialogOverlay
             };
-        }
-    }
-
-    /// <summary>A tutorial script as a room window carries one: it lets the player go to the dinner room only.</summary>
-    public class DinnerRoomOnlyTutorial : TutorialBehaviour
-    {
-        protected override TutorialID TutorialID => TutorialID.Petting;
-
-        protected override IEnumerator PlayEnumerator()
-        {
-            yield break;
-        }
-
-        protected override bool CanPerformNavigation(WindowID windowID) => windowID == WindowID.RoomWindowIDs.DinnerRoom;
-
-        protected override void OnWindowHide()
-        {
-            TutorialID.SetComplete();
         }
     }
 
@@ -147,26 +127,87 @@ namespace MTF.Tests
             // An optional tutorial does not wait.
             Assert.True(TutorialID.Career.CheckIfCanStart());
         }
+    }
+
+    /// <summary>
+    /// The care tutorials from a fresh save, played with the host's commands over the shipped content: the room
+    /// windows' tutorial scripts (src/Resources/Windows) and the house (host/House.cs).
+    /// </summary>
+    [Collection("Engine")]
+    public class CareTutorialsTests
+    {
+        private const string RoomButtons = "TamagotchiWindowManager/MainButtons/RoomButtons/RoomButton(Clone)";
+
+        private static void Play(params string[] commands)
+        {
+            foreach (string command in commands)
+                Host.Program.Run(command.Split(' '));
+        }
+
+        /// <summary>The tutorial that runs now, on the window in focus.</summary>
+        private static void AssertAt(TutorialID tutorial, WindowID windowID)
+        {
+            Assert.Same(tutorial, Services.OnboardingService.ActiveTutorial);
+            Assert.Same(windowID, Services.WindowService.FocussedWindow.ID);
+        }
 
         [Fact]
-        public void NavigationOutsideTheTutorialsWindowsIsRefused()
+        public void EachCareTutorialIsLedOnItsWindowAndARestartResumesAtTheNext()
         {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
             foreach (string name in new[] { "TermsOfService", "CreateProfile", "WelcomeToTamatown" })
-                Tutorial(name).SetComplete();
-            WindowID mainRoom = WindowID.RoomWindowIDs.MainRoom;
-            mainRoom.Window.gameObject.AddComponent<DinnerRoomOnlyTutorial>();
+                ((TutorialID)EnumRegistry.FindEnumItem(typeof(TutorialID), name)).SetComplete();
+            ActivitiesTests.Boot();
 
-            OpenNext();
-            Assert.Same(TutorialID.Petting, onboarding.ActiveTutorial);
-
+            // Petting: rub (tap) the pet happy, then only the dinner room may open, from the hunger button.
+            Play("seconds 4");
+            AssertAt(TutorialID.Petting, WindowID.RoomWindowIDs.MainRoom);
+            for (int i = 0; i < 26; i++)
+                Play("tap ActiveTamagotchiVisual");
+            Play("seconds 3");
             WindowID.RoomWindowIDs.BathRoom.Window.Open();
-            Assert.NotEqual(WindowState.Shown, WindowID.RoomWindowIDs.BathRoom.Window.State);
-            Assert.Same(mainRoom.Window, ServiceLocator.Instance.GetInstance<IWindowService>().FocussedWindow);
+            AssertAt(TutorialID.Petting, WindowID.RoomWindowIDs.MainRoom);
+            Play("tap " + RoomButtons + "#2/iconGenericButton", "seconds 4");
 
-            WindowID.RoomWindowIDs.DinnerRoom.Window.Open();
-            Assert.Equal(WindowState.Shown, WindowID.RoomWindowIDs.DinnerRoom.Window.State);
-            Assert.True(TutorialID.Petting.IsComplete);
-            Assert.Same(TutorialID.BuyFood, onboarding.ActiveTutorial);
+            // Buy food: tap the bubble, a plate's add button, the shop's back button.
+            AssertAt(TutorialID.BuyFood, WindowID.RoomWindowIDs.DinnerRoom);
+            Play("tap TamagotchiWindowManager/SpeechBubbleOverlay/waitForTapBehaviour", "seconds 1",
+                "tap TamagotchiWindowManager/DinnerRoom/PlateGUIs/PlateGUI(Clone)/addButton/GenericButton", "seconds 5");
+            AssertAt(TutorialID.BuyFood, WindowID.NavigationWindowIDs.FoodShop);
+            Play("tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 4");
+
+            // Eating: drag the apple to the pet, then the urgency button.
+            AssertAt(TutorialID.Eating, WindowID.RoomWindowIDs.DinnerRoom);
+            Play("drag EatingArea/Plates/Plate(Clone)#2/spawnPivot/Apple(Clone) 0 620", "seconds 8",
+                "tap " + RoomButtons + "#3/iconGenericButton", "seconds 4");
+
+            // Clean up the dropping, go to the toilet and tap until done.
+            AssertAt(TutorialID.CleanUpPoo, WindowID.RoomWindowIDs.BathRoom);
+            Play("tap DroppingLocations/Dropping0", "seconds 2", "tap PoopingArea/ToiletButton", "seconds 3");
+            AssertAt(TutorialID.Pooping, WindowID.Toilet);
+            for (int i = 0; i < 12; i++)
+                Play("tap PoopingArea", "frames 3");
+            Play("seconds 8");
+            AssertAt(TutorialID.Bathing, WindowID.RoomWindowIDs.BathRoom);
+
+            // Each completion is saved: a restart goes on with the bath.
+            ActivitiesTests.Boot();
+            Play("seconds 3");
+            AssertAt(TutorialID.Bathing, WindowID.RoomWindowIDs.BathRoom);
+
+            // The bathing activity is not in the tree; past it, the pet is sent to bed, the light goes off, the
+            // notifications question is answered and the sleep sped up, and the level-up opens.
+            TutorialID.Bathing.SetComplete();
+            AssertAt(TutorialID.SleepingIntro, WindowID.RoomWindowIDs.BathRoom);
+            Play("seconds 1", "tap TamagotchiWindowManager/SpeechBubbleOverlay/waitForTapBehaviour", "seconds 5",
+                "tap " + RoomButtons + "#4/iconGenericButton", "seconds 4");
+            AssertAt(TutorialID.Sleeping, WindowID.RoomWindowIDs.BedRoom);
+            Play("tap SleepingArea/nightstandPrefab/Nightstand", "seconds 5",
+                "tap TamagotchiWindowManager/Alert/confirmButtonSubPrefab/IconGenericButton", "seconds 2",
+                "tap TamagotchiWindowManager/BedRoom/RecoverSleepiness/button/IconGenericButton", "seconds 15");
+            Assert.True(TutorialID.Sleeping.IsComplete);
+            Assert.True(WindowID.LevelUp.Window.IsOpen);
         }
     }
 }

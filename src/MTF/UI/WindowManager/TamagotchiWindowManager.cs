@@ -31,7 +31,7 @@ namespace Pelsara.MTF.UI.WindowManager
         private string[] popupWindows =
         {
             "Alert", "WatchAdDialog", "Reward", "AdRewards", "LevelNodePopup", "TamagotchiInfo", "TamagotchiSelection",
-            "ConvertCoins", "ManualItemUnlock", "MatchThreeHelp", "Settings", "Credits", "NewPhoto", "ReplacePhoto",
+            "ConvertCoins", "ManualItemUnlock", "MatchThreeHelp", "Settings", "Credits", "TakePhoto", "NewPhoto", "ReplacePhoto",
             "AlbumMoment", "Leaderboard"
         };
 

@@ -1,0 +1,140 @@
+// The Tamatown scene, as the game's scene asset holds it: the street's camera spots, the pet's spot, the playground
+// that town items are placed on and the places of the memorable moments. The scene asset is not written, so it is
+// built here from the game's own components, with the fields the asset would set. The town's windows are data
+// (src/Resources/Windows), as are the pets' models and the sequences (src/Resources/Prefabs).
+// The street runs along x; its camera spots stand at z = -10 looking along +z, the places 8 units apart.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Pelsara.Framework.UserInterface;
+using Pelsara.Framework.UserInterface.Utilities;
+using Pelsara.MTF.Camera;
+using Pelsara.MTF.Camera.Memories;
+using Pelsara.MTF.Environments.Buttons;
+using Pelsara.MTF.Gameplay.Locations;
+using Pelsara.MTF.Gameplay.Locations.Camera;
+using Pelsara.MTF.Gameplay.TamagotchiVisuals;
+using Pelsara.MTF.Items.Town;
+using Pelsara.MTF.Memories;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public static class TownContent
+    {
+        /// <summary>The scene's path, as EnvironmentScene.Tamatown names it.</summary>
+        public const string ScenePath = "Assets/Scenes/Tamatown.unity";
+
+        public static void Register()
+        {
+            SceneManager.RegisterSceneBuilder(ScenePath, BuildScene);
+        }
+
+        /// <summary>The places along the street, in order, from the house on.</summary>
+        private static readonly string[] Places = { "OutsideGroceryStore", "OutsideClothingShop", "FootballField", "OutsideArcade", "OutsideTamaDepa", "OutsidePark" };
+
+        private static void BuildScene()
+        {
+            // The pet's visual, which its spot in town takes in.
+            new GameObject("ActiveTamagotchiVisual").AddComponent<ActiveTamagotchiVisual>();
+
+            // Built inactive and woken at the end, as a scene wakes once it is read.
+            var town = new GameObject("Tamatown");
+            town.SetActive(false);
+
+            // The scrolling camera runs along the street; its first spot is outside the house.
+            GameObject street = Child(town, "Street", new Vector3(0f, 2f, -10f));
+            Reporter(street, LocationID.Tamatown.ScrollCameras);
+            Reporter(street, CameraID.TownCameraIDs.OutsideHouse);
+            var spots = new List<CameraPositionComponentBase> { street.AddComponent<CameraPositionComponent>() };
+            for (int i = 0; i < Places.Length; i++)
+            {
+                GameObject spot = Child(town, Places[i], new Vector3((i + 1) * 8f, 2f, -10f));
+                Reporter(spot, (CameraID)EnumItemNamed(typeof(CameraID), Places[i]));
+                spots.Add(spot.AddComponent<CameraPositionComponent>());
+            }
+            Set(street.AddComponent<CameraPositionGroup>(), "positions", spots);
+
+            // The pet stands outside its house.
+            GameObject pet = Child(town, "TamagotchiPosition", Vector3.zero);
+            Reporter(pet, LocationID.TamagotchiPositionTamaTown);
+            pet.AddComponent<ActiveTamagotchiPosition>();
+
+            // The playground, in front of the football field's camera spot; the shop looks at it from closer.
+            GameObject playground = Child(town, "Playground", new Vector3(24f, 0f, 0f));
+            var visual = playground.AddComponent<TownItemVisual>();
+            Set(visual, "townItemLocationID", TownItemLocationID.Playground);
+            Set(visual, "defaultTownItem", (TownItem)EnumItemNamed(typeof(TownItem), "EmptyPlayground"));
+            Set(visual, "shopCameraPosition", Child(playground, "ShopCamera", new Vector3(0f, 2f, -6f)).AddComponent<CameraPositionComponent>());
+
+            // The shops' doors, each opening its shop's screen.
+            Door(town, "GroceryStore", 8f, WindowID.NavigationWindowIDs.FoodShop);
+            Door(town, "ClothingShop", 16f, WindowID.NavigationWindowIDs.ClothingShop);
+            Door(town, "Arcade", 32f, WindowID.Arcade);
+            Door(town, "TamaDepa", 40f, WindowID.NavigationWindowIDs.Store);
+            Door(town, "Park", 48f, WindowID.Careers);
+
+            // The moments' places: the football field on the playground, the career ceremony in the park.
+            MomentLocation(playground, "FootballField01");
+            MomentLocation(town.transform.Find("Park").gameObject, "CareerCeremony");
+
+            town.SetActive(true);
+        }
+
+        private static void Door(GameObject town, string name, float x, WindowID windowID)
+        {
+            Set(Child(town, name, new Vector3(x, 0f, 4f)).AddComponent<OpenWindowOnClick>(), "windowID", windowID);
+        }
+
+        /// <summary>A moment's place: its button (a tap on the spot) and the camera its photo is taken from.</summary>
+        private static void MomentLocation(GameObject parent, string id)
+        {
+            GameObject place = Child(parent, id, new Vector3(0f, 0f, 1f));
+            var location = place.AddComponent<MemorableMomentLocation>();
+            Set(location, "memorableMomentLocationID", (MemorableMomentLocationID)EnumItemNamed(typeof(MemorableMomentLocationID), id));
+            Set(location, "environmentButton", Child(place, "Button", new Vector3(0f, 0.5f, 0f)).AddComponent<EnvironmentButton>());
+            Set(location, "camera", Child(place, "Camera", new Vector3(0f, 2f, -5f)).AddComponent<MemorableMomentCamera>());
+        }
+
+        private static void Reporter(GameObject gameObject, LocationID id)
+        {
+            Set(gameObject.AddComponent<LocationIDReporter>(), "locationID", id);
+        }
+
+        private static object EnumItemNamed(Type type, string name) => Pelsara.Framework.Enums.EnumRegistry.FindEnumItem(type, name);
+
+        private static GameObject Child(GameObject parent, string name, Vector3 localPosition)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            child.transform.localPosition = localPosition;
+            return child;
+        }
+
+        /// <summary>
+        /// Sets a field as the asset's serialized data would. The placeholder the stand-in made for the field is
+        /// taken out, so it does not act beside the real value.
+        /// </summary>
+        private static void Set(object target, string field, object value)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    object old = info.GetValue(target);
+                    GameObject placeholder = old is Component component ? component.gameObject : old as GameObject;
+                    if (placeholder != null && placeholder.name == field && !ReferenceEquals(old, value))
+                    {
+                        placeholder.transform.SetParent(null, false);
+                        UnityEngine.Object.Destroy(placeholder);
+                    }
+                    info.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, field);
+        }
+    }
+}
