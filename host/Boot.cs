@@ -18,6 +18,7 @@ namespace Host
             "Pelsara.MTF.Initialization.Scenes.SceneLoader",
             "Pelsara.MTF.Camera.CameraController",
             "Pelsara.MTF.Raygun.RaygunLogger",
+            "Pelsara.MTF.Audio.TamagotchiAudioManager",
             "Pelsara.MTF.Analytics.AnalyticsService",
             "Pelsara.MTF.Ads.AdsService",
             "Pelsara.MTF.Store.StoreService",

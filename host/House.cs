@@ -70,7 +70,7 @@ namespace Host
             }
             Set(eatingArea, "platePositions", positions);
 
-            // Bathroom: the toilet with its button, the droppings, the bathtub.
+            // Bathroom: the toilet with its button, the droppings, the bathtub with the soap and the shower.
             var poopingArea = Child(null, "PoopingArea", new Vector3(2f, -1f, 5f));
             poopingArea.AddComponent<BoxCollider>();
             poopingArea.AddComponent<PoopingArea>();
@@ -84,6 +84,8 @@ namespace Host
             }
             var bathingArea = Child(null, "BathingArea", new Vector3(-2f, -1f, 6f)).AddComponent<BathingArea>();
             Set(Child(bathingArea.gameObject, "Bathtub", Vector3.zero).AddComponent<OpenWindowOnClick>(), "windowID", WindowID.Bathing);
+            Child(bathingArea.gameObject, "Soap", new Vector3(0.8f, 0.3f, 0f)).AddComponent<Soap>();
+            Child(bathingArea.gameObject, "Shower", new Vector3(-0.8f, 1.2f, 0f)).AddComponent<Shower>();
 
             // Bedroom: the bed, the night stand with the lamp, the curtain.
             Child(null, "SleepingArea", new Vector3(1.5f, -1f, 6f)).AddComponent<SleepingArea>();

@@ -17,7 +17,7 @@ namespace Host
         const string Help = @"commands:
   frames N          advance N frames (1/30 s each)
   seconds S         advance S seconds
-  tap PATH          tap the object at hierarchy path PATH (root/child/child)
+  tap PATH          tap the object at hierarchy path PATH (root/child/child; Name#2: the second child of that name)
   drag PATH DX DY   drag the object at PATH by DX, DY screen pixels
   screen            print the active windows and objects with their texts and buttons
 " + ARScene.Help + @"

@@ -1,7 +1,8 @@
 // The Tamatown scene, as the game's scene asset holds it: the street's camera spots, the pet's spot, the playground
 // that town items are placed on and the places of the memorable moments. The scene asset is not written, so it is
 // built here from the game's own components, with the fields the asset would set. The town's windows are data
-// (src/Resources/Windows), as are the pets' models and the sequences (src/Resources/Prefabs).
+// (src/Resources/Windows), as are the pets' models and the sequences (src/Resources/Prefabs); the data assets that use
+// those prefabs are pointed at them here, as their asset files would.
 // The street runs along x; its camera spots stand at z = -10 looking along +z, the places 8 units apart.
 using System;
 using System.Collections.Generic;
@@ -10,10 +11,13 @@ using Pelsara.Framework.UserInterface;
 using Pelsara.Framework.UserInterface.Utilities;
 using Pelsara.MTF.Camera;
 using Pelsara.MTF.Camera.Memories;
+using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Gameplay.Evolution;
 using Pelsara.MTF.Environments.Buttons;
 using Pelsara.MTF.Gameplay.Locations;
 using Pelsara.MTF.Gameplay.Locations.Camera;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
+using Pelsara.MTF.Items.Costumes;
 using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Memories;
 using UnityEngine;
@@ -29,6 +33,33 @@ namespace Host
         public static void Register()
         {
             SceneManager.RegisterSceneBuilder(ScenePath, BuildScene);
+
+            // Every pet in every outfit has the one blank model; the egg's has the mesh that breaks open.
+            GameObject model = Resources.Load<GameObject>("Prefabs/Tamagotchis/Tamagotchi");
+            GameObject egg = Resources.Load<GameObject>("Prefabs/Tamagotchis/Egg");
+            FieldInfo targets = typeof(CostumeItem).GetField("targetDatas", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (CostumeItem costume in CostumeItem.Values)
+            {
+                foreach (CostumeItem.TargetData target in (CostumeItem.TargetData[])targets.GetValue(costume))
+                {
+                    Set(target, "prefab", target.Tamagotchi == TamagotchiID.Egg ? egg : model);
+                }
+            }
+
+            // The growing sequence of each phase that grows into another; the egg opens in its own window.
+            foreach (EvolutionPhaseID phase in EvolutionPhaseID.Values)
+            {
+                if (!phase.IsEgg && phase.NextEvolutionPhaseID != null)
+                {
+                    Set(phase, "evolutionSequencePrefab", Resources.Load<GameObject>("Prefabs/Sequences/Evolution"));
+                }
+            }
+
+            // The town moments' sequence, standing in for the town item the moment happens at.
+            foreach (TamaTownMemorableMoment moment in MemorableMoments.GetMomentsOfType<TamaTownMemorableMoment>())
+            {
+                Set(moment, "sequencePrefab", Resources.Load<GameObject>("Prefabs/Sequences/MemorableMoment"));
+            }
         }
 
         /// <summary>The places along the street, in order, from the house on.</summary>

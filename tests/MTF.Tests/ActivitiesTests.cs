@@ -6,6 +6,7 @@ using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF;
 using Pelsara.MTF.Activities;
+using Pelsara.MTF.Activities.Bathing;
 using Pelsara.MTF.Activities.Eating;
 using Pelsara.MTF.Activities.Pooping;
 using Pelsara.MTF.Activities.Sleeping;
@@ -267,6 +268,38 @@ namespace MTF.Tests
             Events.Game.Player.OnXPAdded -= onXP;
             Assert.True(DayNightSwitcher.Instance.IsDay);
             Assert.Equal(StatFillType.Draining, ActiveTamagotchi.Instance.Stats[StatType.Sleepiness].FillType);
+        }
+
+        [Fact]
+        public void BathFoamsRinsesAndCleansThePet()
+        {
+            var steps = new System.Collections.Generic.List<string>();
+            Events.Game.Activities.Bathing.OnGrabSoap += () => steps.Add("soap");
+            Events.Game.Activities.Bathing.OnFoaming += progress => { if (progress >= 1f) steps.Add("foamed"); };
+            Events.Game.Activities.Bathing.OnReadyToRinse += () => steps.Add("ready");
+            Events.Game.Activities.Bathing.OnRinsing += progress => { if (progress >= 1f) steps.Add("rinsed"); };
+            Events.Game.Activities.Bathing.OnClean += () => steps.Add("clean");
+            StatType.Dirty.SetValue(0.2f);
+            Open(WindowID.RoomWindowIDs.BathRoom);
+            Assert.True(PointerInput.Tap(BathingArea.Instance.transform.Find("Bathtub").gameObject));
+            Seconds(1.5f);
+            Assert.Equal(WindowID.Bathing, Focussed);
+
+            Vector2 from = ScreenPoint(BathingArea.Instance);
+            Assert.True(PointerInput.Tap(BathingArea.Instance.GetComponentInChildren<Soap>().gameObject));
+            for (int rub = 0; rub < 4; rub++)
+            {
+                PointerInput.Drag(BathingArea.Instance.gameObject, from, from + new Vector2(0f, 600f));
+            }
+            Assert.Equal(0.2f, StatType.Dirty.Value, 2);
+            Assert.True(PointerInput.Tap(BathingArea.Instance.GetComponentInChildren<Shower>().gameObject));
+            for (int rub = 0; rub < 4; rub++)
+            {
+                PointerInput.Drag(BathingArea.Instance.gameObject, from, from + new Vector2(0f, 600f));
+            }
+
+            Assert.Equal(new[] { "soap", "foamed", "ready", "rinsed", "clean" }, steps);
+            Assert.Equal(1f, StatType.Dirty.Value, 2);
         }
 
         [Fact]

@@ -25,6 +25,7 @@ namespace Pelsara.MTF.Activities
         private static ActivityID cleanupDropping;
         private static ActivityID sleeping;
         private static ActivityID playing;
+        private static ActivityID bathing;
 
         public event Action OnPerformed;
 
@@ -131,6 +132,8 @@ namespace Pelsara.MTF.Activities
                 CaringEvent.Send(CaringEvent.ActionName.collect_poo, lastValue, newValue);
             else if (this == Sleeping)
                 CaringEvent.Send(CaringEvent.ActionName.sleeping, lastValue, newValue);
+            else if (this == Bathing)
+                CaringEvent.Send(CaringEvent.ActionName.bathing_shower, lastValue, newValue);
         }
 
         public static ActivityIDs Values
@@ -202,6 +205,18 @@ namespace Pelsara.MTF.Activities
                     playing = (ActivityID)Values.GetEnumItem("74b517ae4be05b2591a1f44f6875640f");
                 }
                 return playing;
+            }
+        }
+
+        public static ActivityID Bathing
+        {
+            get
+            {
+                if (bathing == null && Values != null)
+                {
+                    bathing = (ActivityID)Values.GetEnumItem("bfeb1250065d3645dac603396ad75393");
+                }
+                return bathing;
             }
         }
     }
