@@ -53,6 +53,8 @@ namespace Host
             var dropArea = Child(tamagotchi, "FoodDropArea", Vector3.zero);
             dropArea.AddComponent<BoxCollider>();
             dropArea.AddComponent<FoodDropArea>();
+            // The house's anchor: the pet stands here while it is at home.
+            Child(null, "TamagotchiPosition", new Vector3(0f, 0f, 4f)).AddComponent<ActiveTamagotchiPosition>();
 
             // Kitchen: the table with five plate spots, the middle three seen.
             var eatingArea = Child(null, "EatingArea", new Vector3(0f, -1.5f, 4f)).AddComponent<EatingArea>();

@@ -164,7 +164,7 @@ namespace MTF.Tests
             Play("seconds 4");
             AssertAt(TutorialID.Petting, WindowID.RoomWindowIDs.MainRoom);
             for (int i = 0; i < 26; i++)
-                Play("tap ActiveTamagotchiVisual");
+                Play("tap TamagotchiPosition/ActiveTamagotchiVisual");
             Play("seconds 3");
             WindowID.RoomWindowIDs.BathRoom.Window.Open();
             AssertAt(TutorialID.Petting, WindowID.RoomWindowIDs.MainRoom);
