@@ -14,8 +14,11 @@ using Pelsara.MTF.Activities.Eating;
 using Pelsara.MTF.Activities.Eating.Visuals;
 using Pelsara.MTF.Activities.Pooping;
 using Pelsara.MTF.Activities.Sleeping;
+using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.Gameplay.Food;
+using Pelsara.MTF.Gameplay.Locations;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
+using Pelsara.MTF.Player;
 using Pelsara.MTF.UI.Activities.Pooping;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -88,6 +91,15 @@ namespace Host
             Set(Child(bathingArea.gameObject, "Bathtub", Vector3.zero).AddComponent<OpenWindowOnClick>(), "windowID", WindowID.Bathing);
             Child(bathingArea.gameObject, "Soap", new Vector3(0.8f, 0.3f, 0f)).AddComponent<Soap>();
             Child(bathingArea.gameObject, "Shower", new Vector3(-0.8f, 1.2f, 0f)).AddComponent<Shower>();
+
+            // Mametchi beside the egg, who sees it open and then walks off to town; its model stands in the scene. Built
+            // inactive and woken once set, as a scene wakes once it is read.
+            var eggOpening = Child(null, "EggOpening", new Vector3(0f, 0f, 4f));
+            eggOpening.SetActive(false);
+            var mametchi = Child(eggOpening, "EggOpeningMametchi", new Vector3(1.2f, 0f, 0f));
+            Set(mametchi.AddComponent<LocationIDReporter>(), "locationID", LocationID.House.EggOpeningMametchi);
+            mametchi.AddComponent<TamagotchiVisual>().Show(new UnlockedTamagotchi(TamagotchiID.Mametchi), true);
+            eggOpening.SetActive(true);
 
             // Bedroom: the bed, the night stand with the lamp, the curtain.
             Child(null, "SleepingArea", new Vector3(1.5f, -1f, 6f)).AddComponent<SleepingArea>();
