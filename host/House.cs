@@ -21,13 +21,13 @@ using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.UI.Activities.Pooping;
 using UnityEngine;
+using static Host.Content;
 using UnityEngine.SceneManagement;
 
 namespace Host
 {
     public static class House
     {
-        private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>The scene's path, as EnvironmentScene.House names it.</summary>
         public const string ScenePath = "Assets/Scenes/House.unity";
@@ -132,31 +132,6 @@ namespace Host
             }
             child.transform.localPosition = localPosition;
             return child;
-        }
-
-        /// <summary>
-        /// Sets a field as the asset's serialized data would. The placeholder the stand-in made for the field is
-        /// taken out, so it does not act beside the real value (a second window script, a stray plate).
-        /// </summary>
-        private static void Set(object target, string field, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, Fields | BindingFlags.DeclaredOnly);
-                if (info != null)
-                {
-                    object old = info.GetValue(target);
-                    GameObject placeholder = old is Component component ? component.gameObject : old as GameObject;
-                    if (placeholder != null && placeholder.name == field && !ReferenceEquals(old, value))
-                    {
-                        placeholder.transform.SetParent(null, false);
-                        UnityEngine.Object.Destroy(placeholder);
-                    }
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
         }
     }
 }

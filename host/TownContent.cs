@@ -21,6 +21,7 @@ using Pelsara.MTF.Items.Costumes;
 using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Memories;
 using UnityEngine;
+using static Host.Content;
 using UnityEngine.SceneManagement;
 
 namespace Host
@@ -141,31 +142,6 @@ namespace Host
             child.transform.SetParent(parent.transform, false);
             child.transform.localPosition = localPosition;
             return child;
-        }
-
-        /// <summary>
-        /// Sets a field as the asset's serialized data would. The placeholder the stand-in made for the field is
-        /// taken out, so it does not act beside the real value.
-        /// </summary>
-        private static void Set(object target, string field, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (info != null)
-                {
-                    object old = info.GetValue(target);
-                    GameObject placeholder = old is Component component ? component.gameObject : old as GameObject;
-                    if (placeholder != null && placeholder.name == field && !ReferenceEquals(old, value))
-                    {
-                        placeholder.transform.SetParent(null, false);
-                        UnityEngine.Object.Destroy(placeholder);
-                    }
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
         }
     }
 }
