@@ -28,7 +28,6 @@ namespace Host
 {
     public static class House
     {
-
         /// <summary>The scene's path, as EnvironmentScene.House names it.</summary>
         public const string ScenePath = "Assets/Scenes/House.unity";
 
