@@ -51,6 +51,8 @@ namespace Host
             foreach (string name in missing)
                 Debug.LogWarning("host: boot component " + name + " is not in the build");
             House.Register();
+            TownContent.Register();
+            MinigameContent.Register();
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
             foreach (Type type in Components.Except(leaveOut).Select(name => game.GetType(name)).Where(t => t != null))
                 new GameObject(type.Name).AddComponent(type);

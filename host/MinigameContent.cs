@@ -5,6 +5,8 @@ using System;
 using System.Reflection;
 using Pelsara.Framework.Audio.Library;
 using Pelsara.Framework.UserInterface;
+using Pelsara.MTF.Camera;
+using Pelsara.MTF.Gameplay.Locations;
 using Pelsara.MTF.Minigames;
 using Pelsara.MTF.Minigames.MatchThree;
 using Pelsara.MTF.Minigames.MatchThree.UI;
@@ -19,6 +21,7 @@ using Pelsara.MTF.UI.Leveling.LevelMap;
 using Pelsara.MTF.UI.MinigameScore;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static Host.Content;
 
 namespace Host
 {
@@ -35,21 +38,6 @@ namespace Host
             Resources.RegisterPrefab("Windows/PianoTiles", () => WindowPrefab<PianoTilesWindow, BandPracticeTutorial>("PianoTiles"));
             Resources.RegisterPrefab("Windows/PlanetHop", PlanetHopWindowPrefab);
             Resources.RegisterPrefab("Windows/MinigameScore", ScoreWindowPrefab);
-        }
-
-        /// <summary>Sets a serialized field, as loading the file does.</summary>
-        private static void Set(object target, string field, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (info != null)
-                {
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException(field);
         }
 
         private static GameObject Prefab(string path, Func<GameObject> build)
@@ -112,6 +100,14 @@ namespace Host
             {
                 var newTile = new GameObject("Tile").AddComponent<PianoTilesTile>();
                 Set(newTile, "noteblockAudio", new[] { new AudioKeyReference(), new AudioKeyReference(), new AudioKeyReference(), new AudioKeyReference() });
+                // Blank art under the names the tile's looks take.
+                PianoTilesCustomizableTile look = newTile.GetComponentInChildren<PianoTilesCustomizableTile>(true);
+                foreach (string name in new[] { "Note", "Coin", "Bonus" })
+                {
+                    Sprite sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), Vector2.one * 0.5f);
+                    sprite.name = name;
+                    Set(look, name.ToLowerInvariant() + "Sprite", sprite);
+                }
                 return newTile.gameObject;
             });
             SceneObject<PianoTilesManager>("PianoTiles", manager =>
@@ -209,17 +205,34 @@ namespace Host
                 var button = new GameObject("Button", typeof(MeshRenderer));
                 button.transform.SetParent(levelNode.transform, false);
                 Set(levelNode, "buttonMesh", button);
+                // The current level's mark, a blank sprite under its name.
+                Set(levelNode, "particleCurrentLevelPrefab", Prefab("LevelMap/CurrentLevel", () =>
+                {
+                    var mark = new GameObject("CurrentLevel").AddComponent<SpriteRenderer>();
+                    mark.sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), Vector2.one * 0.5f);
+                    mark.sprite.name = "CurrentLevel";
+                    return mark.gameObject;
+                }));
                 return levelNode.gameObject;
             });
             SceneObject<LevelNodesController>("LevelNodes", controller =>
             {
-                for (int i = 0; i < 20; i++)
-                {
-                    new GameObject("Level" + (i + 1)).transform.SetParent(controller.transform, false);
-                    controller.transform.GetChild(i).localPosition = new Vector3(0f, i * 2f, 0f);
-                }
                 Set(controller, "levelNodeCount", 20);
                 Set(controller, "levelNodePrefab", node);
+                for (int i = 0; i < 20; i++)
+                {
+                    var level = new GameObject("Level" + (i + 1));
+                    level.transform.SetParent(controller.transform, false);
+                    level.transform.localPosition = new Vector3(0f, i * 2f, 0f);
+                }
+            });
+            // The map's camera spot: the window puts the camera there and the drag camera moves along it.
+            SceneObject<LocationIDReporter>("Camera", camera =>
+            {
+                Set(camera, "locationID", LocationID.CameraIDs.LevelMap);
+                camera.transform.localPosition = new Vector3(0f, 0f, -10f);
+                CameraPositionComponentBase spot = camera.gameObject.AddComponent<CameraPositionComponent>();
+                Set(camera.gameObject.AddComponent<CameraPositionGroup>(), "positions", new System.Collections.Generic.List<CameraPositionComponentBase> { spot });
             });
         }
 
@@ -273,6 +286,8 @@ namespace Host
                 }
             }
             MatchThreeTutorial tutorial = window.GetComponent<MatchThreeTutorial>();
+            // The tutorial waits on the window's tap catcher in front of the board.
+            Set(tutorial, "tapCollider", typeof(MatchThreeWindow).GetField("tapCollider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window.GetComponent<MatchThreeWindow>()));
             Set(tutorial, "initialGrid", grid);
             Set(tutorial, "targetGemToMove", new Point { x = 2, y = 0 });
             Set(tutorial, "targetMatchPositions", new[] { new Point { x = 0, y = 0 }, new Point { x = 1, y = 0 }, new Point { x = 3, y = 0 } });

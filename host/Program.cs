@@ -26,8 +26,6 @@ namespace Host
         public static int Main(string[] args)
         {
             ARScene.Register();
-            MinigameContent.Register();
-            TownContent.Register();
             if (args.Contains("ar"))
                 ARScene.Boot();
             else
@@ -131,24 +129,34 @@ namespace Host
         {
             StringBuilder text = new StringBuilder();
             foreach (GameObject root in EngineLoop.AllRootObjects().Where(o => o.activeSelf))
-                Print(root.transform, root.name, 0, text);
+                Print(root.transform, root.name, 0, false, text);
             return text.ToString();
         }
 
-        static void Print(Transform item, string path, int depth, StringBuilder text)
+        static void Print(Transform item, string path, int depth, bool inWindow, StringBuilder text)
         {
             GameObject go = item.gameObject;
             string window = go.GetComponents<MonoBehaviour>().Any(c => c != null && IsWindow(c.GetType())) ? " [window]" : "";
             string button = go.GetComponent<UnityEngine.UI.Button>() != null ? " [button]" : "";
             string label = go.GetComponent<UnityEngine.UI.Text>() is UnityEngine.UI.Text t && !string.IsNullOrEmpty(t.text) ? " \"" + t.text + "\""
-                : go.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text tmp && !string.IsNullOrEmpty(tmp.text) ? " \"" + tmp.text + "\"" : "";
-            if (window.Length > 0 || button.Length > 0 || label.Length > 0)
-                text.Append(new string(' ', depth * 2)).Append(path).Append(window).Append(button).Append(label).Append('\n');
+                : go.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text tmp && !string.IsNullOrEmpty(tmp.text) ? " \"" + tmp.text + "\""
+                : go.GetComponent<TextMesh>() is TextMesh mesh && !string.IsNullOrEmpty(mesh.text) ? " \"" + mesh.text + "\"" : "";
+            // What takes a tap or drag without a button (a pet, a gem, a tile), and where a world object that
+            // takes taps or touches others (a planet, a pickup) stands.
+            bool taps = button.Length == 0 && go.GetComponents<MonoBehaviour>().Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
+            bool world = !inWindow && window.Length == 0 && !(item is RectTransform);
+            string tap = (taps ? " [tap]" : "") + (world && (taps || go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null)
+                ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");
+            // A shown sprite by its name, and its tint.
+            string sprite = go.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.enabled && s.sprite != null && !string.IsNullOrEmpty(s.sprite.name)
+                ? " <" + s.sprite.name + (s.color == Color.white ? "" : string.Format(" #{0:X2}{1:X2}{2:X2}", (int)(s.color.r * 255), (int)(s.color.g * 255), (int)(s.color.b * 255))) + ">" : "";
+            if (window.Length > 0 || button.Length > 0 || label.Length > 0 || tap.Length > 0 || sprite.Length > 0)
+                text.Append(new string(' ', depth * 2)).Append(path).Append(window).Append(button).Append(label).Append(tap).Append(sprite).Append('\n');
             for (int i = 0; i < item.childCount; i++)
             {
                 Transform child = item.GetChild(i);
                 if (child.gameObject.activeSelf)
-                    Print(child, path + "/" + PathName(child), depth + 1, text);
+                    Print(child, path + "/" + PathName(child), depth + 1, inWindow || window.Length > 0, text);
             }
         }
 

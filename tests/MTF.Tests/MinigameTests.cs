@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Pelsara.Framework.Audio.Library;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Services;
@@ -17,6 +18,7 @@ using Pelsara.MTF.Minigames;
 using Pelsara.MTF.Minigames.MatchThree;
 using Pelsara.MTF.Minigames.PianoTiles;
 using Pelsara.MTF.Minigames.PlanetHop;
+using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.Sheets;
 using Pelsara.MTF.Store;
@@ -337,6 +339,42 @@ namespace MTF.Tests
             Assert.Equal(coins + payout, CurrencyID.Coins.PlayerAmount.Value);
             Assert.Equal(payout * GeneralSheet.Instance[0].HappinessIncreasePerMinigameCoinEarned * ActivitySheet.GetXPGain(Pelsara.MTF.Activities.ActivityID.Playing), xp, 4);
             Assert.Equal(Math.Max(highScore, 95), PlayerData.HighScores.GetHighScore(MinigameID.PianoTiles));
+        }
+    }
+
+    /// <summary>
+    /// A game started from the arcade and played with the host's commands over its shipped content
+    /// (host/MinigameContent.cs): the results pay its coins, and the XP it gives opens the level-up.
+    /// </summary>
+    [Collection("Engine")]
+    public class ArcadeTests
+    {
+        private static void Play(params string[] commands)
+        {
+            foreach (string command in commands)
+                Host.Program.Run(command.Split(' '));
+        }
+
+        [Fact]
+        public void AGameFromTheArcadePaysItsCoinsAndItsXPOpensTheLevelUp()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            PlayerData.Instance.SetMinLevelXPProgress(0.998f);
+            ActivitiesTests.Boot();
+            int coins = CurrencyID.Coins.PlayerAmount.Value;
+
+            Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3",
+                "tap TamagotchiWindowManager/Arcade/Minigames/pagedScrollRect/Minigame(Clone)#2/Play/button/GenericButton", "seconds 3");
+            // Piano tiles: the lowest note tapped, the next row missed.
+            Play("tap " + Regex.Match(Host.Program.Screen(), @"(PianoTiles/Tile\(Clone\)(#\d+)?)/customizableTile/tileRenderer <Note").Groups[1].Value, "seconds 20");
+            Assert.True(WindowID.MinigameScore.Window.IsOpen);
+            Assert.Equal(coins + 1, CurrencyID.Coins.PlayerAmount.Value);
+
+            Play("tap TamagotchiWindowManager/MinigameScore/Options/arcadeButtonSubPrefab/IconGenericButton", "seconds 5");
+            Assert.True(WindowID.LevelUp.Window.IsOpen);
         }
     }
 }

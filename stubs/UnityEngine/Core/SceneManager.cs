@@ -26,9 +26,10 @@ namespace UnityEngine.SceneManagement
 
         private SceneManager.SceneData Data => SceneManager.DataOf(handle);
 
-        public string name => Data?.name;
+        // An unloaded scene keeps its name and path: the engine's sceneUnloaded handlers read them.
+        public string name => (Data ?? SceneManager.Unloaded(handle))?.name;
 
-        public string path => Data?.path;
+        public string path => (Data ?? SceneManager.Unloaded(handle))?.path;
 
         public bool isLoaded => Data != null && Data.loaded;
 
@@ -68,6 +69,7 @@ namespace UnityEngine.SceneManagement
         }
 
         private static readonly List<SceneData> scenes = new List<SceneData>();
+        private static readonly Dictionary<int, SceneData> unloaded = new Dictionary<int, SceneData>();
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         private static SceneData dontDestroy;
         private static int nextHandle = 1;
@@ -81,6 +83,8 @@ namespace UnityEngine.SceneManagement
 
         // Code that fills a scene when it loads (the scene files are not written). Matched by name or path.
         public static void RegisterSceneBuilder(string nameOrPath, Action build) => builders[nameOrPath] = build;
+
+        internal static SceneData Unloaded(int handle) => unloaded.TryGetValue(handle, out SceneData data) ? data : null;
 
         internal static SceneData DataOf(int handle) =>
             dontDestroy != null && handle == dontDestroy.handle ? dontDestroy : scenes.Find(s => s.handle == handle);
@@ -208,6 +212,7 @@ namespace UnityEngine.SceneManagement
                 Lifecycle.DestroyNow(root);
             }
             scenes.Remove(data);
+            unloaded[data.handle] = data;
             data.loaded = false;
             if (activeHandle == data.handle)
             {
