@@ -340,6 +340,27 @@ namespace MTF.Tests
             Assert.Equal(payout * GeneralSheet.Instance[0].HappinessIncreasePerMinigameCoinEarned * ActivitySheet.GetXPGain(Pelsara.MTF.Activities.ActivityID.Playing), xp, 4);
             Assert.Equal(Math.Max(highScore, 95), PlayerData.HighScores.GetHighScore(MinigameID.PianoTiles));
         }
+
+        [Fact]
+        public void TodaysCompletedChallengePaysTheNextDailyRewardOnce()
+        {
+            var service = new GameObject("DailyChallenges").AddComponent<DailyChallengeService>();
+            Pelsara.MTF.Objectives.MinigameObjective challenge = service.CurrentObjective;
+            Assert.Same(challenge, service.CurrentObjective);
+            Assert.Null(service.CurrentReward);
+
+            // Whichever game the day picked, its own events complete it.
+            Events.Minigame.PianoTiles.OnCoinEarned.Dispatch(challenge.RequiredCount);
+            Events.Minigame.MatchThree.OnLineClear.Dispatch(challenge.RequiredCount);
+            Events.Minigame.PlanetJump.OnStarCollected.Dispatch(challenge.RequiredCount);
+            DailyReward reward = service.CurrentReward;
+            Assert.Same(service.DailyRewards[0], reward);
+            int before = reward.CurrencyID.PlayerAmount.Value;
+            reward.Obtain();
+            Assert.Equal(before + reward.RewardAmount, reward.CurrencyID.PlayerAmount.Value);
+            Assert.Null(service.CurrentReward);
+            Assert.Equal(1, service.CompletedDays);
+        }
     }
 
     /// <summary>
