@@ -85,14 +85,16 @@ namespace MTF.Tests
         {
             WindowStepRecorder main = Recorder(mainRoom);
             WindowStepRecorder dinner = Recorder(dinnerRoom);
+            // The service's listeners (the onboarding starting a window's tutorial) hear first.
+            manager.OnShowWindowEvent += window => window.GetComponentInChildren<WindowStepRecorder>().Steps.Add("event");
 
             mainRoom.Window.Open();
             dinnerRoom.Window.Open();
 
             Assert.Equal(WindowState.Shown, dinnerRoom.Window.State);
             Assert.Same(dinnerRoom.Window, manager.FocussedWindow);
-            Assert.Equal(new[] { "show", "shown", "focus", "unfocus", "hide", "hidden" }, main.Steps);
-            Assert.Equal(new[] { "show", "shown", "focus" }, dinner.Steps);
+            Assert.Equal(new[] { "event", "show", "shown", "focus", "unfocus", "hide", "hidden" }, main.Steps);
+            Assert.Equal(new[] { "event", "show", "shown", "focus" }, dinner.Steps);
             Assert.Equal(WindowState.Hidden, mainRoom.Window.State);
             Assert.False(mainRoom.Window.gameObject.activeSelf);
         }

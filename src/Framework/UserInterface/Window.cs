@@ -161,6 +161,9 @@ namespace Pelsara.Framework.UserInterface
             int showStep = ++step;
             state = WindowStateInternal.Showing;
             gameObject.SetActive(true);
+            // Listeners (the onboarding) hear of the window before its parts do, so a tutorial that it
+            // starts here plays from the window's own show on.
+            Manager.OnWindowShowing(this);
             Broadcast<IOnWindowShow>(c => c.OnWindowShow());
 
             // A handler may have closed the window again.
@@ -179,7 +182,6 @@ namespace Pelsara.Framework.UserInterface
                 state = focussed ? WindowStateInternal.Focussed : WindowStateInternal.Shown;
                 Broadcast<IOnWindowShown>(c => c.OnWindowShown());
                 RunCallbacks(onShownCallbacks);
-                Manager.OnWindowShown(this);
             });
         }
 

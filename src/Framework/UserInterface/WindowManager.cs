@@ -320,7 +320,7 @@ namespace Pelsara.Framework.UserInterface
             }
         }
 
-        internal void OnWindowShown(Window window)
+        internal void OnWindowShowing(Window window)
         {
             if (OnShowWindowEvent != null)
             {
