@@ -40,12 +40,6 @@ namespace Host
             Resources.RegisterPrefab("Windows/MinigameScore", ScoreWindowPrefab);
         }
 
-        private static GameObject Prefab(string path, Func<GameObject> build)
-        {
-            Resources.RegisterPrefab(path, build);
-            return Resources.Load<GameObject>(path);
-        }
-
         private static T Child<T>(GameObject parent, string name) where T : Component
         {
             var child = new GameObject(name, typeof(RectTransform));

@@ -45,6 +45,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Host.Content;
 
 namespace MTF.Tests
 {
@@ -97,21 +98,6 @@ namespace MTF.Tests
             }
             new GameObject("EventSystem").AddComponent<EventSystem>();
             new GameObject("Analytics").AddComponent<AnalyticsService>();
-        }
-
-        // Scene and prefab content is not written: the tests set the fields a scene would.
-        private static void Set(object target, string field, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (info != null)
-                {
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException(field);
         }
 
         /// <summary>An inactive object with the component, so its fields can be set before Awake.</summary>

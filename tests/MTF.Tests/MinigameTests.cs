@@ -26,6 +26,7 @@ using Pelsara.MTF.UI.WindowManager;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static Host.Content;
 
 namespace MTF.Tests
 {
@@ -74,27 +75,6 @@ namespace MTF.Tests
         public void Dispose()
         {
             GameState.InSequence.Deactivate(Pelsara.MTF.Activities.ActivityID.Playing);
-        }
-
-        // Scene and prefab content is not written: the tests set the fields a scene would.
-        private static void Set(object target, string field, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (info != null)
-                {
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException(field);
-        }
-
-        private static GameObject Prefab(string path, Func<GameObject> build)
-        {
-            Resources.RegisterPrefab(path, build);
-            return Resources.Load<GameObject>(path);
         }
 
         /// <summary>An inactive object with the component, so its fields can be set before Awake.</summary>
