@@ -80,8 +80,7 @@ namespace MTF.Tests
             }
             if (ActiveTamagotchi.Instance != null)
             {
-                ServiceLocator.Instance.RegisterInstance((ICareerPathService)typeof(ActiveTamagotchi)
-                    .GetField("careerPathData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ActiveTamagotchi.Instance));
+                ServiceLocator.Instance.RegisterInstance(TestServices.Careers);
             }
             GameState.Initialization.Deactivate();
             GameState.LoadingEnvironment.Deactivate();

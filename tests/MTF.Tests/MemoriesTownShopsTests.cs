@@ -85,17 +85,7 @@ namespace MTF.Tests
         public MemoriesTownShopsTests()
         {
             EngineLoop.Reset();
-            if (!ServiceLocator.Instance.HasService<ActiveTamagotchi>())
-            {
-                ServiceUtility.RegisterServices(Singleton<ActiveTamagotchi>.Instance);
-                ServiceUtility.RegisterServices(Singleton<PlayerData>.Instance);
-            }
-            if (!ServiceLocator.Instance.HasService<ICareerPathService>())
-            {
-                // The pet's career data registers itself once; other tests may have emptied the locator.
-                object careers = typeof(ActiveTamagotchi).GetField("careerPathData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Singleton<ActiveTamagotchi>.Instance);
-                ServiceLocator.Instance.RegisterInstance<ICareerPathService>((ICareerPathService)careers);
-            }
+            TestServices.RegisterPlayer();
             new GameObject("EventSystem").AddComponent<EventSystem>();
             new GameObject("Analytics").AddComponent<AnalyticsService>();
         }

@@ -53,18 +53,7 @@ namespace MTF.Tests
         public MinigameTests()
         {
             EngineLoop.Reset();
-            if (!ServiceLocator.Instance.HasService<ActiveTamagotchi>())
-            {
-                ServiceUtility.RegisterServices(Singleton<ActiveTamagotchi>.Instance);
-                ServiceUtility.RegisterServices(Singleton<PlayerData>.Instance);
-            }
-            // Another test may have emptied the locator after the pet was made: its career data is
-            // the career service that analytics reads.
-            if (!ServiceLocator.Instance.HasService<ICareerPathService>())
-            {
-                ServiceLocator.Instance.RegisterInstance((ICareerPathService)typeof(ActiveTamagotchi)
-                    .GetField("careerPathData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Singleton<ActiveTamagotchi>.Instance));
-            }
+            TestServices.RegisterPlayer();
             // Ads are never ready, so no continue is offered.
             new GameObject("Ads").AddComponent<AdsService>();
             new GameObject("Windows").AddComponent<MinigameTestWindowManager>();
@@ -350,12 +339,6 @@ namespace MTF.Tests
     [Collection("Engine")]
     public class ArcadeTests
     {
-        private static void Play(params string[] commands)
-        {
-            foreach (string command in commands)
-                Host.Program.Run(command.Split(' '));
-        }
-
         [Fact]
         public void AGameFromTheArcadePaysItsCoinsAndItsXPOpensTheLevelUp()
         {
@@ -367,14 +350,14 @@ namespace MTF.Tests
             ActivitiesTests.Boot();
             int coins = CurrencyID.Coins.PlayerAmount.Value;
 
-            Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3",
+            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3",
                 "tap TamagotchiWindowManager/Arcade/Minigames/pagedScrollRect/Minigame(Clone)#2/Play/button/GenericButton", "seconds 3");
             // Piano tiles: the lowest note tapped, the next row missed.
-            Play("tap " + Regex.Match(Host.Program.Screen(), @"(PianoTiles/Tile\(Clone\)(#\d+)?)/customizableTile/tileRenderer <Note").Groups[1].Value, "seconds 20");
+            CareTutorialsTests.Play("tap " + Regex.Match(Host.Program.Screen(), @"(PianoTiles/Tile\(Clone\)(#\d+)?)/customizableTile/tileRenderer <Note").Groups[1].Value, "seconds 20");
             Assert.True(WindowID.MinigameScore.Window.IsOpen);
             Assert.Equal(coins + 1, CurrencyID.Coins.PlayerAmount.Value);
 
-            Play("tap TamagotchiWindowManager/MinigameScore/Options/arcadeButtonSubPrefab/IconGenericButton", "seconds 5");
+            CareTutorialsTests.Play("tap TamagotchiWindowManager/MinigameScore/Options/arcadeButtonSubPrefab/IconGenericButton", "seconds 5");
             Assert.True(WindowID.LevelUp.Window.IsOpen);
         }
     }

@@ -138,7 +138,7 @@ namespace MTF.Tests
     {
         private const string RoomButtons = "TamagotchiWindowManager/MainButtons/RoomButtons/RoomButton(Clone)";
 
-        private static void Play(params string[] commands)
+        internal static void Play(params string[] commands)
         {
             foreach (string command in commands)
                 Host.Program.Run(command.Split(' '));

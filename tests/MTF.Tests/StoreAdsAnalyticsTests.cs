@@ -123,8 +123,7 @@ namespace MTF.Tests
             PlayerData.Settings.DisableAnalytics.Set(false);
             // Another test may have emptied the locator after the pet was made: its career data is
             // the career service that the default parameters read.
-            ServiceLocator.Instance.RegisterInstance((ICareerPathService)typeof(ActiveTamagotchi)
-                .GetField("careerPathData", Private).GetValue(ActiveTamagotchi.Instance));
+            ServiceLocator.Instance.RegisterInstance(TestServices.Careers);
             new GameObject("Analytics").AddComponent<AnalyticsService>();
             Assert.True(Services.References.AnalyticsService.IsReady);
             int count = DDNA.Instance.Recorded.Count;
