@@ -116,19 +116,18 @@ namespace DG.Tweening
             TweenManager.Lerp(target, duration, () => target.alpha, x => target.alpha = x, endValue, Mathf.LerpUnclamped);
 
         public static Tweener DOFade(this Graphic target, float endValue, float duration) =>
-            TweenManager.Lerp(target, duration, () => target.color.a, a =>
-            {
-                Color c = target.color;
-                c.a = a;
-                target.color = c;
-            }, endValue, Mathf.LerpUnclamped);
+            FadeColor(target, () => target.color, c => target.color = c, endValue, duration);
 
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
-            TweenManager.Lerp(target, duration, () => target.color.a, a =>
+            FadeColor(target, () => target.color, c => target.color = c, endValue, duration);
+
+        // Tweens the alpha of a colour property, keeping its other channels.
+        private static Tweener FadeColor(Component target, Func<Color> get, Action<Color> set, float endValue, float duration) =>
+            TweenManager.Lerp(target, duration, () => get().a, a =>
             {
-                Color c = target.color;
+                Color c = get();
                 c.a = a;
-                target.color = c;
+                set(c);
             }, endValue, Mathf.LerpUnclamped);
 
         public static Tweener DOColor(this Graphic target, Color endValue, float duration) =>
