@@ -77,8 +77,14 @@ namespace UnityEngine
             return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y;
         }
 
+        // Two circles touch by the distance of their centres; other shapes by their world boxes.
         internal bool Overlaps(Collider2D other)
         {
+            if (this is CircleCollider2D circle && other is CircleCollider2D otherCircle)
+            {
+                float r = circle.WorldRadius + otherCircle.WorldRadius;
+                return (circle.WorldCenter - otherCircle.WorldCenter).sqrMagnitude <= r * r;
+            }
             Bounds a = bounds, b = other.bounds;
             return a.min.x <= b.max.x && a.max.x >= b.min.x && a.min.y <= b.max.y && a.max.y >= b.min.y;
         }
@@ -100,12 +106,18 @@ namespace UnityEngine
 
         internal override Bounds LocalBounds() => new Bounds(offset, Vector3.one * radius * 2f);
 
-        public override bool OverlapPoint(Vector2 point)
+        internal float WorldRadius
         {
-            Vector3 scale = transform.lossyScale;
-            float r = radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
-            return (point - (Vector2)transform.TransformPoint(offset)).sqrMagnitude <= r * r;
+            get
+            {
+                Vector3 scale = transform.lossyScale;
+                return radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
+            }
         }
+
+        internal Vector2 WorldCenter => transform.TransformPoint(offset);
+
+        public override bool OverlapPoint(Vector2 point) => (point - WorldCenter).sqrMagnitude <= WorldRadius * WorldRadius;
     }
 
     public class Rigidbody2D : Component
