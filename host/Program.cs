@@ -136,14 +136,15 @@ namespace Host
         static void Print(Transform item, string path, int depth, bool inWindow, StringBuilder text)
         {
             GameObject go = item.gameObject;
-            string window = go.GetComponents<MonoBehaviour>().Any(c => c != null && IsWindow(c.GetType())) ? " [window]" : "";
+            MonoBehaviour[] behaviours = go.GetComponents<MonoBehaviour>();
+            string window = behaviours.Any(c => c != null && IsWindow(c.GetType())) ? " [window]" : "";
             string button = go.GetComponent<UnityEngine.UI.Button>() != null ? " [button]" : "";
             string label = go.GetComponent<UnityEngine.UI.Text>() is UnityEngine.UI.Text t && !string.IsNullOrEmpty(t.text) ? " \"" + t.text + "\""
                 : go.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text tmp && !string.IsNullOrEmpty(tmp.text) ? " \"" + tmp.text + "\""
                 : go.GetComponent<TextMesh>() is TextMesh mesh && !string.IsNullOrEmpty(mesh.text) ? " \"" + mesh.text + "\"" : "";
             // What takes a tap or drag without a button (a pet, a gem, a tile), and where a world object that
             // takes taps or touches others (a planet, a pickup) stands.
-            bool taps = button.Length == 0 && go.GetComponents<MonoBehaviour>().Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
+            bool taps = button.Length == 0 && behaviours.Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
             bool world = !inWindow && window.Length == 0 && !(item is RectTransform);
             string tap = (taps ? " [tap]" : "") + (world && (taps || go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null)
                 ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");
