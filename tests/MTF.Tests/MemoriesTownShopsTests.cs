@@ -90,14 +90,6 @@ namespace MTF.Tests
             new GameObject("Analytics").AddComponent<AnalyticsService>();
         }
 
-        /// <summary>An inactive object with the component, so its fields can be set before Awake.</summary>
-        private static T Inactive<T>(string name) where T : Component
-        {
-            var gameObject = new GameObject(name);
-            gameObject.SetActive(false);
-            return gameObject.AddComponent<T>();
-        }
-
         private static void Windows(params WindowID[] ids)
         {
             MemoriesTestWindows.IDs = ids;
@@ -478,7 +470,7 @@ namespace MTF.Tests
         public void ASnapshotComesBackAtTheAskedSizeAndLeavesTheObjectAsItWas()
         {
             new GameObject("SnapshotSystem").AddComponent<SnapshotSystem>();
-            SnapshotCameraPositionComponent camera = Inactive<SnapshotCameraPositionComponent>("SnapshotCamera");
+            SnapshotCameraPositionComponent camera = MinigameTests.Inactive<SnapshotCameraPositionComponent>("SnapshotCamera");
             Set(camera, "cameraLocationID", SnapshotCameraLocationID.Default);
             camera.gameObject.SetActive(true);
             var item = new GameObject("Item");

@@ -67,7 +67,7 @@ namespace MTF.Tests
         }
 
         /// <summary>An inactive object with the component, so its fields can be set before Awake.</summary>
-        private static T Inactive<T>(string name) where T : Component
+        internal static T Inactive<T>(string name) where T : Component
         {
             var gameObject = new GameObject(name);
             gameObject.SetActive(false);
