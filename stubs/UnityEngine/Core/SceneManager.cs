@@ -117,6 +117,7 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             scenes.Clear();
+            unloaded.Clear();
             builders.Clear();
             dontDestroy = null;
             activeHandle = creatingHandle = 0;
