@@ -5,7 +5,8 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild => true;
+        // A development build when the start says so (the host's `dev`).
+        public static bool isDebugBuild { get; set; }
 
         private static void Write(LogType type, object message, Object context)
         {
