@@ -1,6 +1,7 @@
 using System;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
+using Pelsara.Framework.TweakPanel;
 using Pelsara.Framework.UserInterface;
 using UnityEngine;
 
@@ -11,6 +12,7 @@ namespace Pelsara.MTF.Onboarding
 	/// can be read before any service exists; it is active while the OnboardingService runs it.
 	/// The order of the TutorialIDs set is the order of the tutorials.
 	/// </summary>
+	[TweakableClass(TweakCategories.TUTORIALS, TitleProperty = nameof(Name))]
 	public class TutorialID : EnumItem
 	{
 		[SerializeField] private WindowID windowID;
@@ -40,6 +42,7 @@ namespace Pelsara.MTF.Onboarding
 		/// <summary>
 		/// A disabled tutorial counts as complete.
 		/// </summary>
+		[TweakableField(TweakFlag.ReadOnly)]
 		public bool IsComplete
 		{
 			get { return isDisabled || SaveFile.GetBool(SaveKey, false); }
