@@ -5,6 +5,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using Pelsara.Framework.TweakPanel;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -20,11 +21,15 @@ namespace Host
   tap PATH          tap the object at hierarchy path PATH (root/child/child; Name#2: the second child of that name)
   drag PATH DX DY   drag the object at PATH by DX, DY screen pixels
   screen            print the active windows and objects with their texts and buttons
+  tweak             open and print the tweak panel of a development build (host started with: dev): its categories,
+                    objects, fields and actions; tweak close puts it away
+  tweak ACTION [T]  run the panel's action ACTION, on the object titled T when several have it (tweak Fill Tamagotchi Hunger)
 " + ARScene.Help + @"
   quit";
 
         public static int Main(string[] args)
         {
+            Debug.isDebugBuild = args.Contains("dev");
             ARScene.Register();
             if (args.Contains("ar"))
                 ARScene.Boot();
@@ -81,6 +86,21 @@ namespace Host
                     break;
                 case "screen":
                     Console.Write(Screen());
+                    break;
+                case "tweak":
+                    if (!TweakPanel.BuildHasTweakPanel)
+                    {
+                        Console.WriteLine("host: this build has no tweak panel (a development build has: start the host with 'dev')");
+                        break;
+                    }
+                    if (words.Length == 1)
+                        TweakPanel.Open();
+                    else if (words[1] == "close")
+                        TweakPanel.Close();
+                    else
+                        TweakPanel.RunAction(words[1], string.Join(" ", words.Skip(2)));
+                    EngineLoop.Step(FrameTime);
+                    Console.Write(TweakPanel.IsOpen ? TweakPanel.Describe() : "tweak panel closed\n");
                     break;
                 case "quit":
                     return false;
