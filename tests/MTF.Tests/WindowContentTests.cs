@@ -1,5 +1,7 @@
+using System.Text.RegularExpressions;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Currencies;
+using Pelsara.MTF.Gameplay.Food;
 using Pelsara.MTF.Onboarding;
 using UnityEngine;
 using Xunit;
@@ -14,6 +16,7 @@ namespace MTF.Tests
     public class WindowContentTests
     {
         private const string Windows = "TamagotchiWindowManager/";
+        private const string Locations = Windows + "MainButtons/Locations/LocationButtons/";
 
         public WindowContentTests()
         {
@@ -30,6 +33,9 @@ namespace MTF.Tests
 
         private static string Text(string path) => Host.Program.Find(Windows + path).GetComponent<UnityEngine.UI.Text>().text;
 
+        /// <summary>No text on screen is a translation key that the table lacks (KEY.NAME).</summary>
+        private static void AssertNoRawKey() => Assert.DoesNotMatch(new Regex("\"[A-Z]+\\.[A-Z0-9]+\""), Host.Program.Screen());
+
         [Fact]
         public void TheCurrencyBarShowsTheCoinsAndDiamondsAndFollowsThem()
         {
@@ -39,6 +45,28 @@ namespace MTF.Tests
             CareTutorialsTests.Play("seconds 1");
             Assert.Equal("25", Text("Currency/Coins/amountText"));
             Assert.Equal("3", Text("Currency/Diamonds/amountText"));
+        }
+
+        [Fact]
+        public void BuyingWithTooFewCoinsOffersTheConverterWhichClosesOrTradesDiamonds()
+        {
+            const string Buy = "tap " + Windows + "FoodShop/Pages/FoodItem(Clone)/priceButton/PriceButton/button/GenericButton";
+            CurrencyID.Diamonds.Add(3);
+            int carrots = FoodItem.Carrot.OwnedCount;
+            CareTutorialsTests.Play("tap " + Locations + "MenuButton/GenericButton", "seconds 1",
+                "tap " + Locations + "LocationButton(Clone)#2/buttonSubPrefab/IconGenericButton", "seconds 3", Buy, "seconds 1");
+            Assert.True(WindowID.ConvertCoins.Window.IsOpen);
+            Assert.Equal("Not enough coins", Text("ConvertCoins/titleText"));
+            AssertNoRawKey();
+
+            CareTutorialsTests.Play("tap " + Windows + "ConvertCoins/closeButton/IconGenericButton", "seconds 1");
+            Assert.False(WindowID.ConvertCoins.Window.IsOpen);
+            Assert.Equal(carrots, FoodItem.Carrot.OwnedCount);
+
+            CareTutorialsTests.Play(Buy, "seconds 1", "tap " + Windows + "ConvertCoins/convertButton/TextGenericButton", "seconds 1");
+            Assert.False(WindowID.ConvertCoins.Window.IsOpen);
+            Assert.Equal(carrots + 1, FoodItem.Carrot.OwnedCount);
+            Assert.Equal("2", Text("Currency/Diamonds/amountText"));
         }
     }
 }
