@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay.Food;
@@ -32,6 +33,8 @@ namespace MTF.Tests
         }
 
         private static string Text(string path) => Host.Program.Find(Windows + path).GetComponent<UnityEngine.UI.Text>().text;
+
+        private static WindowID Focussed => Services.WindowService.FocussedWindow.ID;
 
         /// <summary>No text on screen is a translation key that the table lacks (KEY.NAME).</summary>
         private static void AssertNoRawKey() => Assert.DoesNotMatch(new Regex("\"[A-Z]+\\.[A-Z0-9]+\""), Host.Program.Screen());
@@ -67,6 +70,17 @@ namespace MTF.Tests
             Assert.False(WindowID.ConvertCoins.Window.IsOpen);
             Assert.Equal(carrots + 1, FoodItem.Carrot.OwnedCount);
             Assert.Equal("2", Text("Currency/Diamonds/amountText"));
+        }
+
+        [Fact]
+        public void TheStoreOpenedByASleepingPetsEnergyButtonHasABackButtonToTheBedroom()
+        {
+            CareTutorialsTests.Play("tap " + Windows + "MainButtons/RoomButtons/RoomButton(Clone)#4/iconGenericButton", "seconds 3",
+                "tap SleepingArea/nightstandPrefab/Nightstand", "seconds 5",
+                "tap " + Windows + "BedRoom/RecoverSleepiness/button/IconGenericButton", "seconds 3");
+            Assert.Same(WindowID.NavigationWindowIDs.Store, Focussed);
+            CareTutorialsTests.Play("tap " + Windows + "DefaultBackButton/button/GenericButton", "seconds 3");
+            Assert.Same(WindowID.RoomWindowIDs.BedRoom, Focussed);
         }
     }
 }
