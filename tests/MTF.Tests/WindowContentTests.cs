@@ -18,6 +18,7 @@ namespace MTF.Tests
     {
         private const string Windows = "TamagotchiWindowManager/";
         private const string Locations = Windows + "MainButtons/Locations/LocationButtons/";
+        private const string ToTown = "tap " + Windows + "MainButtons/TamatownButton";
 
         public WindowContentTests()
         {
@@ -81,6 +82,17 @@ namespace MTF.Tests
             Assert.Same(WindowID.NavigationWindowIDs.Store, Focussed);
             CareTutorialsTests.Play("tap " + Windows + "DefaultBackButton/button/GenericButton", "seconds 3");
             Assert.Same(WindowID.RoomWindowIDs.BedRoom, Focussed);
+        }
+
+        [Fact]
+        public void TheCreditsFromTheSettingsShowTheirTexts()
+        {
+            CareTutorialsTests.Play(ToTown, "seconds 5", "tap " + Windows + "ExperienceMeter", "seconds 5",
+                "tap " + Windows + "LevelMap/settingsButton/GenericButton", "seconds 1",
+                "tap " + Windows + "Settings/creditsButtonSubprefab/GenericButton", "seconds 1");
+            Assert.Same(WindowID.Credits, Focussed);
+            Assert.Equal("Credits", Text("Credits/titleText"));
+            AssertNoRawKey();
         }
     }
 }
