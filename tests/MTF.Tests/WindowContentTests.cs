@@ -94,5 +94,12 @@ namespace MTF.Tests
             Assert.Equal("Credits", Text("Credits/titleText"));
             AssertNoRawKey();
         }
+
+        [Fact]
+        public void TheTownsHomeButtonOpensTheMainRoom()
+        {
+            CareTutorialsTests.Play(ToTown, "seconds 5", "tap " + Windows + "Tamatown/Controls/HomeButton/IconGenericButton", "seconds 5");
+            Assert.Same(WindowID.RoomWindowIDs.MainRoom, Focussed);
+        }
     }
 }
