@@ -101,5 +101,14 @@ namespace MTF.Tests
             CareTutorialsTests.Play(ToTown, "seconds 5", "tap " + Windows + "Tamatown/Controls/HomeButton/IconGenericButton", "seconds 5");
             Assert.Same(WindowID.RoomWindowIDs.MainRoom, Focussed);
         }
+
+        [Fact]
+        public void TheCareersShowTheirTitleAndTheCareersName()
+        {
+            CareTutorialsTests.Play(ToTown, "seconds 5", "tap Tamatown/Park", "seconds 5");
+            Assert.Same(WindowID.Careers, Focussed);
+            Assert.Equal("Career", Text("Careers/titleText"));
+            AssertNoRawKey();
+        }
     }
 }
