@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
+using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.UI.Alert;
 using Pelsara.MTF.UI.DefaultWindows;
 using Pelsara.MTF.UI.Generic;
@@ -147,6 +149,21 @@ namespace MTF.Tests
             Assert.Same(mainRoom.Window, manager.FocussedWindow);
             Assert.Same(dinnerRoom.Window, manager.PreviousFocussedWindow);
             Assert.Equal(new[] { mainRoom.Window }, manager.OpenWindows.ToArray());
+        }
+
+        [Fact]
+        public void BackFromTheLevelMapReturnsToTamatownThatItsSceneSwitchClosed()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            ActivitiesTests.Boot();
+
+            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5",
+                "tap TamagotchiWindowManager/ExperienceMeter", "seconds 5", "tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 5");
+
+            Assert.Same(WindowID.NavigationWindowIDs.Tamatown.Window, Services.WindowService.FocussedWindow);
         }
 
         [Fact]

@@ -237,7 +237,10 @@ namespace Pelsara.Framework.UserInterface
                 return window;
             }
 
-            if (history.Count > 0 && history[history.Count - 1] == window)
+            // A screen closed while the next screen loads (an environment switch closes the old rooms)
+            // stays in the history, as one that the next screen hides does: back returns to it.
+            if (history.Count > 0 && history[history.Count - 1] == window
+                && (openPrevious || !loadingWindows.Exists(other => other.Layer == WindowLayer.Default)))
             {
                 history.RemoveAt(history.Count - 1);
             }
