@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Pelsara.Framework.UserInterface;
-using Pelsara.Framework.UserInterface.Utilities;
 using Pelsara.MTF.Camera;
 using Pelsara.MTF.Camera.Memories;
 using Pelsara.MTF.Environments.Buttons;
@@ -20,6 +19,7 @@ using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.Items.Costumes;
 using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Memories;
+using Pelsara.MTF.UI.Generic;
 using UnityEngine;
 using static Host.Content;
 using UnityEngine.SceneManagement;
@@ -116,7 +116,7 @@ namespace Host
 
         private static void Door(GameObject town, string name, float x, WindowID windowID)
         {
-            Set(Child(town, name, new Vector3(x, 0f, 4f)).AddComponent<OpenWindowOnClick>(), "windowID", windowID);
+            Set(Child(town, name, new Vector3(x, 0f, 4f)).AddComponent<NavigationGUI>(), "windowID", windowID);
         }
 
         /// <summary>A moment's place: its button (a tap on the spot) and the camera its photo is taken from.</summary>

@@ -10,6 +10,7 @@ using Pelsara.MTF.Ads;
 using Pelsara.MTF.Analytics;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.Social.Facebook;
 using Pelsara.MTF.Store;
@@ -141,6 +142,23 @@ namespace MTF.Tests
             BathingGoBathEvent.Send();
             PlayerData.Settings.DisableAnalytics.Set(false);
             Assert.Equal(count + 2, DDNA.Instance.Recorded.Count);
+        }
+
+        [Fact]
+        public void OpeningTheFoodShopFromTheMenuReportsTheNavigation()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            ActivitiesTests.Boot();
+
+            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/MenuButton/GenericButton", "seconds 1",
+                "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/LocationButton(Clone)#2/buttonSubPrefab/IconGenericButton", "seconds 3");
+
+            GameEvent sent = DDNA.Instance.Recorded.Single(e => e.Name == "uiInteraction");
+            Assert.Equal("main_room", sent.Parameters.AsDictionary()["source"]);
+            Assert.Equal("food_shop", sent.Parameters.AsDictionary()["target"]);
         }
 
         [Fact]

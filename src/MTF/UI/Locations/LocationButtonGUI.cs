@@ -35,7 +35,7 @@ namespace Pelsara.MTF.UI.Locations
         {
             locationsMenuGUI.Hide(true);
 
-            item.Window.Open();
+            NavigationGUI.Open(item);
         }
     }
 }

@@ -121,7 +121,7 @@ namespace Pelsara.MTF.UI.MainButtons
                 return;
             }
             
-            roomWindowID.Window.Open();
+            NavigationGUI.Open(roomWindowID);
         }
 
         private void OnStatValueSet()
