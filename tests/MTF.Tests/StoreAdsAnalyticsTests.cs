@@ -19,6 +19,7 @@ using Pelsara.MTF.UI.Ads;
 using Pelsara.MTF.UI.Generic;
 using Pelsara.MTF.UI.Store;
 using Pelsara.MTF.UI.WindowManager;
+using Unity.Notifications.Android;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
@@ -159,6 +160,22 @@ namespace MTF.Tests
             GameEvent sent = DDNA.Instance.Recorded.Single(e => e.Name == "uiInteraction");
             Assert.Equal("main_room", sent.Parameters.AsDictionary()["source"]);
             Assert.Equal("food_shop", sent.Parameters.AsDictionary()["target"]);
+        }
+
+        [Fact]
+        public void LeavingTheGameSchedulesNotificationsOnlyWhileTheSettingAllowsThem()
+        {
+            foreach (bool allowed in new[] { true, false })
+            {
+                PlayerPrefs.DeleteAll();
+                ActivitiesTests.Boot();
+                PlayerData.Settings.SendNotifications.Set(allowed);
+
+                Application.Quit();
+
+                Assert.Equal(allowed, AndroidNotificationCenter.Scheduled.Count > 0);
+                Assert.Equal(allowed, DDNA.Instance.Recorded.Any(e => e.Name == "notificationSent"));
+            }
         }
 
         [Fact]

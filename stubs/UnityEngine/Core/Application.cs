@@ -73,6 +73,8 @@ namespace UnityEngine
         public static void Quit()
         {
             QuitRequested = true;
+            // As on the phone, the player's leaving pauses the game before it quits.
+            EngineLoop.Broadcast("OnApplicationPause", true);
             EngineLoop.Broadcast("OnApplicationQuit");
         }
 
