@@ -144,7 +144,7 @@ namespace Host
                 : go.GetComponent<TextMesh>() is TextMesh mesh && !string.IsNullOrEmpty(mesh.text) ? " \"" + mesh.text + "\"" : "";
             // What takes a tap or drag without a button (a pet, a gem, a tile), and where a world object that
             // takes taps or touches others (a planet, a pickup) stands.
-            bool taps = button.Length == 0 && behaviours.Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
+            bool taps = button.Length == 0 && PointerInput.Hittable(go) && behaviours.Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
             bool world = !inWindow && window.Length == 0 && !(item is RectTransform);
             string tap = (taps ? " [tap]" : "") + (world && (taps || go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null)
                 ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");

@@ -237,6 +237,11 @@ namespace MTF.Tests
 
             Assert.Equal(coins + ActivitySheet.GetCoinGain(ActivityID.CleanupDropping), CurrencyID.Coins.PlayerAmount.Value);
             Assert.Equal(0f, dropping.transform.localScale.x, 2);
+
+            // Shrunk away until it comes back, it takes no tap and the screen offers none.
+            CareTutorialsTests.Play("tap DroppingLocations/Dropping0");
+            Assert.Equal(coins + ActivitySheet.GetCoinGain(ActivityID.CleanupDropping), CurrencyID.Coins.PlayerAmount.Value);
+            Assert.DoesNotContain("Dropping0 [tap]", Host.Program.Screen());
         }
 
         [Fact]

@@ -109,7 +109,8 @@ namespace MTF.Tests
         private static void TapButton(Component root, string path)
         {
             Assert.True(PointerInput.Tap(root.transform.Find(path).GetComponentInChildren<GenericButton>(true).gameObject), path);
-            EngineLoop.Run(0.1f);
+            // Long enough for a button that the tap makes grow in again (the outfit's action button) to take taps.
+            EngineLoop.Run(1f);
         }
 
         /// <summary>Nothing is bought for the playground yet.</summary>

@@ -78,6 +78,8 @@ namespace MTF.Tests
             Assert.True(Services.StoreService.IsAvailable);
 
             store.Window.Open();
+            // The items grow in from nothing before they take taps.
+            EngineLoop.Run(1f);
             StoreItemGUI[] shown = store.Window.GetComponentsInChildren<StoreItemGUI>();
             Assert.Equal(7, shown.Length);
             Assert.All(shown, gui => Assert.Equal("$0.01", gui.GetComponentInChildren<TextGenericButton>().Label.Text));

@@ -7,6 +7,7 @@
 //   bool Press(GameObject target, Vector2 position), void Move(Vector2 position), void Release()
 //                                                   the same in parts, so the host can run frames between them
 //   Vector2 ScreenPoint(GameObject target)         where target is on screen (the default tap position)
+//   bool Hittable(GameObject target)               whether the engine's raycast could hit target (below)
 // They return whether some handler took the press (or the drag). The events go as the engine's input module
 // sends them, with target as the object under the pointer the whole time:
 //   press:   pointer down to the first object from target up its parents with an IPointerDownHandler
@@ -17,9 +18,10 @@
 //            loses the click); then drag on every move, with delta.
 //   release: pointer up to the pressed object, pointer click to it if it is still the first click handler
 //            above target, end drag to the drag object if a drag began.
-// A target that is inactive, has a Graphic that is disabled or not a raycast target, or lies under a CanvasGroup
-// with blocksRaycasts off gets nothing (returns false). pointerId is 0 (one finger); pressEventCamera is the
-// target's canvas camera (null for a screen-space overlay canvas) or Camera.main for a scene object.
+// A target that is inactive, is scaled to zero (it has no area on screen), has a Graphic that is disabled or not
+// a raycast target, or lies under a CanvasGroup with blocksRaycasts off gets nothing (returns false). pointerId
+// is 0 (one finger); pressEventCamera is the target's canvas camera (null for a screen-space overlay canvas) or
+// Camera.main for a scene object.
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
@@ -131,9 +133,14 @@ namespace UnityEngine.EventSystems
             data.pointerDrag = null;
         }
 
-        private static bool Hittable(GameObject target)
+        public static bool Hittable(GameObject target)
         {
             if (target == null || !target.activeInHierarchy)
+            {
+                return false;
+            }
+            Vector3 scale = target.transform.lossyScale;
+            if (scale.x == 0f || scale.y == 0f)
             {
                 return false;
             }
