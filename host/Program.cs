@@ -72,7 +72,14 @@ namespace Host
                     GameObject target = Find(words[1]);
                     Vector2 from = Camera.main != null ? (Vector2)Camera.main.WorldToScreenPoint(target.transform.position) : Vector2.zero;
                     Vector2 delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
-                    PointerInput.Drag(target, from, from + delta);
+                    // The finger moves over frames, as a drag takes its time.
+                    PointerInput.Press(target, from);
+                    for (int i = 1; i <= 10; i++)
+                    {
+                        PointerInput.Move(from + delta * (i / 10f));
+                        EngineLoop.Step(FrameTime);
+                    }
+                    PointerInput.Release();
                     EngineLoop.Step(FrameTime);
                     break;
                 case "ar":

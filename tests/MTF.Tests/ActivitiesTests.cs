@@ -245,6 +245,17 @@ namespace MTF.Tests
         }
 
         [Fact]
+        public void RubbingThePetMakesItHappier()
+        {
+            StatType.Happiness.SetValue(0.5f);
+
+            CareTutorialsTests.Play("drag TamagotchiPosition/ActiveTamagotchiVisual 300 0");
+
+            // The release counts as a tap too; the rub over the drag's frames gives more.
+            Assert.True(StatType.Happiness.Value > 0.5f + GeneralSheet.Instance[0].HappinessIncreasePerTap);
+        }
+
+        [Fact]
         public void LampPutsThePetToSleepAndItWakesRestedWithXP()
         {
             StatType.Sleepiness.SetValue(0.5f);
