@@ -77,7 +77,14 @@ namespace Host
                     GameObject target = Find(words[1]);
                     Vector2 from = Camera.main != null ? (Vector2)Camera.main.WorldToScreenPoint(target.transform.position) : Vector2.zero;
                     Vector2 delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
-                    PointerInput.Drag(target, from, from + delta);
+                    // The finger moves over frames, as a drag takes its time.
+                    PointerInput.Press(target, from);
+                    for (int i = 1; i <= 10; i++)
+                    {
+                        PointerInput.Move(from + delta * (i / 10f));
+                        EngineLoop.Step(FrameTime);
+                    }
+                    PointerInput.Release();
                     EngineLoop.Step(FrameTime);
                     break;
                 case "ar":
@@ -164,7 +171,7 @@ namespace Host
                 : go.GetComponent<TextMesh>() is TextMesh mesh && !string.IsNullOrEmpty(mesh.text) ? " \"" + mesh.text + "\"" : "";
             // What takes a tap or drag without a button (a pet, a gem, a tile), and where a world object that
             // takes taps or touches others (a planet, a pickup) stands.
-            bool taps = button.Length == 0 && behaviours.Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
+            bool taps = button.Length == 0 && PointerInput.Hittable(go) && behaviours.Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
             bool world = !inWindow && window.Length == 0 && !(item is RectTransform);
             string tap = (taps ? " [tap]" : "") + (world && (taps || go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null)
                 ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");

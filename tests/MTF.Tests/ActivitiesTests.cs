@@ -237,6 +237,22 @@ namespace MTF.Tests
 
             Assert.Equal(coins + ActivitySheet.GetCoinGain(ActivityID.CleanupDropping), CurrencyID.Coins.PlayerAmount.Value);
             Assert.Equal(0f, dropping.transform.localScale.x, 2);
+
+            // Shrunk away until it comes back, it takes no tap and the screen offers none.
+            CareTutorialsTests.Play("tap DroppingLocations/Dropping0");
+            Assert.Equal(coins + ActivitySheet.GetCoinGain(ActivityID.CleanupDropping), CurrencyID.Coins.PlayerAmount.Value);
+            Assert.DoesNotContain("Dropping0 [tap]", Host.Program.Screen());
+        }
+
+        [Fact]
+        public void RubbingThePetMakesItHappier()
+        {
+            StatType.Happiness.SetValue(0.5f);
+
+            CareTutorialsTests.Play("drag TamagotchiPosition/ActiveTamagotchiVisual 300 0");
+
+            // The release counts as a tap too; the rub over the drag's frames gives more.
+            Assert.True(StatType.Happiness.Value > 0.5f + GeneralSheet.Instance[0].HappinessIncreasePerTap);
         }
 
         [Fact]

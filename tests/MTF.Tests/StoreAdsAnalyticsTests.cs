@@ -10,6 +10,7 @@ using Pelsara.MTF.Ads;
 using Pelsara.MTF.Analytics;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.Social.Facebook;
 using Pelsara.MTF.Store;
@@ -18,6 +19,7 @@ using Pelsara.MTF.UI.Ads;
 using Pelsara.MTF.UI.Generic;
 using Pelsara.MTF.UI.Store;
 using Pelsara.MTF.UI.WindowManager;
+using Unity.Notifications.Android;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
@@ -76,6 +78,8 @@ namespace MTF.Tests
             Assert.True(Services.StoreService.IsAvailable);
 
             store.Window.Open();
+            // The items grow in from nothing before they take taps.
+            EngineLoop.Run(1f);
             StoreItemGUI[] shown = store.Window.GetComponentsInChildren<StoreItemGUI>();
             Assert.Equal(7, shown.Length);
             Assert.All(shown, gui => Assert.Equal("$0.01", gui.GetComponentInChildren<TextGenericButton>().Label.Text));
@@ -141,6 +145,39 @@ namespace MTF.Tests
             BathingGoBathEvent.Send();
             PlayerData.Settings.DisableAnalytics.Set(false);
             Assert.Equal(count + 2, DDNA.Instance.Recorded.Count);
+        }
+
+        [Fact]
+        public void OpeningTheFoodShopFromTheMenuReportsTheNavigation()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            ActivitiesTests.Boot();
+
+            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/MenuButton/GenericButton", "seconds 1",
+                "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/LocationButton(Clone)#2/buttonSubPrefab/IconGenericButton", "seconds 3");
+
+            GameEvent sent = DDNA.Instance.Recorded.Single(e => e.Name == "uiInteraction");
+            Assert.Equal("main_room", sent.Parameters.AsDictionary()["source"]);
+            Assert.Equal("food_shop", sent.Parameters.AsDictionary()["target"]);
+        }
+
+        [Fact]
+        public void LeavingTheGameSchedulesNotificationsOnlyWhileTheSettingAllowsThem()
+        {
+            foreach (bool allowed in new[] { true, false })
+            {
+                PlayerPrefs.DeleteAll();
+                ActivitiesTests.Boot();
+                PlayerData.Settings.SendNotifications.Set(allowed);
+
+                Application.Quit();
+
+                Assert.Equal(allowed, AndroidNotificationCenter.Scheduled.Count > 0);
+                Assert.Equal(allowed, DDNA.Instance.Recorded.Any(e => e.Name == "notificationSent"));
+            }
         }
 
         [Fact]
