@@ -4,6 +4,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Pelsara.MTF.Gameplay.Gifts;
 using Pelsara.MTF.Snapshots.Camera;
 using UnityEngine;
 
@@ -32,7 +33,6 @@ namespace Host
             "Pelsara.MTF.Gameplay.Photos.TexturePhotoService",
             "Pelsara.MTF.Memories.TakePhotoService",
             "Pelsara.MTF.Memories.TamatownMemorableMomentService",
-            "Pelsara.MTF.Gameplay.Tamatown.TamatownTamagotchiService",
             "Pelsara.MTF.UI.WindowManager.TamagotchiWindowManager",
             "Pelsara.MTF.Environments.EnvironmentService",
             "Pelsara.MTF.Onboarding.OnboardingService",
@@ -56,6 +56,8 @@ namespace Host
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
             foreach (Type type in Components.Except(leaveOut).Select(name => game.GetType(name)).Where(t => t != null))
                 new GameObject(type.Name).AddComponent(type);
+            // The present the gift service shows in town.
+            Content.Set(UnityEngine.Object.FindObjectOfType<GiftsService>(), "presentPrefab", TownContent.Present());
             // The snapshot studio's camera, where the shops' item pictures are shot.
             var studio = new GameObject("SnapshotCamera");
             studio.SetActive(false);

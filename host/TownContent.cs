@@ -3,7 +3,8 @@
 // built here from the game's own components, with the fields the asset would set. The town's windows are data
 // (src/Resources/Windows), as are the pets' models and the sequences (src/Resources/Prefabs); the data assets that use
 // those prefabs are pointed at them here, as their asset files would.
-// The street runs along x; its camera spots stand at z = -10 looking along +z, the places 8 units apart.
+// The street runs along x; its camera spots stand at z = -10 looking along +z, the places 8 units apart. The raised
+// pets' spots and the population sign stand along it too.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -14,13 +15,19 @@ using Pelsara.MTF.Camera.Memories;
 using Pelsara.MTF.Environments.Buttons;
 using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.Gameplay.Evolution;
+using Pelsara.MTF.Gameplay.Gifts;
 using Pelsara.MTF.Gameplay.Locations;
 using Pelsara.MTF.Gameplay.Locations.Camera;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
+using Pelsara.MTF.Gameplay.Tamatown;
 using Pelsara.MTF.Items.Costumes;
 using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Memories;
+using Pelsara.MTF.Timelines;
 using UnityEngine;
+using UnityEngine.Playables;
+using UnityEngine.Timeline;
+using UnityEngine.UI;
 using static Host.Content;
 using UnityEngine.SceneManagement;
 
@@ -111,7 +118,61 @@ namespace Host
             MomentLocation(playground, "FootballField01");
             MomentLocation(town.transform.Find("Park").gameObject, "CareerCeremony");
 
+            // The raised pets' spots along the street: three where a pet idles, two where one walks by. Their service is
+            // their parent (a spot finds its service among its parents), so it stands in this scene, not the boot scene.
+            var tamagotchis = Child(town, "Tamagotchis", new Vector3(0f, 0f, 2f)).AddComponent<TamatownTamagotchiService>();
+            GameObject idle = Child(tamagotchis.gameObject, "Idle", Vector3.zero);
+            GameObject walking = Child(tamagotchis.gameObject, "Walking", Vector3.zero);
+            Set(tamagotchis, "idleVisualsTransform", idle.transform);
+            Set(tamagotchis, "walkingVisualsTransform", walking.transform);
+            GameObject idleSequence = Prefab("Prefabs/Sequences/TownIdle", () => TownSequence("TownIdle", DirectorWrapMode.Loop));
+            GameObject walkSequence = Prefab("Prefabs/Sequences/TownWalk", () => TownSequence("TownWalk", DirectorWrapMode.None));
+            for (int i = 0; i < 5; i++)
+            {
+                bool isIdle = i < 3;
+                var slot = Child(isIdle ? idle : walking, isIdle ? "Idle" : "Walking", new Vector3(4f + i * 8f, 0f, 0f)).AddComponent<TamatownTamagotchiVisual>();
+                Set(slot, "townSequencePrefab", isIdle ? idleSequence : walkSequence);
+                Set(slot, "isIdle", isIdle);
+            }
+
+            // The sign at the town's entrance, with the count of pets raised.
+            var sign = Child(town, "PopulationSign", new Vector3(-4f, 0f, 2f)).AddComponent<PopulationSign>();
+            Set(sign, "populationText", Child(sign.gameObject, "Text", Vector3.zero).AddComponent<Text>());
+
             town.SetActive(true);
+        }
+
+        /// <summary>A town pet's sequence: one pet on its track; the idle one loops, the walk ends.</summary>
+        private static GameObject TownSequence(string name, DirectorWrapMode wrapMode)
+        {
+            var sequence = new GameObject(name);
+            sequence.AddComponent<PlayableDirector>().extrapolationMode = wrapMode;
+            sequence.AddComponent<TamaWalkInTownSequenceController>();
+            Set(Child(sequence, "Tamagotchi", Vector3.zero).AddComponent<TamagotchiInSequence>(), "animationTrack", ScriptableObject.CreateInstance<TrackAsset>());
+            return sequence;
+        }
+
+        /// <summary>
+        /// The present a gifting pet holds (the gift service's prefab, which the boot scene gives it): a box that turns
+        /// and bounces, and the burst it opens with.
+        /// </summary>
+        public static GameObject Present()
+        {
+            return Prefab("Prefabs/Present", () =>
+            {
+                var present = new GameObject("Present");
+                var box = present.AddComponent<GiftBoxBehaviour>();
+                Set(box, "rotator", Child(present, "Box", Vector3.zero).transform);
+                Set(box, "rotateSpeed", 90f);
+                Set(box, "bounceSpeed", 2f);
+                Set(box, "bounceHeight", 0.2f);
+                Set(box, "particle", Prefab("Prefabs/PresentParticle", () => new GameObject("PresentParticle", typeof(ParticleSystem))));
+                foreach (string curve in new[] { "shrinkCurve", "suspenseCurve", "explodeCurve" })
+                {
+                    Set(box, curve, new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+                }
+                return present;
+            });
         }
 
         private static void Door(GameObject town, string name, float x, WindowID windowID)

@@ -96,6 +96,7 @@ namespace MTF.Tests
             new GameObject("Windows").AddComponent<MemoriesTestWindows>();
             new GameObject("CameraController").AddComponent<CameraController>();
             new GameObject("EnvironmentService").AddComponent<EnvironmentService>();
+            new GameObject("GiftsService").AddComponent<GiftsService>();
         }
 
         /// <summary>Taps the button of a window script, found by the name of its field.</summary>
@@ -405,8 +406,6 @@ namespace MTF.Tests
         {
             Windows(WindowID.NavigationWindowIDs.Tamatown, WindowID.TakePhoto, WindowID.FullScreenFade);
             new GameObject("TakePhotoService").AddComponent<TakePhotoService>();
-            new GameObject("GiftsService").AddComponent<GiftsService>();
-            new GameObject("TamatownTamagotchiService").AddComponent<TamatownTamagotchiService>();
             new GameObject("TamatownMemorableMomentService").AddComponent<TamatownMemorableMomentService>();
             // Mametchi grew up and lives in town; the player raises a new egg.
             ActiveTamagotchi pet = Singleton<ActiveTamagotchi>.Instance;

@@ -24,7 +24,7 @@ namespace UnityEngine
     //   (no Awake) that Instantiate copies. In a prefab file, a field holding an engine object may also take
     //   "#path": the object at that path under the prefab's root ("#" alone: the root), or its component of the
     //   field's type. Fields the file gives keep what it gives (null too); the others get placeholders. A UI
-    //   object lists {"$type": "UnityEngine.RectTransform, Stubs"}.
+    //   object lists {"$type": "UnityEngine.RectTransform, Stubs"}; one with "active": false starts inactive.
     // One object per file: repeated loads of a path return the same object.
     public static class Resources
     {
@@ -153,6 +153,10 @@ namespace UnityEngine
             foreach (JObject child in json["children"] ?? new JArray())
             {
                 BuildObject(child, go.transform, given);
+            }
+            if ((bool?)json["active"] == false)
+            {
+                go.SetActive(false);
             }
             return go;
         }

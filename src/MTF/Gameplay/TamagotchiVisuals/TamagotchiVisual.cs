@@ -50,7 +50,11 @@ namespace Pelsara.MTF.Gameplay.TamagotchiVisuals
                 || currentTamagotchiID != tamagotchiWithCostume.TamagotchiID
                 || currentCostume != tamagotchiWithCostume.CostumeItem)
             {
-                Clear();
+                // Only a shown pet is cleared: a subclass's Clear may stop what its first Show starts.
+                if (currentInstance != null)
+                {
+                    Clear();
+                }
                 SetInstance(CreateInstance(tamagotchiWithCostume), tamagotchiWithCostume.TamagotchiID, tamagotchiWithCostume.CostumeItem);
             }
 

@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Pelsara.Framework.Services;
+using Pelsara.Framework.UserInterface;
+using Pelsara.MTF.Currencies;
+using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Gameplay.Tamatown;
+using Pelsara.MTF.Onboarding;
+using Pelsara.MTF.Player;
+using Pelsara.MTF.Sheets;
+using UnityEngine;
+using Xunit;
+using static MTF.Tests.CareTutorialsTests;
+
+namespace MTF.Tests
+{
+    /// <summary>
+    /// The town's scene content (host/TownContent.cs), played with the host's commands by a returning player: the gift,
+    /// the town's pets and sign.
+    /// </summary>
+    [Collection("Engine")]
+    public class SceneContentTests
+    {
+        private const string ToTown = "tap TamagotchiWindowManager/MainButtons/TamatownButton";
+
+        /// <summary>Every tutorial done and the given pets raised and sent to town; the gift timer run out if asked.</summary>
+        private static void Returning(bool giftReady, params TamagotchiID[] raised)
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            foreach (TamagotchiID tamagotchiID in raised)
+            {
+                ActiveTamagotchi.Instance.Evolution.EvolveTo(tamagotchiID);
+                ActiveTamagotchi.Instance.SendToTown();
+            }
+            if (giftReady)
+                PlayerData.Instance.GiftTimer.SetRemainingTime(0f);
+            ActivitiesTests.Boot();
+            Play("seconds 5");
+        }
+
+        [Fact]
+        public void AGiftWaitsInTownAndPaysItsCoinsWhenItsWindowCloses()
+        {
+            Returning(true, TamagotchiID.Kuchipatchi, TamagotchiID.Memetchi);
+            int coins = CurrencyID.Coins.PlayerAmount.Value;
+            Assert.Contains("MainButtons/TamatownButton/Notification", Host.Program.Screen());
+
+            Play(ToTown, "seconds 5");
+            Play("tap " + Regex.Match(Host.Program.Screen(), @"\S+/Present\(Clone\)").Value, "seconds 3");
+            Assert.True(WindowID.Reward.Window.IsOpen);
+            Assert.Equal(coins, CurrencyID.Coins.PlayerAmount.Value);
+            Play("tap TamagotchiWindowManager/Reward/continueButton/GenericButton", "seconds 3");
+            Assert.Equal(coins + GeneralSheet.Gift.CoinsPerGiftBracket1, CurrencyID.Coins.PlayerAmount.Value);
+            Assert.DoesNotContain("Present(Clone)", Host.Program.Screen());
+            Assert.False(Services.GiftsService.PresentAvailable);
+        }
+
+        [Fact]
+        public void TheRaisedPetsStandInTownAndTheSignCountsThem()
+        {
+            Returning(false, TamagotchiID.Kuchipatchi, TamagotchiID.Memetchi);
+            Play(ToTown, "seconds 5");
+            IEnumerable<TamagotchiID> shown = Object.FindObjectsOfType<TamatownTamagotchiVisual>().Select(visual => visual.CurrentTamagotchiID);
+            Assert.Contains(TamagotchiID.Kuchipatchi, shown);
+            Assert.Contains(TamagotchiID.Memetchi, shown);
+            Assert.Contains("PopulationSign/Text \"Population: " + PlayerData.Instance.GetTamagotchiRaisedCount() + "\"", Host.Program.Screen());
+        }
+    }
+}
