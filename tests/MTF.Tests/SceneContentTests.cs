@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Gameplay.Locations;
 using Pelsara.MTF.Gameplay.Tamatown;
+using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.Sheets;
@@ -17,12 +20,13 @@ namespace MTF.Tests
 {
     /// <summary>
     /// The town's scene content (host/TownContent.cs), played with the host's commands by a returning player: the gift,
-    /// the town's pets and sign.
+    /// the town's pets and sign, the town items.
     /// </summary>
     [Collection("Engine")]
     public class SceneContentTests
     {
         private const string ToTown = "tap TamagotchiWindowManager/MainButtons/TamatownButton";
+        private const string BuyButton = "tap TamagotchiWindowManager/TownItemShop/actionButton/Purchasable/priceButton/PriceButton/button/GenericButton";
 
         /// <summary>Every tutorial done and the given pets raised and sent to town; the gift timer run out if asked.</summary>
         private static void Returning(bool giftReady, params TamagotchiID[] raised)
@@ -68,6 +72,27 @@ namespace MTF.Tests
             Assert.Contains(TamagotchiID.Kuchipatchi, shown);
             Assert.Contains(TamagotchiID.Memetchi, shown);
             Assert.Contains("PopulationSign/Text \"Population: " + PlayerData.Instance.GetTamagotchiRaisedCount() + "\"", Host.Program.Screen());
+        }
+
+        [Fact]
+        public void TwoTownItemsAreBoughtAndPlacedInTurnAtThePlayground()
+        {
+            Returning(false);
+            TownItem court = (TownItem)EnumRegistry.FindEnumItem(typeof(TownItem), "BasketballCourt");
+            int coins = CurrencyID.Coins.PlayerAmount.Value;
+            CurrencyID.Coins.Add(TownItem.FootballField.Price.Amount + court.Price.Amount);
+
+            Play(ToTown, "seconds 5", "tap TamagotchiWindowManager/Tamatown/Controls/EditTownItemsButton", "seconds 3", BuyButton, "seconds 2");
+            Assert.True(TownItem.FootballField.IsPlaced);
+            Play("tap TamagotchiWindowManager/TownItemShop/nextButtonSubprefab/GenericButton", "seconds 2", BuyButton, "seconds 2");
+            Assert.True(court.IsPlaced);
+            Assert.False(TownItem.FootballField.IsPlaced);
+            Assert.Equal(coins, CurrencyID.Coins.PlayerAmount.Value);
+
+            Play("tap TamagotchiWindowManager/TownItemShop/previousButtonSubprefab/GenericButton", "seconds 2",
+                "tap TamagotchiWindowManager/TownItemShop/actionButton/Available/useButtonSubPrefab/GenericButton", "seconds 2");
+            Assert.True(TownItem.FootballField.IsPlaced);
+            Assert.Same(TownItem.FootballField, TownItemLocationID.Playground.TownItemVisual.TownItem);
         }
     }
 }
