@@ -4,6 +4,8 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Pelsara.MTF.Camera;
+using Pelsara.MTF.Gameplay.DayNightSwitching;
 using Pelsara.MTF.Gameplay.Gifts;
 using Pelsara.MTF.Snapshots.Camera;
 using UnityEngine;
@@ -56,8 +58,14 @@ namespace Host
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
             foreach (Type type in Components.Except(leaveOut).Select(name => game.GetType(name)).Where(t => t != null))
                 new GameObject(type.Name).AddComponent(type);
-            // The present the gift service shows in town.
+            // The present the gift service shows in town, and the game camera's background, light by day and dark at night.
             Content.Set(UnityEngine.Object.FindObjectOfType<GiftsService>(), "presentPrefab", TownContent.Present());
+            GameObject gameCamera = UnityEngine.Object.FindObjectOfType<CameraController>().AspectCamera.gameObject;
+            gameCamera.SetActive(false);
+            var background = gameCamera.AddComponent<CameraBackgroundColorDayNight>();
+            Content.Set(background, "dayColor", new Color(0.6f, 0.8f, 1f));
+            Content.Set(background, "nightColor", new Color(0.05f, 0.05f, 0.2f));
+            gameCamera.SetActive(true);
             // The snapshot studio's camera, where the shops' item pictures are shot.
             var studio = new GameObject("SnapshotCamera");
             studio.SetActive(false);

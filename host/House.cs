@@ -1,8 +1,8 @@
 // The House scene (the rooms' props and the pet) and the prefabs of the plates and foods, as the game's scene and
 // prefab assets hold them. Those assets are not written, so they are built here from the game's own components, with
 // the fields the assets would set; what they leave unset gets the engine stand-in's placeholders. The room windows
-// are data (src/Resources/Windows). The rooms share one view: the camera stays at the origin looking along +z, the
-// props stand 4 to 6 units ahead of it.
+// are data (src/Resources/Windows). Each room's camera spot stands near the origin looking along +z, the props stand
+// 4 to 6 units ahead of it.
 using System;
 using System.IO;
 using System.Reflection;
@@ -14,9 +14,12 @@ using Pelsara.MTF.Activities.Eating;
 using Pelsara.MTF.Activities.Eating.Visuals;
 using Pelsara.MTF.Activities.Pooping;
 using Pelsara.MTF.Activities.Sleeping;
+using Pelsara.MTF.Camera;
 using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Gameplay.DayNightSwitching;
 using Pelsara.MTF.Gameplay.Food;
 using Pelsara.MTF.Gameplay.Locations;
+using Pelsara.MTF.Gameplay.Locations.Camera;
 using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.UI.Activities.Pooping;
@@ -103,6 +106,33 @@ namespace Host
             // Bedroom: the bed, the night stand with the lamp, the curtain.
             Child(null, "SleepingArea", new Vector3(1.5f, -1f, 6f)).AddComponent<SleepingArea>();
             Child(null, "Curtain", new Vector3(0f, 1.5f, 6f)).AddComponent<Curtain>();
+            // The sky in the window: the sun by day, the moon at night; the other slides down out of sight. Woken once set.
+            var sky = Child(null, "Sky", new Vector3(0f, 2f, 7f));
+            sky.SetActive(false);
+            foreach (string name in new[] { "Sun", "Moon" })
+            {
+                var part = Child(sky, name, Vector3.zero);
+                part.AddComponent<MeshRenderer>();
+                Set(part.AddComponent<ShowAtDayNight>(), "showAtNight", name == "Moon");
+            }
+            sky.SetActive(true);
+
+            // The rooms' camera spots, where their windows move the camera.
+            Room("MainRoom", new Vector3(0f, 0.5f, 0f));
+            Room("DinnerRoom", Vector3.zero);
+            Room("BathRoom", new Vector3(-1f, 0f, 0f));
+            Room("BedRoom", new Vector3(1f, 0f, 0f));
+            Room("Toilet", new Vector3(2f, 0f, 1f));
+        }
+
+        /// <summary>A room's camera spot, reported under the room's camera ID once set.</summary>
+        private static void Room(string name, Vector3 cameraPosition)
+        {
+            var spot = Child(null, name + "Camera", cameraPosition);
+            spot.SetActive(false);
+            Set(spot.AddComponent<LocationIDReporter>(), "locationID", Pelsara.Framework.Enums.EnumRegistry.FindEnumItem(typeof(CameraID), name));
+            spot.AddComponent<CameraPositionComponent>();
+            spot.SetActive(true);
         }
 
         private static GameObject Plate()

@@ -128,6 +128,14 @@ namespace Host
         public static string Screen()
         {
             StringBuilder text = new StringBuilder();
+            // Where the game's camera stands, and the colour behind what it shows.
+            if (Pelsara.MTF.Camera.CameraController.Instance?.CurrentCamera is Camera camera)
+            {
+                Vector3 at = camera.transform.position;
+                Color back = camera.backgroundColor;
+                text.AppendFormat(CultureInfo.InvariantCulture, "camera at ({0:0.0}, {1:0.0}, {2:0.0}) #{3:X2}{4:X2}{5:X2}\n",
+                    at.x, at.y, at.z, (int)(back.r * 255), (int)(back.g * 255), (int)(back.b * 255));
+            }
             foreach (GameObject root in EngineLoop.AllRootObjects().Where(o => o.activeSelf))
                 Print(root.transform, root.name, 0, false, text);
             return text.ToString();
@@ -143,10 +151,11 @@ namespace Host
                 : go.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text tmp && !string.IsNullOrEmpty(tmp.text) ? " \"" + tmp.text + "\""
                 : go.GetComponent<TextMesh>() is TextMesh mesh && !string.IsNullOrEmpty(mesh.text) ? " \"" + mesh.text + "\"" : "";
             // What takes a tap or drag without a button (a pet, a gem, a tile), and where a world object that
-            // takes taps or touches others (a planet, a pickup) stands.
+            // takes taps, touches others (a planet, a pickup) or is a model (a mesh) stands.
             bool taps = button.Length == 0 && behaviours.Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
             bool world = !inWindow && window.Length == 0 && !(item is RectTransform);
-            string tap = (taps ? " [tap]" : "") + (world && (taps || go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null)
+            bool stands = go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null || go.GetComponent<MeshRenderer>() != null;
+            string tap = (taps ? " [tap]" : "") + (world && (taps || stands)
                 ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");
             // A shown sprite by its name, and its tint.
             string sprite = go.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.enabled && s.sprite != null && !string.IsNullOrEmpty(s.sprite.name)

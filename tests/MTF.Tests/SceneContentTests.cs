@@ -7,6 +7,7 @@ using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.Gameplay.Locations;
+using Pelsara.MTF.Gameplay.Statistics;
 using Pelsara.MTF.Gameplay.Tamatown;
 using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Onboarding;
@@ -19,12 +20,14 @@ using static MTF.Tests.CareTutorialsTests;
 namespace MTF.Tests
 {
     /// <summary>
-    /// The town's scene content (host/TownContent.cs), played with the host's commands by a returning player: the gift,
-    /// the town's pets and sign, the town items.
+    /// The town's and the house's scene content (host/TownContent.cs, host/House.cs, the room windows), played with the
+    /// host's commands by a returning player: the gift, the town's pets and sign, the town items, day and night, and
+    /// the rooms' camera spots.
     /// </summary>
     [Collection("Engine")]
     public class SceneContentTests
     {
+        private const string RoomButtons = "TamagotchiWindowManager/MainButtons/RoomButtons/RoomButton(Clone)";
         private const string ToTown = "tap TamagotchiWindowManager/MainButtons/TamatownButton";
         private const string BuyButton = "tap TamagotchiWindowManager/TownItemShop/actionButton/Purchasable/priceButton/PriceButton/button/GenericButton";
 
@@ -45,6 +48,8 @@ namespace MTF.Tests
             ActivitiesTests.Boot();
             Play("seconds 5");
         }
+
+        private static string CameraLine() => Regex.Match(Host.Program.Screen(), "^camera at .*").Value;
 
         [Fact]
         public void AGiftWaitsInTownAndPaysItsCoinsWhenItsWindowCloses()
@@ -93,6 +98,41 @@ namespace MTF.Tests
                 "tap TamagotchiWindowManager/TownItemShop/actionButton/Available/useButtonSubPrefab/GenericButton", "seconds 2");
             Assert.True(TownItem.FootballField.IsPlaced);
             Assert.Same(TownItem.FootballField, TownItemLocationID.Playground.TownItemVisual.TownItem);
+        }
+
+        [Fact]
+        public void TheLampSwitchesTheSkyAndTheBackgroundBetweenDayAndNight()
+        {
+            Returning(false);
+            ActiveTamagotchi.Instance.Stats[StatType.Sleepiness].SetValue(0.1f);
+            // The pet shows that it is sleepy before it is taken to bed.
+            Play("seconds 1", "tap " + RoomButtons + "#4/iconGenericButton", "seconds 2");
+            string day = Host.Program.Screen();
+            Assert.Contains("Sky/Sun at (0.0, 2.0)", day);
+            Assert.Contains("Sky/Moon at (0.0, 0.0)", day);
+
+            Play("tap SleepingArea/nightstandPrefab/Nightstand", "seconds 3");
+            string night = Host.Program.Screen();
+            Assert.Contains("Sky/Sun at (0.0, 0.0)", night);
+            Assert.Contains("Sky/Moon at (0.0, 2.0)", night);
+            Assert.NotEqual(Regex.Match(day, "^camera.*").Value, Regex.Match(night, "^camera.*").Value);
+        }
+
+        [Fact]
+        public void EachRoomMovesTheCameraToItsOwnSpot()
+        {
+            Returning(false);
+            ActiveTamagotchi.Instance.Stats[StatType.Urgency].SetValue(0.1f);
+            var spots = new List<string> { CameraLine() };
+            foreach (string room in new[] { "#2", "#3", "#4", "#3" })
+            {
+                Play("tap " + RoomButtons + room + "/iconGenericButton", "seconds 2");
+                spots.Add(CameraLine());
+            }
+            Play("tap PoopingArea/ToiletButton", "seconds 2");
+            Assert.True(WindowID.Toilet.Window.IsOpen);
+            spots.Add(CameraLine());
+            Assert.Equal(5, spots.Distinct().Count());
         }
     }
 }
