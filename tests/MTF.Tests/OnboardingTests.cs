@@ -210,4 +210,27 @@ namespace MTF.Tests
             Assert.True(WindowID.LevelUp.Window.IsOpen);
         }
     }
+
+    /// <summary>
+    /// The hints once the first run is over, from the host's start. A class (a process) of its own: the pictures that
+    /// hints and shops load are kept by the items, which outlive a restart within one process.
+    /// </summary>
+    [Collection("Engine")]
+    public class HintsTests
+    {
+        [Fact]
+        public void OnceTheFirstRunIsOverThePetHintsAtItsCareerInTheMainRoom()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            ActivitiesTests.Boot();
+
+            CareTutorialsTests.Play("seconds 5");
+            Assert.Same(WindowID.RoomWindowIDs.MainRoom, Services.WindowService.FocussedWindow.ID);
+            Assert.NotNull(Services.CareerPathService.CurrentCareerPath);
+            Assert.True(WindowID.ThinkingBubbleOverlay.Window.IsOpen);
+        }
+    }
 }
