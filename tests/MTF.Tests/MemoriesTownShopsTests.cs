@@ -241,7 +241,7 @@ namespace MTF.Tests
             TapButton(shop, "actionButton/Purchasable/priceButton");
             Assert.True(footballField.IsOwned);
             Assert.True(footballField.IsPlaced);
-            Assert.Equal(150, CurrencyID.Coins.PlayerAmount.Value);
+            Assert.Equal(250 - footballField.Price.Amount, CurrencyID.Coins.PlayerAmount.Value);
 
             WindowID.TownItemShop.Window.Close();
             EngineLoop.Run(1f);

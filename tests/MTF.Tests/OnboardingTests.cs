@@ -1,11 +1,19 @@
 using System.Collections;
 using System.Collections.Generic;
+using DeltaDNA;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.SubPrefab;
 using Pelsara.Framework.UserInterface;
+using Pelsara.MTF.Analytics;
 using Pelsara.MTF.Camera;
+using Pelsara.MTF.Currencies;
+using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Gameplay.Evolution;
+using Pelsara.MTF.Gameplay.Food;
+using Pelsara.MTF.Gameplay.Statistics;
 using Pelsara.MTF.GameStateMachines;
+using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.UI.WindowManager;
 using UnityEngine;
@@ -130,13 +138,15 @@ namespace MTF.Tests
     }
 
     /// <summary>
-    /// The care tutorials from a fresh save, played with the host's commands over the shipped content: the room
-    /// windows' tutorial scripts (src/Resources/Windows) and the house (host/House.cs).
+    /// The first run from a fresh save, played with the host's commands over the shipped content: the windows' tutorial
+    /// scripts (src/Resources/Windows), the house (host/House.cs) and the town (host/TownContent.cs).
     /// </summary>
     [Collection("Engine")]
     public class CareTutorialsTests
     {
         private const string RoomButtons = "TamagotchiWindowManager/MainButtons/RoomButtons/RoomButton(Clone)";
+        private const string BackButton = "tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton";
+        private const string Bubble = "tap TamagotchiWindowManager/SpeechBubbleOverlay/waitForTapBehaviour";
 
         internal static void Play(params string[] commands)
         {
@@ -152,16 +162,15 @@ namespace MTF.Tests
         }
 
         [Fact]
-        public void EachCareTutorialIsLedOnItsWindowAndARestartResumesAtTheNext()
+        public void ANewPlayerPlaysFromTheTermsToTheHatchedEggAndARestartResumesAtTheNextTutorial()
         {
             PlayerPrefs.DeleteAll();
             ActivitiesTests.Boot();
-            foreach (string name in new[] { "TermsOfService", "CreateProfile", "WelcomeToTamatown" })
-                ((TutorialID)EnumRegistry.FindEnumItem(typeof(TutorialID), name)).SetComplete();
-            ActivitiesTests.Boot();
 
-            // Petting: rub (tap) the pet happy, then only the dinner room may open, from the hunger button.
-            Play("seconds 4");
+            // The terms, the profile and the welcome; then petting: rub (tap) the pet happy, then only the dinner room
+            // may open, from the hunger button.
+            Play("seconds 5", "tap TamagotchiWindowManager/TermsOfService/continueButton/GenericButton", "seconds 4",
+                "tap TamagotchiWindowManager/CreateProfile/boyButton/GenericButton", "seconds 20");
             AssertAt(TutorialID.Petting, WindowID.RoomWindowIDs.MainRoom);
             for (int i = 0; i < 26; i++)
                 Play("tap TamagotchiPosition/ActiveTamagotchiVisual");
@@ -170,12 +179,16 @@ namespace MTF.Tests
             AssertAt(TutorialID.Petting, WindowID.RoomWindowIDs.MainRoom);
             Play("tap " + RoomButtons + "#2/iconGenericButton", "seconds 4");
 
-            // Buy food: tap the bubble, a plate's add button, the shop's back button.
+            // Buy food: there is none; tap the bubble and a plate's add button. The shop's back button is locked
+            // until an apple is bought.
             AssertAt(TutorialID.BuyFood, WindowID.RoomWindowIDs.DinnerRoom);
-            Play("tap TamagotchiWindowManager/SpeechBubbleOverlay/waitForTapBehaviour", "seconds 1",
-                "tap TamagotchiWindowManager/DinnerRoom/PlateGUIs/PlateGUI(Clone)/addButton/GenericButton", "seconds 5");
+            Assert.Equal(0, FoodItem.Apple.OwnedCount);
+            Play(Bubble, "seconds 1",
+                "tap TamagotchiWindowManager/DinnerRoom/PlateGUIs/PlateGUI(Clone)/addButton/GenericButton", "seconds 5",
+                BackButton, "seconds 2");
             AssertAt(TutorialID.BuyFood, WindowID.NavigationWindowIDs.FoodShop);
-            Play("tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 4");
+            Play("tap TamagotchiWindowManager/FoodShop/Pages/FoodItem(Clone)#7/priceButton/PriceButton/button/GenericButton",
+                "seconds 3", BackButton, "seconds 4");
 
             // Eating: drag the apple to the pet, then the urgency button.
             AssertAt(TutorialID.Eating, WindowID.RoomWindowIDs.DinnerRoom);
@@ -196,18 +209,71 @@ namespace MTF.Tests
             Play("seconds 3");
             AssertAt(TutorialID.Bathing, WindowID.RoomWindowIDs.BathRoom);
 
-            // The bathing activity is not in the tree; past it, the pet is sent to bed, the light goes off, the
-            // notifications question is answered and the sleep sped up, and the level-up opens.
-            TutorialID.Bathing.SetComplete();
+            // The bath: soap and rub, shower and rub, back to the bathroom. Then the pet is sent to bed, the light goes
+            // off, the notifications question is answered and the sleep sped up, and the level-up opens.
+            Play("tap BathingArea/Bathtub", "seconds 3", "tap BathingArea/Soap", "drag BathingArea 0 2100",
+                "tap BathingArea/Shower", "drag BathingArea 0 2100", "seconds 3", "tap " + RoomButtons + "#3/iconGenericButton",
+                "seconds 4");
             AssertAt(TutorialID.SleepingIntro, WindowID.RoomWindowIDs.BathRoom);
-            Play("seconds 1", "tap TamagotchiWindowManager/SpeechBubbleOverlay/waitForTapBehaviour", "seconds 5",
-                "tap " + RoomButtons + "#4/iconGenericButton", "seconds 4");
+            Play("seconds 1", Bubble, "seconds 5", "tap " + RoomButtons + "#4/iconGenericButton", "seconds 4");
             AssertAt(TutorialID.Sleeping, WindowID.RoomWindowIDs.BedRoom);
             Play("tap SleepingArea/nightstandPrefab/Nightstand", "seconds 5",
                 "tap TamagotchiWindowManager/Alert/confirmButtonSubPrefab/IconGenericButton", "seconds 2",
                 "tap TamagotchiWindowManager/BedRoom/RecoverSleepiness/button/IconGenericButton", "seconds 15");
             Assert.True(TutorialID.Sleeping.IsComplete);
-            Assert.True(WindowID.LevelUp.Window.IsOpen);
+
+            // The level-up's rewards, each tapped on; then out to town.
+            AssertAt(TutorialID.LevelUp, WindowID.LevelUp);
+            Play("tap TamagotchiWindowManager/WaitForTap", "seconds 3");
+            for (int i = 0; i < 10 && WindowID.LevelUp.Window.IsOpen; i++)
+                Play("tap TamagotchiWindowManager/LevelUp/genericRewardGUI/GenericRewardGUI/continueButton/GenericButton", "seconds 3");
+            AssertAt(TutorialID.GoOutside, WindowID.RoomWindowIDs.MainRoom);
+            Play(Bubble, "seconds 3", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 10");
+
+            // Buy the football field: swipe to it, open the shop; back is refused until the field is bought.
+            AssertAt(TutorialID.BuyTownItem, WindowID.NavigationWindowIDs.Tamatown);
+            Play(Bubble, "seconds 2", "drag TamagotchiWindowManager/Tamatown/Controls/Drag -1500 0", "seconds 8",
+                "tap TamagotchiWindowManager/Tamatown/Controls/EditTownItemsButton", "seconds 5", BackButton, "seconds 2");
+            AssertAt(TutorialID.BuyTownItem, WindowID.TownItemShop);
+            int coins = CurrencyID.Coins.PlayerAmount.Value;
+            Play("tap TamagotchiWindowManager/TownItemShop/actionButton/Purchasable/priceButton/PriceButton/button/GenericButton",
+                "seconds 3");
+            Assert.Equal(coins - TownItem.FootballField.Price.Amount, CurrencyID.Coins.PlayerAmount.Value);
+            Assert.Contains(DDNA.Instance.Recorded,
+                e => Equals(e.Parameters.AsDictionary().GetValueOrDefault("stepName"), AnalyticsFTUEStepName.buy_footbal_field));
+            Play(BackButton, "seconds 6");
+
+            // A photo of the field, the album's reward, back to town and home to the egg.
+            AssertAt(TutorialID.TakePhoto, WindowID.NavigationWindowIDs.Tamatown);
+            Play("tap Tamatown/Playground/FootballField01/Button", "seconds 4",
+                "tap TamagotchiWindowManager/TakePhoto/takePhotoButton/GenericButton", "seconds 5",
+                "tap TamagotchiWindowManager/NewPhoto/continueButtonSubPrefab/GenericButton", "seconds 6",
+                "tap TamagotchiWindowManager/Reward/continueButton/GenericButton", "seconds 4");
+            AssertAt(TutorialID.PhotoCollection, WindowID.PhotoAlbumPages);
+            Play("tap TamagotchiWindowManager/SpeechDialogOverlay/waitForTapBehaviour", "seconds 2", BackButton, "seconds 6");
+            AssertAt(TutorialID.GoBackToHome, WindowID.NavigationWindowIDs.Tamatown);
+            Play("tap TamagotchiWindowManager/Tamatown/Controls/HomeButton/GenericButton", "seconds 8");
+
+            // The egg: tap it open, then the four lines.
+            AssertAt(TutorialID.EggOpening, WindowID.EggOpening);
+            for (int i = 0; i < 6; i++)
+                Play("tap TamagotchiPosition/ActiveTamagotchiVisual", "frames 5");
+            Play("seconds 8", Bubble, "seconds 2", Bubble, "seconds 2", Bubble, "seconds 2", Bubble, "seconds 12");
+            Assert.True(TutorialID.EggOpening.IsComplete);
+            Assert.Same(EvolutionPhaseID.Baby, ActiveTamagotchi.Instance.TamagotchiID.EvolutionPhaseID);
+
+            // A restart opens the main room with no tutorial.
+            ActivitiesTests.Boot();
+            Play("seconds 5");
+            AssertAt(null, WindowID.RoomWindowIDs.MainRoom);
+
+            // Hours later the young pet is hungry: the dinner room, and no other room, hints in a thought bubble at a
+            // food that it needs to grow.
+            StatType.Hunger.SetValue(0.3f);
+            Play("seconds 3");
+            Assert.False(WindowID.ThinkingBubbleOverlay.Window.IsOpen);
+            Play("tap " + RoomButtons + "#2/iconGenericButton", "seconds 3");
+            Assert.True(WindowID.ThinkingBubbleOverlay.Window.IsOpen);
         }
     }
 
