@@ -252,7 +252,7 @@ namespace MTF.Tests
             AssertAt(TutorialID.PhotoCollection, WindowID.PhotoAlbumPages);
             Play("tap TamagotchiWindowManager/SpeechDialogOverlay/waitForTapBehaviour", "seconds 2", BackButton, "seconds 6");
             AssertAt(TutorialID.GoBackToHome, WindowID.NavigationWindowIDs.Tamatown);
-            Play("tap TamagotchiWindowManager/Tamatown/Controls/HomeButton/GenericButton", "seconds 8");
+            Play("tap TamagotchiWindowManager/Tamatown/Controls/HomeButton/IconGenericButton", "seconds 8");
 
             // The egg: tap it open, then the four lines.
             AssertAt(TutorialID.EggOpening, WindowID.EggOpening);

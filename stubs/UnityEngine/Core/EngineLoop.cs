@@ -103,12 +103,13 @@ namespace UnityEngine
             return roots.ToArray();
         }
 
-        // Destroys every object and clears scenes, time, the PlayerPrefs cache and registered prefabs (data assets stay).
+        // Destroys every scene object and clears scenes, time, the PlayerPrefs cache and registered prefabs. Data assets
+        // and built prefabs stay, as assets do for the process's life: the game's data keeps pictures shot from them.
         public static void Reset()
         {
             foreach (GameObject go in GameObject.All.ToArray())
             {
-                if (Object.Alive(go) && go.transform.parentValue == null)
+                if (Object.Alive(go) && go.transform.parentValue == null && !go.isAsset)
                 {
                     Lifecycle.DestroyNow(go);
                 }

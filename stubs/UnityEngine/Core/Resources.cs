@@ -25,6 +25,7 @@ namespace UnityEngine
     //   "#path": the object at that path under the prefab's root ("#" alone: the root), or its component of the
     //   field's type. Fields the file gives keep what it gives (null too); the others get placeholders. A UI
     //   object lists {"$type": "UnityEngine.RectTransform, Stubs"}; one with "active": false starts inactive.
+    // - A Sprite: art is not in the tree, so a sprite asked for by its path is a blank one named as the path ends.
     // One object per file: repeated loads of a path return the same object.
     public static class Resources
     {
@@ -66,6 +67,15 @@ namespace UnityEngine
             {
                 GameObject template = Template(path);
                 return typeof(Component).IsAssignableFrom(type) ? template.GetComponent(type) : template;
+            }
+            if (type == typeof(Sprite))
+            {
+                if (!loaded.TryGetValue((path, false), out Object blank))
+                {
+                    blank = loaded[(path, false)] = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), Vector2.one * 0.5f);
+                    blank.name = Path.GetFileName(path);
+                }
+                return blank;
             }
             bool asset = typeof(ScriptableObject).IsAssignableFrom(type);
             if (!asset && type != typeof(TextAsset) && type != typeof(Object))
