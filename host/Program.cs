@@ -151,8 +151,10 @@ namespace Host
             // A shown sprite by its name, and its tint.
             string sprite = go.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.enabled && s.sprite != null && !string.IsNullOrEmpty(s.sprite.name)
                 ? " <" + s.sprite.name + (s.color == Color.white ? "" : string.Format(" #{0:X2}{1:X2}{2:X2}", (int)(s.color.r * 255), (int)(s.color.g * 255), (int)(s.color.b * 255))) + ">" : "";
-            if (window.Length > 0 || button.Length > 0 || label.Length > 0 || tap.Length > 0 || sprite.Length > 0)
-                text.Append(new string(' ', depth * 2)).Append(path).Append(window).Append(button).Append(label).Append(tap).Append(sprite).Append('\n');
+            // A part-filled image (a timer, a meter) and how far it is filled.
+            string fill = go.GetComponent<UnityEngine.UI.Image>() is UnityEngine.UI.Image image && image.fillAmount < 1f ? string.Format(CultureInfo.InvariantCulture, " [fill {0:0}%]", image.fillAmount * 100f) : "";
+            if (window.Length > 0 || button.Length > 0 || label.Length > 0 || tap.Length > 0 || sprite.Length > 0 || fill.Length > 0)
+                text.Append(new string(' ', depth * 2)).Append(path).Append(window).Append(button).Append(label).Append(tap).Append(sprite).Append(fill).Append('\n');
             for (int i = 0; i < item.childCount; i++)
             {
                 Transform child = item.GetChild(i);

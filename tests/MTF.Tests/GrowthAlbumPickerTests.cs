@@ -1,0 +1,65 @@
+using System.Linq;
+using Pelsara.Framework.UserInterface;
+using Pelsara.Localizations;
+using Pelsara.MTF.Currencies;
+using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Gameplay.Evolution;
+using Pelsara.MTF.Gameplay.Food;
+using Pelsara.MTF.Items.Costumes;
+using Pelsara.MTF.Items.Town;
+using Pelsara.MTF.Memories;
+using Pelsara.MTF.Onboarding;
+using Pelsara.MTF.Player;
+using Pelsara.MTF.UI.Activities;
+using Pelsara.MTF.UI.EvolutionTree;
+using Pelsara.MTF.UI.FashionStore;
+using Pelsara.MTF.UI.Leveling;
+using Pelsara.MTF.UI.PhotoAlbum;
+using Pelsara.MTF.UI.TamagotchiSelection;
+using Pelsara.MTF.Unlocking;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+using static MTF.Tests.CareTutorialsTests;
+
+namespace MTF.Tests
+{
+    /// <summary>
+    /// The overlay buttons and popups a returning player reaches from the host: the evolution timer and tree, the
+    /// photo album, the clothing shop's pet picker and the level map's popup (src/Resources/Windows).
+    /// </summary>
+    [Collection("Engine")]
+    public class GrowthAlbumPickerTests
+    {
+        private const string Town = "tap TamagotchiWindowManager/MainButtons/TamatownButton";
+
+        public GrowthAlbumPickerTests()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            PlayerData.Instance.SetIsDay(true);
+            ActivitiesTests.Boot();
+        }
+
+        private static T At<T>(string path) where T : Component => Host.Program.Find(path).GetComponent<T>();
+
+        [Fact]
+        public void TheEvolutionTimerShowsInTheRoomAndItsTapOpensTheTreeOfThePhases()
+        {
+            ActiveTamagotchi.Instance.Evolution.EvolveTo(TamagotchiID.Hoshitchi);
+            Play("seconds 2");
+            Assert.Equal(ActiveTamagotchi.Instance.Evolution.EvolutionProgress,
+                At<UnityEngine.UI.Image>("TamagotchiWindowManager/EvolutionButton/TreeButton/GenericButton/Timer").fillAmount, 3);
+
+            Play("tap TamagotchiWindowManager/EvolutionButton/TreeButton/GenericButton", "seconds 2");
+            Assert.True(WindowID.EvolutionTree.Window.IsOpen);
+            var rows = EvolutionTreeWindow.Instance.GetComponentInChildren<EvolutionTreePhaseGUIs>().Items.Values
+                .Select(row => row.GetComponentInChildren<EvolutionTreeTamagotchiGUIs>().Items.Keys).ToArray();
+            Assert.Equal<TamagotchiID>(EvolutionPhaseID.Baby.GetTamagotchiInPhase().Concat(EvolutionPhaseID.Toddler.GetTamagotchiInPhase()), rows[0]);
+            Assert.Equal<TamagotchiID>(EvolutionPhaseID.Teen.GetTamagotchiInPhase(), rows[1]);
+            Assert.Equal<TamagotchiID>(EvolutionPhaseID.Adult.GetTamagotchiInPhase(), rows[2]);
+        }
+    }
+}
