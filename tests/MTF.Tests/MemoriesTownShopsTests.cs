@@ -415,19 +415,21 @@ namespace MTF.Tests
             EmptyPlayground();
             PlayerData.TownItemPlacement.SetTownItem(TownItem.FootballField);
             Host.TownContent.Register();
-            TamaTownMemorableMoment moment = NewMoment();
+            NewMoment();
             // One interval since the last moment started.
             PlayerData.MemorableMomentsCollectionData.UpdateLastActivatedTime(-GeneralSheet.Moments.TimeForNewMomentMinutes * 60 - 1);
 
             WindowID.NavigationWindowIDs.Tamatown.Window.Open();
             EngineLoop.Run(2f);
             TownItemVisual playground = TownItemLocationID.Playground.TownItemVisual;
+            // One of Mametchi's moments, all of which happen at the football field.
+            TamaTownMemorableMoment moment = TownItem.FootballField.CurrentMemorableMoment;
+            Assert.Same(TamagotchiID.Mametchi, moment.TamagotchiID);
             Assert.True(moment.IsActive);
             Assert.True(moment.IsShowing);
             Assert.True(moment.EnvironmentButton.IsActive);
             // The moment's sequence stands in for the football field while it plays.
             Assert.False(playground.TownItemInstance.activeSelf);
-            Assert.Same(moment, TownItem.FootballField.CurrentMemorableMoment);
 
             Assert.True(PointerInput.Tap(moment.EnvironmentButton.gameObject));
             EngineLoop.Run(1f);
