@@ -148,9 +148,10 @@ namespace Host
             bool world = !inWindow && window.Length == 0 && !(item is RectTransform);
             string tap = (taps ? " [tap]" : "") + (world && (taps || go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null)
                 ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");
-            // A shown sprite by its name, and its tint.
+            // A shown sprite by its name, and its tint; a UI picture by its name.
             string sprite = go.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.enabled && s.sprite != null && !string.IsNullOrEmpty(s.sprite.name)
-                ? " <" + s.sprite.name + (s.color == Color.white ? "" : string.Format(" #{0:X2}{1:X2}{2:X2}", (int)(s.color.r * 255), (int)(s.color.g * 255), (int)(s.color.b * 255))) + ">" : "";
+                ? " <" + s.sprite.name + (s.color == Color.white ? "" : string.Format(" #{0:X2}{1:X2}{2:X2}", (int)(s.color.r * 255), (int)(s.color.g * 255), (int)(s.color.b * 255))) + ">"
+                : go.GetComponent<UnityEngine.UI.RawImage>() is UnityEngine.UI.RawImage picture && picture.texture != null && !string.IsNullOrEmpty(picture.texture.name) ? " <" + picture.texture.name + ">" : "";
             // A part-filled image (a timer, a meter) and how far it is filled.
             string fill = go.GetComponent<UnityEngine.UI.Image>() is UnityEngine.UI.Image image && image.fillAmount < 1f ? string.Format(CultureInfo.InvariantCulture, " [fill {0:0}%]", image.fillAmount * 100f) : "";
             if (window.Length > 0 || button.Length > 0 || label.Length > 0 || tap.Length > 0 || sprite.Length > 0 || fill.Length > 0)

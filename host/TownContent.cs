@@ -61,6 +61,12 @@ namespace Host
             {
                 Set(moment, "sequencePrefab", Resources.Load<GameObject>("Prefabs/Sequences/MemorableMoment"));
             }
+
+            // The town items' models, which the album pictures while an item's moments are still to come.
+            foreach (TownItem item in TownItem.Values)
+            {
+                Set(item, "prefab", Resources.Load<GameObject>("Prefabs/TownItems/" + item.Name));
+            }
         }
 
         /// <summary>The places along the street, in order, from the house on.</summary>

@@ -61,5 +61,21 @@ namespace MTF.Tests
             Assert.Equal<TamagotchiID>(EvolutionPhaseID.Teen.GetTamagotchiInPhase(), rows[1]);
             Assert.Equal<TamagotchiID>(EvolutionPhaseID.Adult.GetTamagotchiInPhase(), rows[2]);
         }
+
+        [Fact]
+        public void TheAlbumOpensFromItsButtonAndAMomentStillToComeTellsWhereItHappens()
+        {
+            ActiveTamagotchi.Instance.Evolution.EvolveTo(TamagotchiID.Mametchi);
+            Play(Town, "seconds 6", "tap TamagotchiWindowManager/PhotoAlbumButton/buttonSubPrefab/IconGenericButton", "seconds 2");
+            Assert.True(WindowID.PhotoAlbumPages.Window.IsOpen);
+            var cells = PhotoAlbumPagesWindow.Instance.GetComponentInChildren<AlbumMemorableMomentGUIs>().Items;
+            Assert.Equal<MemorableMoment>(MemorableMoments.GetMemorableMomentsFor<MemorableMoment>(TamagotchiID.Mametchi), cells.Keys);
+
+            Assert.True(PointerInput.Tap(cells[MemorableMoment.MemorableMomentMametchi03].gameObject));
+            Play("seconds 1");
+            Assert.True(WindowID.AlbumMoment.Window.IsOpen);
+            Assert.Equal(LocalizationKeys.EvolutionTreePlaceItemToGetMoment.FormatLocalized(TownItem.FootballField.DisplayName),
+                At<UnityEngine.UI.Text>("TamagotchiWindowManager/AlbumMoment/memorableMomentTitleStyledText").text);
+        }
     }
 }

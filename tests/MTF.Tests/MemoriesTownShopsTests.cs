@@ -112,6 +112,15 @@ namespace MTF.Tests
             EngineLoop.Run(0.1f);
         }
 
+        /// <summary>The snapshot studio of the boot scene, where the album pictures the town items of the moments to come.</summary>
+        private static void Studio()
+        {
+            new GameObject("SnapshotSystem").AddComponent<SnapshotSystem>();
+            SnapshotCameraPositionComponent camera = MinigameTests.Inactive<SnapshotCameraPositionComponent>("SnapshotCamera");
+            Set(camera, "cameraLocationID", SnapshotCameraLocationID.Default);
+            camera.gameObject.SetActive(true);
+        }
+
         /// <summary>Nothing is bought for the playground yet.</summary>
         private static void EmptyPlayground()
         {
@@ -191,6 +200,7 @@ namespace MTF.Tests
             new GameObject("TexturePhotoService").AddComponent<TexturePhotoService>();
             TamaTownMemorableMoment moment = NewMoment();
             Town();
+            Studio();
             int coins = moment.GetRewardCurrencyID().PlayerAmount.Value;
 
             MemorableMoment finished = null;
@@ -371,6 +381,7 @@ namespace MTF.Tests
             Services.CareerPathService.StartCareerPath(CareerPath.MametchiPirate);
             HouseVisual();
             Town();
+            Studio();
             CareerMemorableMoment careerMoment = MemorableMoment.MemorableMomentMametchiPirate;
             PlayerData.MemorableMomentsCollectionData.GetDataForMoment(careerMoment).IsComplete = false;
 
@@ -471,10 +482,7 @@ namespace MTF.Tests
         [Fact]
         public void ASnapshotComesBackAtTheAskedSizeAndLeavesTheObjectAsItWas()
         {
-            new GameObject("SnapshotSystem").AddComponent<SnapshotSystem>();
-            SnapshotCameraPositionComponent camera = MinigameTests.Inactive<SnapshotCameraPositionComponent>("SnapshotCamera");
-            Set(camera, "cameraLocationID", SnapshotCameraLocationID.Default);
-            camera.gameObject.SetActive(true);
+            Studio();
             var item = new GameObject("Item");
             item.transform.position = new Vector3(1f, 2f, 3f);
             var wide = new GameObject("Wide");

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Camera (settings as state; real projection maths over the screen or target texture).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -64,13 +65,25 @@ namespace UnityEngine
 
         public void ResetAspect() => aspectValue = null;
 
+        // Nothing is drawn: the picture takes the background colour, and for its name what the camera shows, the
+        // topmost active objects on the layers it sees.
         public void Render()
         {
             if (targetTexture != null)
             {
                 targetTexture.Create();
                 targetTexture.fill = backgroundColor;
+                targetTexture.name = string.Join(", ", EngineLoop.AllRootObjects().SelectMany(Seen));
             }
+        }
+
+        private IEnumerable<string> Seen(GameObject gameObject)
+        {
+            if (!gameObject.activeSelf)
+                return Enumerable.Empty<string>();
+            if ((cullingMask & (1 << gameObject.layer)) != 0)
+                return new[] { gameObject.name.Replace("(Clone)", "") };
+            return gameObject.transform.Cast<Transform>().SelectMany(child => Seen(child.gameObject));
         }
 
         // Copies the settings and, like the engine, the transform's position and rotation.
