@@ -44,6 +44,7 @@ using Pelsara.Sharing;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using static Host.Content;
 
@@ -373,7 +374,7 @@ namespace MTF.Tests
         public void TheGrownUpPetGoesToTamatownWithItsCareerPhotoAndANewEggComes()
         {
             Windows(WindowID.SendToTamatown, WindowID.TamatownCareerCeremony, WindowID.EggOpening, WindowID.FullScreenFade, WindowID.Reward,
-                WindowID.TakePhoto, WindowID.NewPhoto, WindowID.ReplacePhoto, WindowID.PhotoAlbumPages);
+                WindowID.TakePhoto, WindowID.NewPhoto, WindowID.ReplacePhoto, WindowID.PhotoAlbumPages, WindowID.AlbumMoment);
             new GameObject("TakePhotoService").AddComponent<TakePhotoService>();
             new GameObject("TexturePhotoService").AddComponent<TexturePhotoService>();
             ActiveTamagotchi pet = Singleton<ActiveTamagotchi>.Instance;
@@ -383,7 +384,9 @@ namespace MTF.Tests
             Town();
             Studio();
             CareerMemorableMoment careerMoment = MemorableMoment.MemorableMomentMametchiPirate;
-            PlayerData.MemorableMomentsCollectionData.GetDataForMoment(careerMoment).IsComplete = false;
+            MemorableMomentData careerData = PlayerData.MemorableMomentsCollectionData.GetDataForMoment(careerMoment);
+            careerData.IsComplete = false;
+            careerData.HasShared = false;
 
             TamagotchiID sent = null;
             Action<TamagotchiID> onSent = id => sent = id;
@@ -409,6 +412,15 @@ namespace MTF.Tests
             Assert.Same(TamagotchiID.Egg, pet.TamagotchiID);
             Assert.False(WindowID.TamatownCareerCeremony.Window.IsOpen);
             Assert.True(WindowID.EggOpening.Window.IsOpen);
+
+            // The career photo opens from the pet's album page, and is shared from there.
+            PhotoAlbumPagesWindow.Instance.Open(TamagotchiID.Mametchi);
+            EngineLoop.Run(1f);
+            Assert.True(PointerInput.Tap(PhotoAlbumPagesWindow.Instance.GetComponentInChildren<AlbumMemorableMomentGUIs>().Items[careerMoment].gameObject));
+            EngineLoop.Run(1f);
+            Assert.True(AlbumMomentWindow.Instance.GetComponentInChildren<AlbumMemorableMomentCompleteGUI>().GetComponentInChildren<RawImage>().texture != null);
+            Tap(AlbumMomentWindow.Instance, "shareButton");
+            Assert.True(careerData.HasShared);
         }
     
         [Fact]
