@@ -77,5 +77,27 @@ namespace MTF.Tests
             Assert.Equal(LocalizationKeys.EvolutionTreePlaceItemToGetMoment.FormatLocalized(TownItem.FootballField.DisplayName),
                 At<UnityEngine.UI.Text>("TamagotchiWindowManager/AlbumMoment/memorableMomentTitleStyledText").text);
         }
+
+        [Fact]
+        public void ThePetPickerListsTheGrownUpPetsAndThePickedOneIsDressed()
+        {
+            ActiveTamagotchi pet = ActiveTamagotchi.Instance;
+            pet.Evolution.EvolveTo(TamagotchiID.Kuchipatchi);
+            pet.Evolution.EvolveTo(TamagotchiID.Mametchi);
+            CurrencyID.Coins.Add(1000);
+            Play(Town, "seconds 6", "tap Tamatown/ClothingShop", "seconds 3", "tap TamagotchiWindowManager/ClothingShop/selectTamagotchiButton/GenericButton", "seconds 2");
+            var tiles = TamagotchiSelectionWindow.Instance.GetComponentInChildren<TamagotchiGUIs>().Items;
+            Assert.Equal<TamagotchiID>(PlayerData.Instance.GetUnlockedTamagotchiIDs(EvolutionPhaseID.Adult), tiles.Keys);
+            Assert.All(tiles.Values, tile => Assert.True(tile.gameObject.activeInHierarchy));
+
+            Assert.True(PointerInput.Tap(tiles[TamagotchiID.Kuchipatchi].gameObject));
+            Play("seconds 2", "tap TamagotchiWindowManager/ClothingShop/nextButtonSubPrefab/IconGenericButton", "seconds 1",
+                "tap TamagotchiWindowManager/ClothingShop/outfitActionButton/Purchasable/priceButton/PriceButton/button/GenericButton", "seconds 1");
+            CostumeItem outfit = ClothingShopWindow.Instance.CostumeItem;
+            Assert.Same(TamagotchiID.Kuchipatchi, ClothingShopWindow.Instance.TamagotchiID);
+            Play("tap TamagotchiWindowManager/ClothingShop/outfitActionButton/Available/useButtonSubPrefab/GenericButton", "seconds 2");
+            Assert.Same(outfit, PlayerData.Instance.GetUnlockedTamagotchi(TamagotchiID.Kuchipatchi).CostumeItem);
+            Assert.NotSame(outfit, pet.CostumeItem);
+        }
     }
 }

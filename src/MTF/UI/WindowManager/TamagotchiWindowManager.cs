@@ -30,7 +30,7 @@ namespace Pelsara.MTF.UI.WindowManager
         [SerializeField]
         private string[] popupWindows =
         {
-            "Alert", "WatchAdDialog", "Reward", "AdRewards", "LevelNodePopup", "TamagotchiInfo", "TamagotchiSelection",
+            "Alert", "WatchAdDialog", "Reward", "AdRewards", "LevelNodePopup", "TamagotchiInfo",
             "ConvertCoins", "ManualItemUnlock", "MatchThreeHelp", "Settings", "Credits", "TakePhoto", "NewPhoto", "ReplacePhoto",
             "AlbumMoment", "Leaderboard"
         };

@@ -1,3 +1,4 @@
+using Pelsara.Pooling;
 using UnityEngine;
 
 namespace Pelsara.MTF.UI.Generic.Pages
@@ -12,9 +13,18 @@ namespace Pelsara.MTF.UI.Generic.Pages
 
         public bool IsInteractible { get; private set; } = true;
 
+        /// <summary>
+        /// Scrolls to the page and shows the items laid out on it: the spawned items under this view, which
+        /// all share one page here.
+        /// </summary>
         public void SetPageIndex(int pageIndex)
         {
             PageIndex = pageIndex;
+            foreach (Transform item in transform)
+            {
+                PoolMember member = item.GetComponent<PoolMember>();
+                item.gameObject.SetActive(member == null || member.IsSpawned);
+            }
         }
 
         public void SetInteractible(bool interactible)
