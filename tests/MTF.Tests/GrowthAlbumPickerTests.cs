@@ -99,5 +99,15 @@ namespace MTF.Tests
             Assert.Same(outfit, PlayerData.Instance.GetUnlockedTamagotchi(TamagotchiID.Kuchipatchi).CostumeItem);
             Assert.NotSame(outfit, pet.CostumeItem);
         }
+
+        [Fact]
+        public void ALevelNodesPopupListsTheFoodsThatUnlockAtItsLevel()
+        {
+            Play(Town, "seconds 6", "tap TamagotchiWindowManager/ExperienceMeter", "seconds 4", "tap LevelNodes/Level3/LevelNode(Clone)/pointerClickHandler", "seconds 2");
+            Assert.True(WindowID.LevelNodePopup.Window.IsOpen);
+            var rewards = LevelNodePopupWindow.Instance.GetComponentInChildren<LevelRewardGUIs>().Items;
+            Assert.Equal<ILevelUnlockable>(FoodItem.Values.Cast<ILevelUnlockable>().Where(food => food.UnlocksAtLevel == 2), rewards.Keys);
+            Assert.All(rewards.Values, reward => Assert.True(reward.gameObject.activeInHierarchy));
+        }
     }
 }
