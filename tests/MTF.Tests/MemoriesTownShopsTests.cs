@@ -44,6 +44,7 @@ using Pelsara.Sharing;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using static Host.Content;
 
@@ -112,6 +113,15 @@ namespace MTF.Tests
             Assert.True(PointerInput.Tap(root.transform.Find(path).GetComponentInChildren<GenericButton>(true).gameObject), path);
             // Long enough for a button that the tap makes grow in again (the outfit's action button) to take taps.
             EngineLoop.Run(1f);
+        }
+
+        /// <summary>The snapshot studio of the boot scene, where the album pictures the town items of the moments to come.</summary>
+        private static void Studio()
+        {
+            new GameObject("SnapshotSystem").AddComponent<SnapshotSystem>();
+            SnapshotCameraPositionComponent camera = MinigameTests.Inactive<SnapshotCameraPositionComponent>("SnapshotCamera");
+            Set(camera, "cameraLocationID", SnapshotCameraLocationID.Default);
+            camera.gameObject.SetActive(true);
         }
 
         /// <summary>Nothing is bought for the playground yet.</summary>
@@ -193,6 +203,7 @@ namespace MTF.Tests
             new GameObject("TexturePhotoService").AddComponent<TexturePhotoService>();
             TamaTownMemorableMoment moment = NewMoment();
             Town();
+            Studio();
             int coins = moment.GetRewardCurrencyID().PlayerAmount.Value;
 
             MemorableMoment finished = null;
@@ -365,7 +376,7 @@ namespace MTF.Tests
         public void TheGrownUpPetGoesToTamatownWithItsCareerPhotoAndANewEggComes()
         {
             Windows(WindowID.SendToTamatown, WindowID.TamatownCareerCeremony, WindowID.EggOpening, WindowID.FullScreenFade, WindowID.Reward,
-                WindowID.TakePhoto, WindowID.NewPhoto, WindowID.ReplacePhoto, WindowID.PhotoAlbumPages);
+                WindowID.TakePhoto, WindowID.NewPhoto, WindowID.ReplacePhoto, WindowID.PhotoAlbumPages, WindowID.AlbumMoment);
             new GameObject("TakePhotoService").AddComponent<TakePhotoService>();
             new GameObject("TexturePhotoService").AddComponent<TexturePhotoService>();
             ActiveTamagotchi pet = Singleton<ActiveTamagotchi>.Instance;
@@ -373,8 +384,11 @@ namespace MTF.Tests
             Services.CareerPathService.StartCareerPath(CareerPath.MametchiPirate);
             HouseVisual();
             Town();
+            Studio();
             CareerMemorableMoment careerMoment = MemorableMoment.MemorableMomentMametchiPirate;
-            PlayerData.MemorableMomentsCollectionData.GetDataForMoment(careerMoment).IsComplete = false;
+            MemorableMomentData careerData = PlayerData.MemorableMomentsCollectionData.GetDataForMoment(careerMoment);
+            careerData.IsComplete = false;
+            careerData.HasShared = false;
 
             TamagotchiID sent = null;
             Action<TamagotchiID> onSent = id => sent = id;
@@ -400,6 +414,15 @@ namespace MTF.Tests
             Assert.Same(TamagotchiID.Egg, pet.TamagotchiID);
             Assert.False(WindowID.TamatownCareerCeremony.Window.IsOpen);
             Assert.True(WindowID.EggOpening.Window.IsOpen);
+
+            // The career photo opens from the pet's album page, and is shared from there.
+            PhotoAlbumPagesWindow.Instance.Open(TamagotchiID.Mametchi);
+            EngineLoop.Run(1f);
+            Assert.True(PointerInput.Tap(PhotoAlbumPagesWindow.Instance.GetComponentInChildren<AlbumMemorableMomentGUIs>().Items[careerMoment].gameObject));
+            EngineLoop.Run(1f);
+            Assert.True(AlbumMomentWindow.Instance.GetComponentInChildren<AlbumMemorableMomentCompleteGUI>().GetComponentInChildren<RawImage>().texture != null);
+            Tap(AlbumMomentWindow.Instance, "shareButton");
+            Assert.True(careerData.HasShared);
         }
     
         [Fact]
@@ -415,19 +438,21 @@ namespace MTF.Tests
             EmptyPlayground();
             PlayerData.TownItemPlacement.SetTownItem(TownItem.FootballField);
             Host.TownContent.Register();
-            TamaTownMemorableMoment moment = NewMoment();
+            NewMoment();
             // One interval since the last moment started.
             PlayerData.MemorableMomentsCollectionData.UpdateLastActivatedTime(-GeneralSheet.Moments.TimeForNewMomentMinutes * 60 - 1);
 
             WindowID.NavigationWindowIDs.Tamatown.Window.Open();
             EngineLoop.Run(2f);
             TownItemVisual playground = TownItemLocationID.Playground.TownItemVisual;
+            // One of Mametchi's moments, all of which happen at the football field.
+            TamaTownMemorableMoment moment = TownItem.FootballField.CurrentMemorableMoment;
+            Assert.Same(TamagotchiID.Mametchi, moment.TamagotchiID);
             Assert.True(moment.IsActive);
             Assert.True(moment.IsShowing);
             Assert.True(moment.EnvironmentButton.IsActive);
             // The moment's sequence stands in for the football field while it plays.
             Assert.False(playground.TownItemInstance.activeSelf);
-            Assert.Same(moment, TownItem.FootballField.CurrentMemorableMoment);
 
             Assert.True(PointerInput.Tap(moment.EnvironmentButton.gameObject));
             EngineLoop.Run(1f);
@@ -469,10 +494,7 @@ namespace MTF.Tests
         [Fact]
         public void ASnapshotComesBackAtTheAskedSizeAndLeavesTheObjectAsItWas()
         {
-            new GameObject("SnapshotSystem").AddComponent<SnapshotSystem>();
-            SnapshotCameraPositionComponent camera = MinigameTests.Inactive<SnapshotCameraPositionComponent>("SnapshotCamera");
-            Set(camera, "cameraLocationID", SnapshotCameraLocationID.Default);
-            camera.gameObject.SetActive(true);
+            Studio();
             var item = new GameObject("Item");
             item.transform.position = new Vector3(1f, 2f, 3f);
             var wide = new GameObject("Wide");
