@@ -445,9 +445,9 @@ namespace MTF.Tests
             WindowID.NavigationWindowIDs.Tamatown.Window.Open();
             EngineLoop.Run(2f);
             TownItemVisual playground = TownItemLocationID.Playground.TownItemVisual;
-            // One of Mametchi's moments, all of which happen at the football field.
+            // A moment of an unlocked pet (Mametchi, or one that another test raised): all happen at the football field.
             TamaTownMemorableMoment moment = TownItem.FootballField.CurrentMemorableMoment;
-            Assert.Same(TamagotchiID.Mametchi, moment.TamagotchiID);
+            Assert.False(moment.TamagotchiID.IsLocked);
             Assert.True(moment.IsActive);
             Assert.True(moment.IsShowing);
             Assert.True(moment.EnvironmentButton.IsActive);
