@@ -98,8 +98,15 @@ namespace MTF.Tests
         [Fact]
         public void TheTownsHomeButtonOpensTheMainRoom()
         {
-            CareTutorialsTests.Play(ToTown, "seconds 5", "tap " + Windows + "Tamatown/Controls/HomeButton/IconGenericButton", "seconds 5");
+            const string Home = "tap " + Windows + "Tamatown/Controls/HomeButton/IconGenericButton";
+            var errors = new System.Collections.Generic.List<string>();
+            Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception || type == LogType.Error) errors.Add(message); };
+            Application.logMessageReceived += onLog;
+            // The second visit too: each visit shows the button again.
+            CareTutorialsTests.Play(ToTown, "seconds 5", Home, "seconds 5", ToTown, "seconds 5", Home, "seconds 5");
+            Application.logMessageReceived -= onLog;
             Assert.Same(WindowID.RoomWindowIDs.MainRoom, Focussed);
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -52,6 +52,8 @@ namespace Pelsara.MTF.UI.MainButtons
             roomWindowID = targetItem;
             
             iconGenericButton.SetIconSprite(targetItem.ActionIcon, true, true);
+            // A standalone button is initialized on every show: it subscribes once.
+            iconGenericButton.OnClickEvent -= OnButtonClick;
             iconGenericButton.OnClickEvent += OnButtonClick;
 
             // Reads roomWindowID before the null check below, so a null target throws here.
@@ -77,6 +79,7 @@ namespace Pelsara.MTF.UI.MainButtons
                 // Subscribes so stat changes restart the fill animation at once instead of waiting
                 // for the periodic update.
                 stat = Singleton<ActiveTamagotchi>.Instance.Stats[statType];
+                stat.OnValueSet -= OnStatValueSet;
                 stat.OnValueSet += OnStatValueSet;
             }
             

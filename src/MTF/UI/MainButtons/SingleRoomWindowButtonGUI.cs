@@ -6,8 +6,7 @@ using UnityEngine;
 namespace Pelsara.MTF.UI.MainButtons
 {
     /// <summary>
-    /// Initialises a standalone room button on each window show; each show subscribes the click and
-    /// stat handlers again.
+    /// Initialises a standalone room button on each window show.
     /// </summary>
     [RequireComponent(typeof(RoomWindowButtonGUI))]
     public class SingleRoomWindowButtonGUI : MonoBehaviour, IOnWindowShow
