@@ -254,8 +254,9 @@ namespace MTF.Tests
             AssertAt(TutorialID.GoBackToHome, WindowID.NavigationWindowIDs.Tamatown);
             Play("tap TamagotchiWindowManager/Tamatown/Controls/HomeButton/IconGenericButton", "seconds 8");
 
-            // The egg: tap it open, then the four lines.
+            // The egg, with none of the town's buttons left to leave it by: tap it open, then the four lines.
             AssertAt(TutorialID.EggOpening, WindowID.EggOpening);
+            Assert.False(WindowID.DefaultBackButton.Window.IsOpen);
             for (int i = 0; i < 6; i++)
                 Play("tap TamagotchiPosition/ActiveTamagotchiVisual", "frames 5");
             Play("seconds 8", Bubble, "seconds 2", Bubble, "seconds 2", Bubble, "seconds 2", Bubble, "seconds 12");
