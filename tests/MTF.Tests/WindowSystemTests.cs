@@ -5,6 +5,7 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Onboarding;
+using Pelsara.MTF.Player;
 using Pelsara.MTF.UI.Alert;
 using Pelsara.MTF.UI.DefaultWindows;
 using Pelsara.MTF.UI.Generic;
@@ -163,6 +164,33 @@ namespace MTF.Tests
             CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5",
                 "tap TamagotchiWindowManager/ExperienceMeter", "seconds 5", "tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 5");
 
+            Assert.Same(WindowID.NavigationWindowIDs.Tamatown.Window, Services.WindowService.FocussedWindow);
+        }
+
+        /// <summary>A grown-up pet's finished career sent off from the park: the ceremony, its photo and album page, the new egg.</summary>
+        private static void SendOffToTheNewEgg()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            PlayerData.Instance.SetIsDay(true);
+            ActivitiesTests.Boot();
+            ((CareerPathData)TestServices.Careers).CheatCompletion();
+
+            const string Reward = "tap TamagotchiWindowManager/Reward/continueButton/GenericButton";
+            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 6", "tap Tamatown/Park", "seconds 4",
+                "tap TamagotchiWindowManager/Careers/sendButton/GenericButton", "seconds 6", Reward, "seconds 4", Reward, "seconds 4",
+                "tap TamagotchiWindowManager/TakePhoto/takePhotoButton/GenericButton", "seconds 2",
+                "tap TamagotchiWindowManager/NewPhoto/continueButtonSubPrefab/GenericButton", "seconds 3", Reward, "seconds 4");
+            Assert.Same(WindowID.EggOpening.Window, Services.WindowService.FocussedWindow);
+        }
+
+        [Fact]
+        public void BackOnTheEggAfterTheCareerSendOffReturnsToTheTownNotToTheCeremonyOrItsAlbumPage()
+        {
+            SendOffToTheNewEgg();
+            CareTutorialsTests.Play("tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 8");
             Assert.Same(WindowID.NavigationWindowIDs.Tamatown.Window, Services.WindowService.FocussedWindow);
         }
 

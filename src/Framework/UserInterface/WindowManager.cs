@@ -234,6 +234,13 @@ namespace Pelsara.Framework.UserInterface
 
             if (!window.IsOpen)
             {
+                // A screen closed under the screens opened over it (a ceremony under its photo's album page) leaves the
+                // history with them: back does not return to a screen that has closed.
+                int index = history.LastIndexOf(window);
+                if (index >= 0)
+                {
+                    history.RemoveRange(index, history.Count - index);
+                }
                 return window;
             }
 

@@ -124,6 +124,9 @@ namespace Pelsara.MTF.UI.CareerProgress
 
         private void OnSendClicked()
         {
+            // Closed first, as each screen of the send-off closes before the next opens: back never returns to the
+            // careers of a pet that has left.
+            Window.Close(false);
             WindowID.SendToTamatown.Window.Open();
         }
 
