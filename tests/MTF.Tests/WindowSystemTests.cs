@@ -4,6 +4,7 @@ using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
+using Pelsara.MTF.Environments;
 using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using Pelsara.MTF.UI.Alert;
@@ -184,6 +185,22 @@ namespace MTF.Tests
                 "tap TamagotchiWindowManager/TakePhoto/takePhotoButton/GenericButton", "seconds 2",
                 "tap TamagotchiWindowManager/NewPhoto/continueButtonSubPrefab/GenericButton", "seconds 3", Reward, "seconds 4");
             Assert.Same(WindowID.EggOpening.Window, Services.WindowService.FocussedWindow);
+        }
+
+        [Fact]
+        public void TheEggHatchedAfterTheCareerSendOffIsInTheMainRoomAndBackDoesNotReopenTheSendOff()
+        {
+            SendOffToTheNewEgg();
+            for (int i = 0; i < 8; i++)
+                CareTutorialsTests.Play("tap TamagotchiPosition/ActiveTamagotchiVisual", "seconds 0.5");
+            CareTutorialsTests.Play("seconds 10");
+            Assert.Same(WindowID.RoomWindowIDs.MainRoom.Window, Services.WindowService.FocussedWindow);
+            // Not through the town that the pet was sent off from: its scene is not loaded again.
+            Assert.False(EnvironmentScene.Tamatown.Scene.isLoaded);
+
+            Services.WindowService.NavigateBack();
+            CareTutorialsTests.Play("seconds 5");
+            Assert.Same(WindowID.RoomWindowIDs.MainRoom.Window, Services.WindowService.FocussedWindow);
         }
 
         [Fact]

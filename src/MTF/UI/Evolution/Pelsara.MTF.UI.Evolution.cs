@@ -123,7 +123,8 @@ namespace Pelsara.MTF.UI.Evolution
 			{
 				yield break;
 			}
-			this.window.Close(true);
+			// Not back to the previous screen: that is the career send-off's (its careers, ceremony and album page).
+			this.window.Close(false);
 			// Opens the main room only when closing this window left no other window focused.
 			if (Pelsara.Framework.Services.Services.WindowService.FocussedWindow == null)
 			{
