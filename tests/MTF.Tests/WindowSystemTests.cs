@@ -207,7 +207,10 @@ namespace MTF.Tests
         public void BackOnTheEggAfterTheCareerSendOffReturnsToTheTownNotToTheCeremonyOrItsAlbumPage()
         {
             SendOffToTheNewEgg();
-            CareTutorialsTests.Play("tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 8");
+            // The egg shows no back button; the window manager's back still goes by the history.
+            Assert.False(WindowID.DefaultBackButton.Window.IsOpen);
+            Services.WindowService.NavigateBack();
+            CareTutorialsTests.Play("seconds 8");
             Assert.Same(WindowID.NavigationWindowIDs.Tamatown.Window, Services.WindowService.FocussedWindow);
         }
 

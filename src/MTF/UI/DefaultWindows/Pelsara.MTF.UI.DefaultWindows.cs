@@ -92,7 +92,7 @@ namespace Pelsara.MTF.UI.DefaultWindows
 		}
 		
 		/// <summary>
-		/// Closing passes false to Window.Close, unlike the egg window which closes with true.
+		/// Closing passes false to Window.Close.
 		/// </summary>
 		private static void SetWindowVisible(Pelsara.Framework.UserInterface.WindowID windowID, bool visible)
 		{
