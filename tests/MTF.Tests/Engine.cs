@@ -1,8 +1,11 @@
+using System;
 using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Services;
 using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
+using UnityEngine;
 using Xunit;
 
 // The engine stand-in is one static world: tests that drive it run one at a time.
@@ -29,6 +32,20 @@ namespace MTF.Tests
             {
                 ServiceLocator.Instance.RegisterInstance(Careers);
             }
+        }
+
+        /// <summary>
+        /// A returning player's start: a new save with every tutorial done, changed by setUp, then the game started
+        /// again.
+        /// </summary>
+        internal static void BootReturningPlayer(Action setUp = null)
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                tutorial.SetComplete();
+            setUp?.Invoke();
+            ActivitiesTests.Boot();
         }
     }
 }

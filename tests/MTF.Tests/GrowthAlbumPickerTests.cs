@@ -35,12 +35,7 @@ namespace MTF.Tests
 
         public GrowthAlbumPickerTests()
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            PlayerData.Instance.SetIsDay(true);
-            ActivitiesTests.Boot();
+            TestServices.BootReturningPlayer(() => PlayerData.Instance.SetIsDay(true));
         }
 
         private static T At<T>(string path) where T : Component => Host.Program.Find(path).GetComponent<T>();

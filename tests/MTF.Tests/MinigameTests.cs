@@ -342,12 +342,7 @@ namespace MTF.Tests
         [Fact]
         public void AGameFromTheArcadePaysItsCoinsAndItsXPOpensTheLevelUp()
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            PlayerData.Instance.SetMinLevelXPProgress(0.998f);
-            ActivitiesTests.Boot();
+            TestServices.BootReturningPlayer(() => PlayerData.Instance.SetMinLevelXPProgress(0.998f));
             int coins = CurrencyID.Coins.PlayerAmount.Value;
 
             CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3",

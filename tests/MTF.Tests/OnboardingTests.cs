@@ -288,11 +288,7 @@ namespace MTF.Tests
         [Fact]
         public void OnceTheFirstRunIsOverThePetHintsAtItsCareerInTheMainRoom()
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            ActivitiesTests.Boot();
+            TestServices.BootReturningPlayer();
 
             CareTutorialsTests.Play("seconds 5");
             Assert.Same(WindowID.RoomWindowIDs.MainRoom, Services.WindowService.FocussedWindow.ID);

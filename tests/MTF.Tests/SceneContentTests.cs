@@ -34,18 +34,16 @@ namespace MTF.Tests
         /// <summary>Every tutorial done and the given pets raised and sent to town; the gift timer run out if asked.</summary>
         private static void Returning(bool giftReady, params TamagotchiID[] raised)
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            foreach (TamagotchiID tamagotchiID in raised)
+            TestServices.BootReturningPlayer(() =>
             {
-                ActiveTamagotchi.Instance.Evolution.EvolveTo(tamagotchiID);
-                ActiveTamagotchi.Instance.SendToTown();
-            }
-            if (giftReady)
-                PlayerData.Instance.GiftTimer.SetRemainingTime(0f);
-            ActivitiesTests.Boot();
+                foreach (TamagotchiID tamagotchiID in raised)
+                {
+                    ActiveTamagotchi.Instance.Evolution.EvolveTo(tamagotchiID);
+                    ActiveTamagotchi.Instance.SendToTown();
+                }
+                if (giftReady)
+                    PlayerData.Instance.GiftTimer.SetRemainingTime(0f);
+            });
             Play("seconds 5");
         }
 

@@ -150,11 +150,7 @@ namespace MTF.Tests
         [Fact]
         public void OpeningTheFoodShopFromTheMenuReportsTheNavigation()
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            ActivitiesTests.Boot();
+            TestServices.BootReturningPlayer();
 
             CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/MenuButton/GenericButton", "seconds 1",
                 "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/LocationButton(Clone)#2/buttonSubPrefab/IconGenericButton", "seconds 3");

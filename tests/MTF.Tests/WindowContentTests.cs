@@ -22,11 +22,7 @@ namespace MTF.Tests
 
         public WindowContentTests()
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            ActivitiesTests.Boot();
+            TestServices.BootReturningPlayer();
             // The player's data lives as long as the process: each test starts with no coins and no diamonds.
             CurrencyID.Coins.Subtract(CurrencyID.Coins.PlayerAmount.Value);
             CurrencyID.Diamonds.Subtract(CurrencyID.Diamonds.PlayerAmount.Value);

@@ -156,11 +156,7 @@ namespace MTF.Tests
         [Fact]
         public void BackFromTheLevelMapReturnsToTamatownThatItsSceneSwitchClosed()
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            ActivitiesTests.Boot();
+            TestServices.BootReturningPlayer();
 
             CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5",
                 "tap TamagotchiWindowManager/ExperienceMeter", "seconds 5", "tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 5");
@@ -171,12 +167,7 @@ namespace MTF.Tests
         /// <summary>A grown-up pet's finished career sent off from the park: the ceremony, its photo and album page, the new egg.</summary>
         private static void SendOffToTheNewEgg()
         {
-            PlayerPrefs.DeleteAll();
-            ActivitiesTests.Boot();
-            foreach (TutorialID tutorial in TutorialID.Values)
-                tutorial.SetComplete();
-            PlayerData.Instance.SetIsDay(true);
-            ActivitiesTests.Boot();
+            TestServices.BootReturningPlayer(() => PlayerData.Instance.SetIsDay(true));
             ((CareerPathData)TestServices.Careers).CheatCompletion();
 
             const string Reward = "tap TamagotchiWindowManager/Reward/continueButton/GenericButton";
