@@ -58,14 +58,6 @@ namespace Host
             return component;
         }
 
-        /// <summary>Missing art: a blank sprite under its name, which the screen prints.</summary>
-        private static Sprite BlankSprite(string name)
-        {
-            Sprite sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), Vector2.one * 0.5f);
-            sprite.name = name;
-            return sprite;
-        }
-
         private static void Orthographic(Camera camera, float z)
         {
             camera.orthographic = true;
@@ -106,7 +98,7 @@ namespace Host
                 PianoTilesCustomizableTile look = newTile.GetComponentInChildren<PianoTilesCustomizableTile>(true);
                 foreach (string name in new[] { "Note", "Coin", "Bonus" })
                 {
-                    Set(look, name.ToLowerInvariant() + "Sprite", BlankSprite(name));
+                    Set(look, name.ToLowerInvariant() + "Sprite", Resources.Load<Sprite>("Sprites/" + name));
                 }
                 return newTile.gameObject;
             });
@@ -209,7 +201,7 @@ namespace Host
                 Set(levelNode, "particleCurrentLevelPrefab", Prefab("LevelMap/CurrentLevel", () =>
                 {
                     var mark = new GameObject("CurrentLevel").AddComponent<SpriteRenderer>();
-                    mark.sprite = BlankSprite("CurrentLevel");
+                    mark.sprite = Resources.Load<Sprite>("Sprites/CurrentLevel");
                     return mark.gameObject;
                 }));
                 return levelNode.gameObject;

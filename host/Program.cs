@@ -159,9 +159,7 @@ namespace Host
             if (Pelsara.MTF.Camera.CameraController.Instance?.CurrentCamera is Camera camera)
             {
                 Vector3 at = camera.transform.position;
-                Color back = camera.backgroundColor;
-                text.AppendFormat(CultureInfo.InvariantCulture, "camera at ({0:0.0}, {1:0.0}, {2:0.0}) #{3:X2}{4:X2}{5:X2}\n",
-                    at.x, at.y, at.z, (int)(back.r * 255), (int)(back.g * 255), (int)(back.b * 255));
+                text.AppendFormat(CultureInfo.InvariantCulture, "camera at ({0:0.0}, {1:0.0}, {2:0.0}) {3}\n", at.x, at.y, at.z, Hex(camera.backgroundColor));
             }
             foreach (GameObject root in EngineLoop.AllRootObjects().Where(o => o.activeSelf))
                 Print(root.transform, root.name, 0, false, text);
@@ -186,7 +184,7 @@ namespace Host
                 ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");
             // A shown sprite by its name, and its tint; a UI picture by its name.
             string sprite = go.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.enabled && s.sprite != null && !string.IsNullOrEmpty(s.sprite.name)
-                ? " <" + s.sprite.name + (s.color == Color.white ? "" : string.Format(" #{0:X2}{1:X2}{2:X2}", (int)(s.color.r * 255), (int)(s.color.g * 255), (int)(s.color.b * 255))) + ">"
+                ? " <" + s.sprite.name + (s.color == Color.white ? "" : " " + Hex(s.color)) + ">"
                 : go.GetComponent<UnityEngine.UI.RawImage>() is UnityEngine.UI.RawImage picture && picture.texture != null && !string.IsNullOrEmpty(picture.texture.name) ? " <" + picture.texture.name + ">" : "";
             // A part-filled image (a timer, a meter) and how far it is filled.
             string fill = go.GetComponent<UnityEngine.UI.Image>() is UnityEngine.UI.Image image && image.fillAmount < 1f ? string.Format(CultureInfo.InvariantCulture, " [fill {0:0}%]", image.fillAmount * 100f) : "";
@@ -199,6 +197,9 @@ namespace Host
                     Print(child, path + "/" + PathName(child), depth + 1, inWindow || window.Length > 0, text);
             }
         }
+
+        /// <summary>A colour as #RRGGBB.</summary>
+        static string Hex(Color color) => string.Format("#{0:X2}{1:X2}{2:X2}", (int)(color.r * 255), (int)(color.g * 255), (int)(color.b * 255));
 
         static bool IsWindow(Type type)
         {
