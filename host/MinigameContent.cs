@@ -217,13 +217,21 @@ namespace Host
                     level.transform.localPosition = new Vector3(0f, i * 2f, 0f);
                 }
             });
-            // The map's camera spot: the window puts the camera there and the drag camera moves along it.
+            // The map's camera: the window puts the camera on it and a drag on the map moves it up along its spots, from
+            // the first level to the last.
             SceneObject<LocationIDReporter>("Camera", camera =>
             {
                 Set(camera, "locationID", LocationID.CameraIDs.LevelMap);
                 camera.transform.localPosition = new Vector3(0f, 0f, -10f);
-                CameraPositionComponentBase spot = camera.gameObject.AddComponent<CameraPositionComponent>();
-                Set(camera.gameObject.AddComponent<CameraPositionGroup>(), "positions", new System.Collections.Generic.List<CameraPositionComponentBase> { spot });
+                var spots = new System.Collections.Generic.List<CameraPositionComponentBase>();
+                foreach (float y in new[] { 0f, 38f })
+                {
+                    var spot = new GameObject("Spot").AddComponent<CameraPositionComponent>();
+                    spot.transform.SetParent(camera.transform, false);
+                    spot.transform.localPosition = new Vector3(0f, y, 0f);
+                    spots.Add(spot);
+                }
+                Set(camera.gameObject.AddComponent<CameraPositionGroup>(), "positions", spots);
             });
         }
 

@@ -3,8 +3,9 @@
 // built here from the game's own components, with the fields the asset would set. The town's windows are data
 // (src/Resources/Windows), as are the pets' models and the sequences (src/Resources/Prefabs); the data assets that use
 // those prefabs are pointed at them here, as their asset files would.
-// The street runs along x; its camera spots stand at z = -10 looking along +z, the places 8 units apart. The raised
-// pets' spots and the population sign stand along it too.
+// The street runs from the house towards -x (the buy-town-item tutorial's hand scrolls right, carrying the camera left
+// to the field); its camera spots stand at z = -10 looking along +z, the places 8 units apart. The raised pets' spots
+// and the population sign stand along it too.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -69,7 +70,8 @@ namespace Host
                 Set(moment, "sequencePrefab", Resources.Load<GameObject>("Prefabs/Sequences/MemorableMoment"));
             }
 
-            // The town items' models, which the album pictures while an item's moments are still to come.
+            // The town items' models, which the playground shows and the album pictures while an item's moments are
+            // still to come.
             foreach (TownItem item in TownItem.Values)
             {
                 Set(item, "prefab", Resources.Load<GameObject>("Prefabs/TownItems/" + item.Name));
@@ -88,16 +90,17 @@ namespace Host
             var town = new GameObject("Tamatown");
             town.SetActive(false);
 
-            // The scrolling camera runs along the street; its first spot is outside the house.
+            // The scrolling camera runs along the street, its spots in order of x (a drag to the right moves it back
+            // along them, towards -x); its last spot is outside the house.
             GameObject street = Child(town, "Street", new Vector3(0f, 2f, -10f));
             Reporter(street, LocationID.Tamatown.ScrollCameras);
             Reporter(street, CameraID.TownCameraIDs.OutsideHouse);
             var spots = new List<CameraPositionComponentBase> { street.AddComponent<CameraPositionComponent>() };
             for (int i = 0; i < Places.Length; i++)
             {
-                GameObject spot = Child(town, Places[i], new Vector3((i + 1) * 8f, 2f, -10f));
+                GameObject spot = Child(town, Places[i], new Vector3(-(i + 1) * 8f, 2f, -10f));
                 Reporter(spot, (CameraID)EnumItemNamed(typeof(CameraID), Places[i]));
-                spots.Add(spot.AddComponent<CameraPositionComponent>());
+                spots.Insert(0, spot.AddComponent<CameraPositionComponent>());
             }
             Set(street.AddComponent<CameraPositionGroup>(), "positions", spots);
 
@@ -106,19 +109,32 @@ namespace Host
             Reporter(pet, LocationID.TamagotchiPositionTamaTown);
             pet.AddComponent<ActiveTamagotchiPosition>();
 
-            // The playground, in front of the football field's camera spot; the shop looks at it from closer.
-            GameObject playground = Child(town, "Playground", new Vector3(24f, 0f, 0f));
+            // The playground, in front of the football field's camera spot, with the models of the items placed there;
+            // the shop looks at it from closer.
+            GameObject playground = Child(town, "Playground", new Vector3(-24f, 0f, 0f));
             var visual = playground.AddComponent<TownItemVisual>();
             Set(visual, "townItemLocationID", TownItemLocationID.Playground);
             Set(visual, "defaultTownItem", (TownItem)EnumItemNamed(typeof(TownItem), "EmptyPlayground"));
+            var instances = new List<TownItemVisual.TownItemInstanceData>();
+            foreach (TownItem item in TownItem.Values)
+            {
+                GameObject model = Resources.Load<GameObject>("Prefabs/TownItems/" + item.Name);
+                if (item.TownLocationID == TownItemLocationID.Playground && model != null)
+                {
+                    GameObject instance = UnityEngine.Object.Instantiate(model, playground.transform);
+                    instance.name = item.Name;
+                    instances.Add(new TownItemVisual.TownItemInstanceData { townItem = item, instance = instance });
+                }
+            }
+            Set(visual, "townItemInstances", instances);
             Set(visual, "shopCameraPosition", Child(playground, "ShopCamera", new Vector3(0f, 2f, -6f)).AddComponent<CameraPositionComponent>());
 
             // The shops' doors, each opening its shop's screen.
-            Door(town, "GroceryStore", 8f, WindowID.NavigationWindowIDs.FoodShop);
-            Door(town, "ClothingShop", 16f, WindowID.NavigationWindowIDs.ClothingShop);
-            Door(town, "Arcade", 32f, WindowID.Arcade);
-            Door(town, "TamaDepa", 40f, WindowID.NavigationWindowIDs.Store);
-            Door(town, "Park", 48f, WindowID.Careers);
+            Door(town, "GroceryStore", -8f, WindowID.NavigationWindowIDs.FoodShop);
+            Door(town, "ClothingShop", -16f, WindowID.NavigationWindowIDs.ClothingShop);
+            Door(town, "Arcade", -32f, WindowID.Arcade);
+            Door(town, "TamaDepa", -40f, WindowID.NavigationWindowIDs.Store);
+            Door(town, "Park", -48f, WindowID.Careers);
 
             // The moments' places: the football field on the playground, the career ceremony in the park.
             MomentLocation(playground, "FootballField01");
@@ -136,13 +152,13 @@ namespace Host
             for (int i = 0; i < 5; i++)
             {
                 bool isIdle = i < 3;
-                var slot = Child(isIdle ? idle : walking, isIdle ? "Idle" : "Walking", new Vector3(4f + i * 8f, 0f, 0f)).AddComponent<TamatownTamagotchiVisual>();
+                var slot = Child(isIdle ? idle : walking, isIdle ? "Idle" : "Walking", new Vector3(-4f - i * 8f, 0f, 0f)).AddComponent<TamatownTamagotchiVisual>();
                 Set(slot, "townSequencePrefab", isIdle ? idleSequence : walkSequence);
                 Set(slot, "isIdle", isIdle);
             }
 
             // The sign at the town's entrance, with the count of pets raised.
-            var sign = Child(town, "PopulationSign", new Vector3(-4f, 0f, 2f)).AddComponent<PopulationSign>();
+            var sign = Child(town, "PopulationSign", new Vector3(4f, 0f, 2f)).AddComponent<PopulationSign>();
             Set(sign, "populationText", Child(sign.gameObject, "Text", Vector3.zero).AddComponent<Text>());
 
             town.SetActive(true);

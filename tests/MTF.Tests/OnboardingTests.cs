@@ -154,6 +154,8 @@ namespace MTF.Tests
                 Host.Program.Run(command.Split(' '));
         }
 
+        private static float CameraX => CameraController.Instance.CurrentCamera.transform.position.x;
+
         /// <summary>The tutorial that runs now, on the window in focus.</summary>
         private static void AssertAt(TutorialID tutorial, WindowID windowID)
         {
@@ -230,9 +232,13 @@ namespace MTF.Tests
             AssertAt(TutorialID.GoOutside, WindowID.RoomWindowIDs.MainRoom);
             Play(Bubble, "seconds 3", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 10");
 
-            // Buy the football field: swipe to it, open the shop; back is refused until the field is bought.
+            // Buy the football field: the swipe step waits for a swipe to the right, the way the hand points, that
+            // carries the camera left to the field; then open the shop, whose back is refused until the field is bought.
             AssertAt(TutorialID.BuyTownItem, WindowID.NavigationWindowIDs.Tamatown);
-            Play(Bubble, "seconds 2", "drag TamagotchiWindowManager/Tamatown/Controls/Drag -1500 0", "seconds 8",
+            Play(Bubble, "seconds 4");
+            Assert.Equal(0f, CameraX);
+            Assert.DoesNotContain(DDNA.Instance.Recorded, e => Equals(e.Parameters.AsDictionary().GetValueOrDefault("stepName"), AnalyticsFTUEStepName.swip_tamatown));
+            Play("drag TamagotchiWindowManager/Tamatown/Controls/Drag 1500 0", "seconds 8",
                 "tap TamagotchiWindowManager/Tamatown/Controls/EditTownItemsButton", "seconds 5", BackButton, "seconds 2");
             AssertAt(TutorialID.BuyTownItem, WindowID.TownItemShop);
             int coins = CurrencyID.Coins.PlayerAmount.Value;
@@ -251,7 +257,11 @@ namespace MTF.Tests
                 "tap TamagotchiWindowManager/Reward/continueButton/GenericButton", "seconds 4");
             AssertAt(TutorialID.PhotoCollection, WindowID.PhotoAlbumPages);
             Play("tap TamagotchiWindowManager/SpeechDialogOverlay/waitForTapBehaviour", "seconds 2", BackButton, "seconds 6");
+            // The field stands at the playground; the tutorial has turned the drag surface off.
             AssertAt(TutorialID.GoBackToHome, WindowID.NavigationWindowIDs.Tamatown);
+            Assert.True(Host.Program.Find("Tamatown/Playground/FootballField").activeInHierarchy);
+            Play("drag TamagotchiWindowManager/Tamatown/Controls/Drag 1500 0", "seconds 3");
+            Assert.Equal(0f, CameraX);
             Play("tap TamagotchiWindowManager/Tamatown/Controls/HomeButton/IconGenericButton", "seconds 8");
 
             // The egg, with none of the town's buttons left to leave it by: tap it open, then the four lines.

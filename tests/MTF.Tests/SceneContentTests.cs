@@ -87,10 +87,13 @@ namespace MTF.Tests
 
             Play(ToTown, "seconds 5", "tap TamagotchiWindowManager/Tamatown/Controls/EditTownItemsButton", "seconds 3", BuyButton, "seconds 2");
             Assert.True(TownItem.FootballField.IsPlaced);
+            Assert.Contains("Tamatown/Playground/FootballField at (-24.0, 0.0)", Host.Program.Screen());
             Play("tap TamagotchiWindowManager/TownItemShop/nextButtonSubprefab/GenericButton", "seconds 2", BuyButton, "seconds 2");
             Assert.True(court.IsPlaced);
             Assert.False(TownItem.FootballField.IsPlaced);
             Assert.Equal(coins, CurrencyID.Coins.PlayerAmount.Value);
+            Assert.Contains("Tamatown/Playground/BasketballCourt at (-24.0, 0.0)", Host.Program.Screen());
+            Assert.DoesNotContain("Playground/FootballField at", Host.Program.Screen());
 
             Play("tap TamagotchiWindowManager/TownItemShop/previousButtonSubprefab/GenericButton", "seconds 2",
                 "tap TamagotchiWindowManager/TownItemShop/actionButton/Available/useButtonSubPrefab/GenericButton", "seconds 2");

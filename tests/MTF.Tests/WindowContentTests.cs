@@ -81,6 +81,16 @@ namespace MTF.Tests
         }
 
         [Fact]
+        public void ADragDownTheLevelMapBringsTheHigherLevelsIntoView()
+        {
+            CareTutorialsTests.Play(ToTown, "seconds 5", "tap " + Windows + "ExperienceMeter", "seconds 5");
+            Transform camera = Pelsara.MTF.Camera.CameraController.Instance.CurrentCamera.transform;
+            Assert.Equal(Host.Program.Find("LevelNodes/Level1").transform.position.y, camera.position.y, 1);
+            CareTutorialsTests.Play("drag " + Windows + "LevelMap/Drag 0 -1500", "seconds 5");
+            Assert.Equal(Host.Program.Find("LevelNodes/Level20").transform.position.y, camera.position.y, 1);
+        }
+
+        [Fact]
         public void TheCreditsFromTheSettingsShowTheirTexts()
         {
             CareTutorialsTests.Play(ToTown, "seconds 5", "tap " + Windows + "ExperienceMeter", "seconds 5",

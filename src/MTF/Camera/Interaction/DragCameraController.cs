@@ -1,16 +1,21 @@
 using System;
+using Pelsara.MTF.UI.Touch;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
 namespace Pelsara.MTF.Camera.Interaction
 {
     /// <summary>
-    /// Turns drags on its object (a full-screen window) into camera movement on the current
-    /// interaction receiver: dragging along dragDirection moves the camera the other way, as if the
-    /// world were pulled by the finger; on release the receiver coasts on at the last speed.
+    /// Turns drags on its drag surface (a full-screen DragController) into camera movement on the
+    /// current interaction receiver: dragging along dragDirection moves the camera the other way, as
+    /// if the world were pulled by the finger; on release the receiver coasts on at the last speed.
+    /// While the surface is disabled its drags move nothing.
     /// </summary>
-    public class DragCameraController : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    public class DragCameraController : MonoBehaviour
     {
+        [SerializeField]
+        private DragController dragController;
+
         /// <summary>
         /// The screen direction whose drags move the camera forward along its receiver.
         /// </summary>
@@ -44,6 +49,13 @@ namespace Pelsara.MTF.Camera.Interaction
             {
                 receiver.UpdateCamera();
             }
+        }
+
+        private void Awake()
+        {
+            dragController.OnDragBeginEvent += OnBeginDrag;
+            dragController.OnDragEvent += OnDrag;
+            dragController.OnDragEndEvent += OnEndDrag;
         }
 
         private void OnEnable()
