@@ -339,21 +339,44 @@ namespace MTF.Tests
     [Collection("Engine")]
     public class ArcadeTests
     {
+        /// <summary>Piano tiles from the arcade, started by a tap on its lowest note.</summary>
+        private static void StartPianoTiles(Action setUp = null)
+        {
+            TestServices.BootReturningPlayer(setUp);
+            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3",
+                "tap TamagotchiWindowManager/Arcade/Minigames/pagedScrollRect/Minigame(Clone)#2/Play/button/GenericButton", "seconds 3");
+            CareTutorialsTests.Play("tap " + Regex.Match(Host.Program.Screen(), @"(PianoTiles/Tile\(Clone\)(#\d+)?)/customizableTile/tileRenderer <Note").Groups[1].Value);
+        }
+
         [Fact]
         public void AGameFromTheArcadePaysItsCoinsAndItsXPOpensTheLevelUp()
         {
-            TestServices.BootReturningPlayer(() => PlayerData.Instance.SetMinLevelXPProgress(0.998f));
+            StartPianoTiles(() => PlayerData.Instance.SetMinLevelXPProgress(0.998f));
             int coins = CurrencyID.Coins.PlayerAmount.Value;
 
-            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3",
-                "tap TamagotchiWindowManager/Arcade/Minigames/pagedScrollRect/Minigame(Clone)#2/Play/button/GenericButton", "seconds 3");
-            // Piano tiles: the lowest note tapped, the next row missed.
-            CareTutorialsTests.Play("tap " + Regex.Match(Host.Program.Screen(), @"(PianoTiles/Tile\(Clone\)(#\d+)?)/customizableTile/tileRenderer <Note").Groups[1].Value, "seconds 20");
+            // The next row missed.
+            CareTutorialsTests.Play("seconds 20");
             Assert.True(WindowID.MinigameScore.Window.IsOpen);
             Assert.Equal(coins + 1, CurrencyID.Coins.PlayerAmount.Value);
 
             CareTutorialsTests.Play("tap TamagotchiWindowManager/MinigameScore/Options/arcadeButtonSubPrefab/IconGenericButton", "seconds 5");
             Assert.True(WindowID.LevelUp.Window.IsOpen);
+        }
+
+        [Fact]
+        public void ClosingARunningGameAsksFirstThenNoPlaysOnAndYesLeavesForTheArcade()
+        {
+            StartPianoTiles();
+            int coins = CurrencyID.Coins.PlayerAmount.Value;
+            const string Close = "tap TamagotchiWindowManager/PianoTiles/minigameScore/MinigameScore/closeButtonSubprefab/GenericButton";
+
+            CareTutorialsTests.Play(Close, "seconds 1", "tap TamagotchiWindowManager/Alert/cancelButtonSubPrefab/IconGenericButton", "frames 5");
+            Assert.Same(WindowID.MinigameWindowIDs.PianoTiles.Window, Services.WindowService.FocussedWindow);
+            Assert.Equal(PianoTilesManager.MinigameState.Playing, PianoTilesManager.Instance.minigameState);
+
+            CareTutorialsTests.Play(Close, "seconds 1", "tap TamagotchiWindowManager/Alert/confirmButtonSubPrefab/IconGenericButton", "seconds 3");
+            Assert.Same(WindowID.Arcade.Window, Services.WindowService.FocussedWindow);
+            Assert.Equal(coins, CurrencyID.Coins.PlayerAmount.Value);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using DeltaDNA;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
@@ -262,6 +263,9 @@ namespace MTF.Tests
             Play("seconds 8", Bubble, "seconds 2", Bubble, "seconds 2", Bubble, "seconds 2", Bubble, "seconds 12");
             Assert.True(TutorialID.EggOpening.IsComplete);
             Assert.Same(EvolutionPhaseID.Baby, ActiveTamagotchi.Instance.TamagotchiID.EvolutionPhaseID);
+            // Each tutorial step was first reported in the steps' order.
+            int[] steps = DDNA.Instance.Recorded.Where(e => e.Name == "tutorial").Select(e => (int)e.Parameters.AsDictionary()["step"]).Distinct().ToArray();
+            Assert.Equal(steps.OrderBy(step => step), steps);
 
             // A restart opens the main room with no tutorial.
             ActivitiesTests.Boot();

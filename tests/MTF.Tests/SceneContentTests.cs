@@ -50,7 +50,7 @@ namespace MTF.Tests
         private static string CameraLine() => Regex.Match(Host.Program.Screen(), "^camera at .*").Value;
 
         [Fact]
-        public void AGiftWaitsInTownAndPaysItsCoinsWhenItsWindowCloses()
+        public void AGiftWaitsInTownAndPaysItsCoinsOnceWhenItsWindowClosesByBack()
         {
             Returning(true, TamagotchiID.Kuchipatchi, TamagotchiID.Memetchi);
             int coins = CurrencyID.Coins.PlayerAmount.Value;
@@ -60,8 +60,9 @@ namespace MTF.Tests
             Play("tap " + Regex.Match(Host.Program.Screen(), @"\S+/Present\(Clone\)").Value, "seconds 3");
             Assert.True(WindowID.Reward.Window.IsOpen);
             Assert.Equal(coins, CurrencyID.Coins.PlayerAmount.Value);
-            Play("tap TamagotchiWindowManager/Reward/continueButton/GenericButton", "seconds 3");
+            Play("tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 3");
             Assert.Equal(coins + GeneralSheet.Gift.CoinsPerGiftBracket1, CurrencyID.Coins.PlayerAmount.Value);
+            Assert.Same(WindowID.NavigationWindowIDs.Tamatown.Window, Services.WindowService.FocussedWindow);
             Assert.DoesNotContain("Present(Clone)", Host.Program.Screen());
             Assert.False(Services.GiftsService.PresentAvailable);
         }

@@ -148,16 +148,22 @@ namespace MTF.Tests
         }
 
         [Fact]
-        public void OpeningTheFoodShopFromTheMenuReportsTheNavigation()
+        public void OpeningTheFoodShopFromTheMenuReportsTheNavigationUnlessThePlayerOptsOut()
         {
-            TestServices.BootReturningPlayer();
+            foreach (bool optOut in new[] { true, false })
+            {
+                TestServices.BootReturningPlayer(() => PlayerData.Settings.DisableAnalytics.Set(optOut));
+                int count = DDNA.Instance.Recorded.Count;
 
-            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/MenuButton/GenericButton", "seconds 1",
-                "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/LocationButton(Clone)#2/buttonSubPrefab/IconGenericButton", "seconds 3");
+                CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/MenuButton/GenericButton", "seconds 1",
+                    "tap TamagotchiWindowManager/MainButtons/Locations/LocationButtons/LocationButton(Clone)#2/buttonSubPrefab/IconGenericButton", "seconds 3");
 
-            GameEvent sent = DDNA.Instance.Recorded.Single(e => e.Name == "uiInteraction");
-            Assert.Equal("main_room", sent.Parameters.AsDictionary()["source"]);
-            Assert.Equal("food_shop", sent.Parameters.AsDictionary()["target"]);
+                GameEvent[] sent = DDNA.Instance.Recorded.Skip(count).Where(e => e.Name == "uiInteraction").ToArray();
+                Assert.Equal(optOut ? 0 : 1, sent.Length);
+            }
+            GameEvent last = DDNA.Instance.Recorded.Last(e => e.Name == "uiInteraction");
+            Assert.Equal("main_room", last.Parameters.AsDictionary()["source"]);
+            Assert.Equal("food_shop", last.Parameters.AsDictionary()["target"]);
         }
 
         [Fact]

@@ -172,7 +172,10 @@ namespace MTF.Tests
 
             const string Reward = "tap TamagotchiWindowManager/Reward/continueButton/GenericButton";
             CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 6", "tap Tamatown/Park", "seconds 4",
-                "tap TamagotchiWindowManager/Careers/sendButton/GenericButton", "seconds 6", Reward, "seconds 4", Reward, "seconds 4",
+                "tap TamagotchiWindowManager/Careers/sendButton/GenericButton", "seconds 6");
+            // The ceremony shows none of the town's buttons to leave it by.
+            Assert.False(WindowID.DefaultBackButton.Window.IsOpen);
+            CareTutorialsTests.Play(Reward, "seconds 4", Reward, "seconds 4",
                 "tap TamagotchiWindowManager/TakePhoto/takePhotoButton/GenericButton", "seconds 2",
                 "tap TamagotchiWindowManager/NewPhoto/continueButtonSubPrefab/GenericButton", "seconds 3", Reward, "seconds 4");
             Assert.Same(WindowID.EggOpening.Window, Services.WindowService.FocussedWindow);

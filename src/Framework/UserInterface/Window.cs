@@ -16,6 +16,8 @@ namespace Pelsara.Framework.UserInterface
     {
         [SerializeField]
         private WindowID id;
+        [SerializeField]
+        private HistoryMode historyMode;
 
         private WindowLayer layer;
         private WindowGroup group;
@@ -46,6 +48,14 @@ namespace Pelsara.Framework.UserInterface
         {
             get { return layer; }
             set { layer = value; }
+        }
+
+        /// <summary>
+        /// Ignore keeps the screen out of the history: back and Close(true) return past it.
+        /// </summary>
+        internal HistoryMode HistoryMode
+        {
+            get { return historyMode; }
         }
 
         public WindowGroup Group

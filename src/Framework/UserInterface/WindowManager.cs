@@ -252,6 +252,10 @@ namespace Pelsara.Framework.UserInterface
                 history.RemoveAt(history.Count - 1);
             }
 
+            // The focus moves on before the window hides, so a hidden handler that navigates back (an alert's answer)
+            // goes back from the window beneath it.
+            openWindows.Remove(window);
+            UpdateFocus();
             HideWindow(window);
 
             if (openPrevious && window.Layer == WindowLayer.Default && history.Count > 0)
@@ -380,7 +384,7 @@ namespace Pelsara.Framework.UserInterface
                 {
                     history.RemoveRange(index, history.Count - index);
                 }
-                if (history.Count == 0 || history[history.Count - 1] != window)
+                if (window.HistoryMode != HistoryMode.Ignore && (history.Count == 0 || history[history.Count - 1] != window))
                 {
                     history.Add(window);
                 }

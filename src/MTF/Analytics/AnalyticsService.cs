@@ -193,7 +193,7 @@ namespace Pelsara.MTF.Analytics
 		{
 			if(NavigationGUI.IsProcessingNavigationEvent && window != null && !string.IsNullOrEmpty(window.ID.AnalyticsID))
 			{
-				Send(new UiInteractionEvent(LastWindowUITargetID, string.Empty, 0, window.ID.AnalyticsID, string.Empty, 0, "null", "null", "null"));
+				UiInteractionEvent.Send(LastWindowUITargetID, string.Empty, 0, window.ID.AnalyticsID, string.Empty, 0, "null", "null", "null");
 				lastWindowUITargetID = window.ID.AnalyticsID;
 			}
 		}

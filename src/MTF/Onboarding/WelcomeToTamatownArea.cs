@@ -10,7 +10,7 @@ namespace Pelsara.MTF.Onboarding
 	/// <summary>
 	/// The intro in front of the pet's house that the welcome window shows once: the house, the
 	/// knock on the door, the pet stepping out to welcome the player, each a timeline played in
-	/// turn. The loading of the first room that follows is reported as the intro's last steps.
+	/// turn. Its last steps, the loading of the first room that follows, are reported as it ends.
 	/// </summary>
 	public class WelcomeToTamatownArea : MonoBehaviour
 	{
@@ -35,9 +35,10 @@ namespace Pelsara.MTF.Onboarding
 			WelcomeToTamatownWelcomeToTamatownEvent.Send();
 			yield return PlayEnumerator(welcomeDirector);
 
-			// The window closes after this, and the next window loads its environment.
-			Events.Core.Loading.OnLoadingStarted.SubscribeOnce(WelcomeToTamatownLoadingStartEvent.Send);
-			Events.Core.Loading.OnLoadingFinished.SubscribeOnce(WelcomeToTamatownLoadingEndEvent.Send);
+			// The window closes after this and the first room shows in the house, loaded at the start, so no loading
+			// follows.
+			WelcomeToTamatownLoadingStartEvent.Send();
+			WelcomeToTamatownLoadingEndEvent.Send();
 		}
 
 		private static IEnumerator PlayEnumerator(PlayableDirector director)

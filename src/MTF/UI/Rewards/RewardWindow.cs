@@ -11,10 +11,10 @@ using UnityEngine.UI;
 namespace Pelsara.MTF.UI.Rewards
 {
     /// <summary>
-    /// Shows what the player got, with an image, until the player taps continue. The closed
-    /// callback runs on that tap, the total one once the window has gone.
+    /// Shows what the player got, with an image, until the player taps continue or presses back. The
+    /// closed callback runs on that, the total one once the window has gone.
     /// </summary>
-    public class RewardWindow : SingletonWindow<RewardWindow>, IOnWindowHidden
+    public class RewardWindow : SingletonWindow<RewardWindow>, IOnWindowHidden, IOnWindowBackPressed
     {
         [SerializeField]
         private RawImage image;
@@ -71,6 +71,11 @@ namespace Pelsara.MTF.UI.Rewards
             {
                 callback();
             }
+        }
+
+        void IOnWindowBackPressed.OnWindowBackPressed()
+        {
+            OnContinueClicked();
         }
 
         void IOnWindowHidden.OnWindowHidden()

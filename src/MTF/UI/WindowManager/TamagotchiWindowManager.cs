@@ -31,7 +31,7 @@ namespace Pelsara.MTF.UI.WindowManager
         private string[] popupWindows =
         {
             "Alert", "WatchAdDialog", "Reward", "AdRewards", "LevelNodePopup", "TamagotchiInfo",
-            "ConvertCoins", "ManualItemUnlock", "MatchThreeHelp", "Settings", "Credits", "TakePhoto", "NewPhoto", "ReplacePhoto",
+            "ConvertCoins", "ManualItemUnlock", "MatchThreeHelp", "Settings", "Credits", "ReplacePhoto",
             "AlbumMoment", "Leaderboard"
         };
 
