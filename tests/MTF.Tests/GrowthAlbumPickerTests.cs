@@ -84,6 +84,8 @@ namespace MTF.Tests
             var tiles = TamagotchiSelectionWindow.Instance.GetComponentInChildren<TamagotchiGUIs>().Items;
             Assert.Equal<TamagotchiID>(PlayerData.Instance.GetUnlockedTamagotchiIDs(EvolutionPhaseID.Adult), tiles.Keys);
             Assert.All(tiles.Values, tile => Assert.True(tile.gameObject.activeInHierarchy));
+            // Each tile shows its pet's picture.
+            Assert.All(tiles.Keys, pet => Assert.Contains("/Avatar <" + pet.Name + ">\n", Host.Program.Screen()));
 
             Assert.True(PointerInput.Tap(tiles[TamagotchiID.Kuchipatchi].gameObject));
             Play("seconds 2", "tap TamagotchiWindowManager/ClothingShop/nextButtonSubPrefab/IconGenericButton", "seconds 1",
