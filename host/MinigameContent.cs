@@ -240,7 +240,24 @@ namespace Host
             var other = Child<InstallAppInteractiveOptionGUI>(entry.gameObject, "Other");
             Set(entry, "interactiveGUIs", new InteractiveOptionGUI[] { play, other, other });
             Set(list, "itemTemplate", entry);
+            DailyRewardTrack(window.GetComponent<ArcadeWindow>());
             return window;
+        }
+
+        /// <summary>The daily reward track: a day's number and its mark for a day done, the next day or a locked one (blank art under those names).</summary>
+        private static void DailyRewardTrack(ArcadeWindow window)
+        {
+            var track = Child<Pelsara.MTF.UI.DailyChallenges.DailyRewardGUIs>(window.gameObject, "dailyRewardGUIs");
+            var day = Child<Pelsara.MTF.UI.DailyChallenges.DailyRewardGUI>(track.gameObject, "Day");
+            Set(day, "dayNumberText", new[] { Child<Pelsara.MTF.UI.Generic.StyledText>(day.gameObject, "dayNumber") });
+            foreach (string mark in new[] { "Complete", "Current", "Locked" })
+            {
+                var image = Child<UnityEngine.UI.Image>(day.gameObject, mark);
+                image.sprite = Resources.Load<Sprite>("Sprites/" + mark);
+                Set(day, mark.ToLowerInvariant() + "GameObject", image.gameObject);
+            }
+            Set(track, "itemTemplate", day);
+            Set(window, "dailyRewardGUIs", track);
         }
 
         /// <summary>A window with its script and the tutorial that plays in it the first time.</summary>

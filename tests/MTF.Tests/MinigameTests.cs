@@ -355,5 +355,24 @@ namespace MTF.Tests
             CareTutorialsTests.Play("tap TamagotchiWindowManager/MinigameScore/Options/arcadeButtonSubPrefab/IconGenericButton", "seconds 5");
             Assert.True(WindowID.LevelUp.Window.IsOpen);
         }
+
+        [Fact]
+        public void TheDailyRewardTrackMarksTheDaysDoneNextAndLockedAndMovesOnWhenADayIsPaid()
+        {
+            TestServices.BootReturningPlayer();
+            const string Day = "TamagotchiWindowManager/Arcade/dailyRewardGUIs/Day(Clone)";
+            CareTutorialsTests.Play("seconds 5", "tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3");
+            string screen = Host.Program.Screen();
+            Assert.Contains(Day + "/dayNumber \"1\"\n", screen);
+            Assert.Contains(Day + "/Current <Current>\n", screen);
+            Assert.Contains(Day + "#2/Locked <Locked>\n", screen);
+
+            Services.DailyChallengeService.CurrentObjective.CheatCompletion();
+            Services.DailyChallengeService.CurrentReward.Obtain();
+            CareTutorialsTests.Play("tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 5", "tap Tamatown/Arcade", "seconds 3");
+            screen = Host.Program.Screen();
+            Assert.Contains(Day + "/Complete <Complete>\n", screen);
+            Assert.Contains(Day + "#2/Current <Current>\n", screen);
+        }
     }
 }
