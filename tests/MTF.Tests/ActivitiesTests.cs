@@ -340,5 +340,24 @@ namespace MTF.Tests
                 Assert.Equal(room, Focussed);
             }
         }
+
+        [Fact]
+        public void APetThatGrewThroughTheEvolutionWindowAndAteGrowsAgainInTheSameSession()
+        {
+            ActiveTamagotchi.Instance.Evolution.EvolveTo(TamagotchiID.Futabatchi);
+            MemoriesTownShopsTests.CompleteEvolveTimer(ActiveTamagotchi.Instance.Evolution);
+            CareTutorialsTests.Play("seconds 10", "tap TamagotchiWindowManager/WaitForTap", "seconds 5", "tap TamagotchiWindowManager/WaitForTap", "seconds 5");
+            Assert.Equal(EvolutionPhaseID.Toddler, ActiveTamagotchi.Instance.TamagotchiID.EvolutionPhaseID);
+
+            FoodItem.Apple.ItemInInventory.Add(1);
+            StatType.Hunger.SetValue(0.2f);
+            Window kitchen = Open(WindowID.RoomWindowIDs.DinnerRoom);
+            Assert.True(DragFood(kitchen, Food(FoodItem.Apple), ScreenPoint(ActiveTamagotchiVisual.Instance)));
+            Open(WindowID.RoomWindowIDs.MainRoom);
+            MemoriesTownShopsTests.CompleteEvolveTimer(ActiveTamagotchi.Instance.Evolution);
+            Seconds(5f);
+
+            Assert.Equal(WindowID.Evolution, Focussed);
+        }
     }
 }

@@ -154,7 +154,7 @@ namespace MTF.Tests
             EngineLoop.Run(0.1f);
         }
 
-        private static void CompleteEvolveTimer(EvolutionData evolution)
+        internal static void CompleteEvolveTimer(EvolutionData evolution)
         {
             // The developer panel's action.
             typeof(EvolutionData).GetMethod("CompleteEvolveTimer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(evolution, null);

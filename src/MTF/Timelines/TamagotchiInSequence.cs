@@ -52,6 +52,8 @@ namespace Pelsara.MTF.Timelines
         {
             if (tamagotchiGO != null)
             {
+                // The pet comes into view as the sequence plays it (an evolution keeps the new form hidden until then).
+                tamagotchiGO.SetActive(true);
                 PlayableDirector.SetGenericBinding(animationTrack, tamagotchiGO.GetComponentInChildren<Animator>(true));
             }
         }
