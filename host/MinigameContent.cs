@@ -234,6 +234,10 @@ namespace Host
             window.AddComponent<Window>();
             window.AddComponent<ArcadeWindow>();
             window.AddComponent<ArcadeTutorial>();
+            // The text a pet too tired to play is shown.
+            var noEnergy = Child<Pelsara.MTF.UI.Generic.StyledText>(window, "noEnergyText");
+            noEnergy.Text = Pelsara.Localizations.LocalizationKeys.ArcadeWindowNoEnergy.Localized;
+            Set(window.GetComponent<ArcadeWindow>(), "noEnergyText", noEnergy);
             var list = Child<InteractionGUIs>(window, "Minigames");
             var entry = Child<InteractionGUI>(list.gameObject, "Minigame");
             var play = Child<PlayMinigameInteractiveOptionGUI>(entry.gameObject, "Play");

@@ -81,7 +81,8 @@ namespace DG.Tweening
                 }
                 else if (item.tween.active && !item.tween.isComplete)
                 {
-                    item.tween.DoGoto(p - item.start);
+                    // At the timeline's end each nested tween ends too, whatever a float sum of the times leaves over.
+                    item.tween.DoGoto(loopPosition >= duration ? float.MaxValue : p - item.start);
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using DeltaDNA;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
@@ -286,14 +287,50 @@ namespace MTF.Tests
     public class HintsTests
     {
         [Fact]
-        public void OnceTheFirstRunIsOverThePetHintsAtItsCareerInTheMainRoom()
+        public void OnceTheFirstRunIsOverThePetHintsAtItsCareerInTheMainRoomForTheHintsShowDuration()
         {
             TestServices.BootReturningPlayer();
 
             CareTutorialsTests.Play("seconds 5");
             Assert.Same(WindowID.RoomWindowIDs.MainRoom, Services.WindowService.FocussedWindow.ID);
             Assert.NotNull(Services.CareerPathService.CurrentCareerPath);
-            Assert.True(WindowID.ThinkingBubbleOverlay.Window.IsOpen);
+            Assert.Contains("ThinkingBubbleOverlay/Pivot/Scaler/Bubble3/image <", Host.Program.Screen());
+
+            // The bubbles shrink away after the 5 s the hint shows.
+            CareTutorialsTests.Play("seconds 5");
+            Assert.DoesNotContain("ThinkingBubbleOverlay/", Host.Program.Screen());
+        }
+    }
+
+    /// <summary>The tutorials that start on their windows after the first run: a new adult's careers, then the arcade's.</summary>
+    [Collection("Engine")]
+    public class CareerTutorialTests
+    {
+        [Fact]
+        public void ANewAdultsCareersPlayTheirTutorialToTheWayBackAndTheArcadesRunsAfter()
+        {
+            PlayerPrefs.DeleteAll();
+            ActivitiesTests.Boot();
+            foreach (TutorialID tutorial in TutorialID.Values)
+                if (tutorial != TutorialID.Career && tutorial != TutorialID.Arcade)
+                    tutorial.SetComplete();
+            // A teen whose time to grow up has come.
+            ActiveTamagotchi.Instance.SetNewTamagotchi(TamagotchiID.Hinatchi);
+            ActiveTamagotchi.Instance.Evolution.Clear();
+            typeof(EvolutionData).GetMethod("CompleteEvolveTimer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ActiveTamagotchi.Instance.Evolution, null);
+            ActivitiesTests.Boot();
+
+            CareTutorialsTests.Play("seconds 10", "tap TamagotchiWindowManager/WaitForTap", "seconds 4", "tap TamagotchiWindowManager/WaitForTap", "seconds 7");
+            Assert.Same(TutorialID.Career, Services.OnboardingService.ActiveTutorial);
+            Assert.Same(WindowID.Careers, Services.WindowService.FocussedWindow.ID);
+            CareTutorialsTests.Play("tap TamagotchiWindowManager/SpeechDialogOverlay/waitForTapBehaviour", "seconds 2",
+                "tap TamagotchiWindowManager/Careers/studyButton/GenericButton", "seconds 8",
+                "tap TamagotchiWindowManager/DefaultBackButton/button/GenericButton", "seconds 4");
+            Assert.True(TutorialID.Career.IsComplete);
+            Assert.Same(WindowID.RoomWindowIDs.MainRoom, Services.WindowService.FocussedWindow.ID);
+
+            CareTutorialsTests.Play("tap TamagotchiWindowManager/MainButtons/TamatownButton", "seconds 8", "tap Tamatown/Arcade", "seconds 5");
+            Assert.Same(TutorialID.Arcade, Services.OnboardingService.ActiveTutorial);
         }
     }
 }

@@ -3,6 +3,7 @@ using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay.Food;
+using Pelsara.MTF.Gameplay.Statistics;
 using Pelsara.MTF.Onboarding;
 using UnityEngine;
 using Xunit;
@@ -11,7 +12,8 @@ namespace MTF.Tests
 {
     /// <summary>
     /// The windows' content (src/Resources/Windows) as a returning player meets it from the host: the currency
-    /// bar, the coin converter, the store's way back, the credits, the town's home button and the careers' texts.
+    /// bar, the coin converter, the store's way back, the credits, the town's home button, the careers' texts and
+    /// a tired pet's arcade.
     /// </summary>
     [Collection("Engine")]
     public class WindowContentTests
@@ -112,6 +114,14 @@ namespace MTF.Tests
             Assert.Same(WindowID.Careers, Focussed);
             Assert.Equal("Career", Text("Careers/titleText"));
             AssertNoRawKey();
+        }
+
+        [Fact]
+        public void ATiredPetsArcadeSaysItIsTooTiredToPlay()
+        {
+            StatType.Sleepiness.SetValue(0f);
+            CareTutorialsTests.Play(ToTown, "seconds 5", "tap Tamatown/Arcade", "seconds 3");
+            Assert.Contains("Arcade/noEnergyText \"Too tired to play!\"", Host.Program.Screen());
         }
     }
 }
