@@ -25,7 +25,7 @@ namespace UnityEngine
     //   "#path": the object at that path under the prefab's root ("#" alone: the root), or its component of the
     //   field's type. Fields the file gives keep what it gives (null too); the others get placeholders. A UI
     //   object lists {"$type": "UnityEngine.RectTransform, Stubs"}; one with "active": false starts inactive.
-    // - A Sprite: art is not in the tree, so a sprite asked for by its path is a blank one named as the path ends.
+    // - A Sprite: art is not in the tree, so a sprite asked for by its path is a blank one named as the path ends (its texture too).
     // One object per file: repeated loads of a path return the same object.
     public static class Resources
     {
@@ -72,7 +72,7 @@ namespace UnityEngine
             {
                 if (!loaded.TryGetValue((path, false), out Object blank))
                 {
-                    blank = loaded[(path, false)] = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), Vector2.one * 0.5f);
+                    blank = loaded[(path, false)] = Sprite.Create(new Texture2D(4, 4) { name = Path.GetFileName(path) }, new Rect(0f, 0f, 4f, 4f), Vector2.one * 0.5f);
                     blank.name = Path.GetFileName(path);
                 }
                 return blank;
