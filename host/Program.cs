@@ -182,13 +182,14 @@ namespace Host
             bool stands = go.GetComponent<Collider>() != null || go.GetComponent<Collider2D>() != null || go.GetComponent<MeshRenderer>() != null;
             string tap = (taps ? " [tap]" : "") + (world && (taps || stands)
                 ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", item.position.x, item.position.y) : "");
+            UnityEngine.UI.Image image = go.GetComponent<UnityEngine.UI.Image>();
             // A shown sprite by its name, and its tint; a UI picture (an image's sprite, a raw image's texture) by its name.
             string sprite = go.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.enabled && s.sprite != null && !string.IsNullOrEmpty(s.sprite.name)
                 ? " <" + s.sprite.name + (s.color == Color.white ? "" : " " + Hex(s.color)) + ">"
-                : go.GetComponent<UnityEngine.UI.Image>() is UnityEngine.UI.Image shown && shown.enabled && shown.sprite != null && !string.IsNullOrEmpty(shown.sprite.name) ? " <" + shown.sprite.name + ">"
+                : image != null && image.enabled && image.sprite != null && !string.IsNullOrEmpty(image.sprite.name) ? " <" + image.sprite.name + ">"
                 : go.GetComponent<UnityEngine.UI.RawImage>() is UnityEngine.UI.RawImage picture && picture.texture != null && !string.IsNullOrEmpty(picture.texture.name) ? " <" + picture.texture.name + ">" : "";
             // A part-filled image (a timer, a meter) and how far it is filled.
-            string fill = go.GetComponent<UnityEngine.UI.Image>() is UnityEngine.UI.Image image && image.fillAmount < 1f ? string.Format(CultureInfo.InvariantCulture, " [fill {0:0}%]", image.fillAmount * 100f) : "";
+            string fill = image != null && image.fillAmount < 1f ? string.Format(CultureInfo.InvariantCulture, " [fill {0:0}%]", image.fillAmount * 100f) : "";
             if (window.Length > 0 || button.Length > 0 || label.Length > 0 || tap.Length > 0 || sprite.Length > 0 || fill.Length > 0)
                 text.Append(new string(' ', depth * 2)).Append(path).Append(window).Append(button).Append(label).Append(tap).Append(sprite).Append(fill).Append('\n');
             for (int i = 0; i < item.childCount; i++)

@@ -398,7 +398,7 @@ namespace Pelsara.Framework.UserInterface
         }
 
         /// <summary>
-        /// Unfocusses and hides; the caller then updates the focus.
+        /// Unfocusses and hides; the caller updates the focus (Close does so before the hide too).
         /// </summary>
         private void HideWindow(Window window)
         {
