@@ -345,7 +345,7 @@ namespace MTF.Tests
         public void APetThatGrewThroughTheEvolutionWindowAndAteGrowsAgainInTheSameSession()
         {
             ActiveTamagotchi.Instance.Evolution.EvolveTo(TamagotchiID.Futabatchi);
-            MemoriesTownShopsTests.CompleteEvolveTimer(ActiveTamagotchi.Instance.Evolution);
+            TestServices.CompleteEvolveTimer(ActiveTamagotchi.Instance.Evolution);
             CareTutorialsTests.Play("seconds 10", "tap TamagotchiWindowManager/WaitForTap", "seconds 5", "tap TamagotchiWindowManager/WaitForTap", "seconds 5");
             Assert.Equal(EvolutionPhaseID.Toddler, ActiveTamagotchi.Instance.TamagotchiID.EvolutionPhaseID);
 
@@ -354,7 +354,7 @@ namespace MTF.Tests
             Window kitchen = Open(WindowID.RoomWindowIDs.DinnerRoom);
             Assert.True(DragFood(kitchen, Food(FoodItem.Apple), ScreenPoint(ActiveTamagotchiVisual.Instance)));
             Open(WindowID.RoomWindowIDs.MainRoom);
-            MemoriesTownShopsTests.CompleteEvolveTimer(ActiveTamagotchi.Instance.Evolution);
+            TestServices.CompleteEvolveTimer(ActiveTamagotchi.Instance.Evolution);
             Seconds(5f);
 
             Assert.Equal(WindowID.Evolution, Focussed);

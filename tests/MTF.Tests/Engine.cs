@@ -3,6 +3,7 @@ using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Services;
 using Pelsara.MTF.Gameplay;
+using Pelsara.MTF.Gameplay.Evolution;
 using Pelsara.MTF.Onboarding;
 using Pelsara.MTF.Player;
 using UnityEngine;
@@ -32,6 +33,12 @@ namespace MTF.Tests
             {
                 ServiceLocator.Instance.RegisterInstance(Careers);
             }
+        }
+
+        /// <summary>The developer panel's action: the pet's time to grow up has come.</summary>
+        internal static void CompleteEvolveTimer(EvolutionData evolution)
+        {
+            typeof(EvolutionData).GetMethod("CompleteEvolveTimer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(evolution, null);
         }
 
         /// <summary>

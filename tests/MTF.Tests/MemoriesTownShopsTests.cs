@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.ResourceAssets.Loading;
@@ -152,12 +151,6 @@ namespace MTF.Tests
             new GameObject("ActiveTamagotchiVisual").AddComponent<ActiveTamagotchiVisual>();
             new GameObject("ActiveTamagotchiPosition").AddComponent<ActiveTamagotchiPosition>();
             EngineLoop.Run(0.1f);
-        }
-
-        internal static void CompleteEvolveTimer(EvolutionData evolution)
-        {
-            // The developer panel's action.
-            typeof(EvolutionData).GetMethod("CompleteEvolveTimer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(evolution, null);
         }
 
         private static void TapToContinue()
@@ -334,7 +327,7 @@ namespace MTF.Tests
             Host.TownContent.Register();
             ActiveTamagotchi pet = Singleton<ActiveTamagotchi>.Instance;
             pet.StartNewTamagotchi();
-            CompleteEvolveTimer(pet.Evolution);
+            TestServices.CompleteEvolveTimer(pet.Evolution);
             HouseVisual();
             int level = Singleton<PlayerData>.Instance.DisplayLevel;
             float xp = Singleton<PlayerData>.Instance.LevelXPProgress;
@@ -354,7 +347,7 @@ namespace MTF.Tests
             Assert.False(WindowID.EggOpening.Window.IsOpen);
 
             TamagotchiID baby = pet.TamagotchiID;
-            CompleteEvolveTimer(pet.Evolution);
+            TestServices.CompleteEvolveTimer(pet.Evolution);
             Assert.True(pet.Evolution.CanEvolve());
             TamagotchiID next = pet.Evolution.GetTamagotchiWithMostPoints();
 

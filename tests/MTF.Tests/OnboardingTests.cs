@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using DeltaDNA;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
@@ -331,7 +330,7 @@ namespace MTF.Tests
             // A teen whose time to grow up has come.
             ActiveTamagotchi.Instance.SetNewTamagotchi(TamagotchiID.Hinatchi);
             ActiveTamagotchi.Instance.Evolution.Clear();
-            typeof(EvolutionData).GetMethod("CompleteEvolveTimer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ActiveTamagotchi.Instance.Evolution, null);
+            TestServices.CompleteEvolveTimer(ActiveTamagotchi.Instance.Evolution);
             ActivitiesTests.Boot();
 
             CareTutorialsTests.Play("seconds 10", "tap TamagotchiWindowManager/WaitForTap", "seconds 4", "tap TamagotchiWindowManager/WaitForTap", "seconds 7");

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Services;
 using Pelsara.MTF;
@@ -45,12 +44,6 @@ namespace MTF.Tests
             }
         }
 
-        private static void CompleteEvolveTimer(EvolutionData evolution)
-        {
-            // The developer panel's action.
-            typeof(EvolutionData).GetMethod("CompleteEvolveTimer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(evolution, null);
-        }
-
         [Fact]
         public void NeedsFallWithTimeAndTheirActivitiesFillThem()
         {
@@ -88,7 +81,7 @@ namespace MTF.Tests
             Assert.Equal(TamagotchiID.Egg, pet.TamagotchiID);
             Assert.False(pet.Evolution.CanEvolve());
 
-            CompleteEvolveTimer(pet.Evolution);
+            TestServices.CompleteEvolveTimer(pet.Evolution);
             Assert.True(pet.Evolution.CanEvolve());
             pet.Evolution.EvolveTo(pet.Evolution.GetTamagotchiWithMostPoints());
             Assert.Equal(EvolutionPhaseID.Baby, pet.TamagotchiID.EvolutionPhaseID);
@@ -99,20 +92,20 @@ namespace MTF.Tests
             StatType.Hunger.SetValue(0.2f);
             FoodItem.Carrot.Eat();
             Assert.False(pet.Evolution.CanEvolve());
-            CompleteEvolveTimer(pet.Evolution);
+            TestServices.CompleteEvolveTimer(pet.Evolution);
             Assert.Equal(TamagotchiID.Meganetchi, pet.Evolution.GetTamagotchiWithMostPoints());
             pet.Evolution.EvolveTo(TamagotchiID.Meganetchi);
 
-            CompleteEvolveTimer(pet.Evolution);
+            TestServices.CompleteEvolveTimer(pet.Evolution);
             pet.Evolution.EvolveTo(pet.Evolution.GetTamagotchiWithMostPoints());
             Assert.Equal(EvolutionPhaseID.Teen, pet.TamagotchiID.EvolutionPhaseID);
 
-            CompleteEvolveTimer(pet.Evolution);
+            TestServices.CompleteEvolveTimer(pet.Evolution);
             pet.Evolution.EvolveTo(pet.Evolution.GetTamagotchiWithMostPoints());
             Assert.Equal(EvolutionPhaseID.Adult, pet.TamagotchiID.EvolutionPhaseID);
             Assert.False(player.IsLocked(pet.TamagotchiID));
 
-            CompleteEvolveTimer(pet.Evolution);
+            TestServices.CompleteEvolveTimer(pet.Evolution);
             Assert.False(pet.Evolution.CanEvolve());
         }
 
