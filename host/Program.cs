@@ -195,8 +195,8 @@ namespace Host
             for (int i = 0; i < item.childCount; i++)
             {
                 Transform child = item.GetChild(i);
-                // What is scaled to nothing is not shown (a bubble shrunk away), as it takes no taps.
-                if (child.gameObject.activeSelf && child.localScale.x != 0f && child.localScale.y != 0f)
+                // What is scaled to nothing is not shown (a bubble shrunk away); what is flat in one direction (a ground) is.
+                if (child.gameObject.activeSelf && child.localScale != Vector3.zero)
                     Print(child, path + "/" + PathName(child), depth + 1, inWindow || window.Length > 0, text);
             }
         }

@@ -1,4 +1,4 @@
-// The Tamatown scene, as the game's scene asset holds it: the street's camera spots, the pet's spot, the playground
+// The Tamatown scene, as the game's scene asset holds it: the street's camera spots, the pet's path, the playground
 // that town items are placed on and the places of the memorable moments. The scene asset is not written, so it is
 // built here from the game's own components, with the fields the asset would set. The town's windows are data
 // (src/Resources/Windows), as are the pets' models and the sequences (src/Resources/Prefabs); the data assets that use
@@ -25,6 +25,7 @@ using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Memories;
 using Pelsara.MTF.Timelines;
 using Pelsara.MTF.UI.Generic;
+using Pelsara.Splines;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
@@ -102,12 +103,22 @@ namespace Host
                 Reporter(spot, (CameraID)EnumItemNamed(typeof(CameraID), Places[i]));
                 spots.Insert(0, spot.AddComponent<CameraPositionComponent>());
             }
-            Set(street.AddComponent<CameraPositionGroup>(), "positions", spots);
+            var streetCameras = street.AddComponent<CameraPositionGroup>();
+            Set(streetCameras, "positions", spots);
 
-            // The pet stands outside its house.
-            GameObject pet = Child(town, "TamagotchiPosition", Vector3.zero);
+            // The pet's path along the street, from past the last spot to beyond the house: the distance along it grows
+            // to the right on screen, as the path's search steps it. The pet stands outside its house on it, and walks
+            // it to the screen's centre as the camera scrolls.
+            GameObject path = Child(town, "Path", Vector3.zero);
+            var spline = path.AddComponent<Spline>();
+            Set(spline, "points", new List<Vector3> { new Vector3(-(Places.Length + 1) * 8f, 0f, 0f), new Vector3(4f, 0f, 0f) });
+            GameObject pet = Child(path, "TamagotchiPosition", Vector3.zero);
             Reporter(pet, LocationID.TamagotchiPositionTamaTown);
-            pet.AddComponent<ActiveTamagotchiPosition>();
+            var petPath = path.AddComponent<ActiveTamagotchiPath>();
+            Set(petPath, "spline", spline);
+            Set(petPath, "activeTamagotchiPosition", pet.AddComponent<ActiveTamagotchiPosition>());
+            Set(petPath, "walkingController", pet.AddComponent<WalkingController>());
+            Set(petPath, "cameraPositionGroup", streetCameras);
 
             // The playground, in front of the football field's camera spot, with the models of the items placed there;
             // the shop looks at it from closer.

@@ -28,6 +28,9 @@ namespace MTF.Tests
             ARDevice.SetPlane("floor", Vector3.zero, new Vector3(0.5f, 0f, 0.5f));
             PointerInput.Tap(WindowID.ARSetup.Window.transform.Find("okButton").gameObject);
             EngineLoop.Run(1f);
+            // The ground, flat and sized from the floor, still shows.
+            Assert.Equal(new Vector3(7f, 0f, 7f), Host.Program.Find("ARWorld/Ground").transform.localScale);
+            Assert.Contains("ARWorld/Ground at", Host.Program.Screen());
             PointerInput.Tap(Host.Program.Find("ARWorld/House/Door"));
             EngineLoop.Run(2f);
         }

@@ -239,7 +239,11 @@ namespace MTF.Tests
             Play(Bubble, "seconds 4");
             Assert.Equal(0f, CameraX);
             Assert.DoesNotContain(DDNA.Instance.Recorded, e => Equals(e.Parameters.AsDictionary().GetValueOrDefault("stepName"), AnalyticsFTUEStepName.swip_tamatown));
-            Play("drag TamagotchiWindowManager/Tamatown/Controls/Drag 1500 0", "seconds 8",
+            // The pet walks to the field before it speaks.
+            Play("drag TamagotchiWindowManager/Tamatown/Controls/Drag 1500 0", "seconds 2");
+            Assert.True(SceneContentTests.Walking);
+            Assert.DoesNotContain("SpeechBubbleOverlay/bubbleText", Host.Program.Screen());
+            Play("seconds 6",
                 "tap TamagotchiWindowManager/Tamatown/Controls/EditTownItemsButton", "seconds 5", BackButton, "seconds 2");
             AssertAt(TutorialID.BuyTownItem, WindowID.TownItemShop);
             int coins = CurrencyID.Coins.PlayerAmount.Value;

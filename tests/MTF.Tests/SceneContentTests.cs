@@ -4,10 +4,13 @@ using System.Text.RegularExpressions;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
+using Pelsara.MTF.Animations;
+using Pelsara.MTF.Camera;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.Gameplay.Locations;
 using Pelsara.MTF.Gameplay.Statistics;
+using Pelsara.MTF.Gameplay.TamagotchiVisuals;
 using Pelsara.MTF.Gameplay.Tamatown;
 using Pelsara.MTF.Items.Town;
 using Pelsara.MTF.Onboarding;
@@ -101,6 +104,26 @@ namespace MTF.Tests
             Assert.True(TownItem.FootballField.IsPlaced);
             Assert.Same(TownItem.FootballField, TownItemLocationID.Playground.TownItemVisual.TownItem);
         }
+
+        [Fact]
+        public void ThePetWalksAlongTheStreetToTheMiddleOfTheScrolledView()
+        {
+            Returning(false);
+            Play(ToTown, "seconds 5");
+            Transform pet = Host.Program.Find("Tamatown/Path/TamagotchiPosition").transform;
+            Assert.InRange(pet.position.x, -0.2f, 0.2f);
+            Assert.False(Walking);
+
+            Play("drag TamagotchiWindowManager/Tamatown/Controls/Drag 1500 0", "seconds 1");
+            float camera = CameraController.Instance.CurrentCamera.transform.position.x;
+            Assert.InRange(pet.position.x, camera + 1f, -1f);
+            Assert.True(Walking);
+            Play("seconds 11");
+            Assert.InRange(pet.position.x - CameraController.Instance.CurrentCamera.transform.position.x, -0.2f, 0.2f);
+            Assert.False(Walking);
+        }
+
+        internal static bool Walking => ActiveTamagotchiVisual.Instance.Animator.GetBool(TamagotchiAnimatorParameters.Walking.ParameterName);
 
         [Fact]
         public void TheLampSwitchesTheSkyAndTheBackgroundBetweenDayAndNight()
