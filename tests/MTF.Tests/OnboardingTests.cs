@@ -155,7 +155,7 @@ namespace MTF.Tests
                 Host.Program.Run(command.Split(' '));
         }
 
-        private static float CameraX => CameraController.Instance.CurrentCamera.transform.position.x;
+        internal static float CameraX => CameraController.Instance.CurrentCamera.transform.position.x;
 
         /// <summary>The tutorial that runs now, on the window in focus.</summary>
         private static void AssertAt(TutorialID tutorial, WindowID windowID)

@@ -5,7 +5,6 @@ using Pelsara.Framework.Enums;
 using Pelsara.Framework.Services;
 using Pelsara.Framework.UserInterface;
 using Pelsara.MTF.Animations;
-using Pelsara.MTF.Camera;
 using Pelsara.MTF.Currencies;
 using Pelsara.MTF.Gameplay;
 using Pelsara.MTF.Gameplay.Locations;
@@ -115,11 +114,11 @@ namespace MTF.Tests
             Assert.False(Walking);
 
             Play("drag TamagotchiWindowManager/Tamatown/Controls/Drag 1500 0", "seconds 1");
-            float camera = CameraController.Instance.CurrentCamera.transform.position.x;
+            float camera = CameraX;
             Assert.InRange(pet.position.x, camera + 1f, -1f);
             Assert.True(Walking);
             Play("seconds 11");
-            Assert.InRange(pet.position.x - CameraController.Instance.CurrentCamera.transform.position.x, -0.2f, 0.2f);
+            Assert.InRange(pet.position.x - CameraX, -0.2f, 0.2f);
             Assert.False(Walking);
         }
 
