@@ -41,6 +41,7 @@ namespace Pelsara.MTF.AR
 					// delayed tween starts.
 					if ( delay < float.Epsilon )
 					{
+						transform.DOKill();
 						gameObject.SetActive( true );
 						transform.DOScaleY( 1, 1.5f ).SetEase(Ease.OutElastic);
 						return;
