@@ -169,6 +169,17 @@ namespace MTF.Tests
             Seconds(1f);
 
             Assert.Equal(2, FoodItem.Apple.OwnedCount);
+
+            // A drag taken up while the next bite flies and let go on the pet after it landed feeds nothing either.
+            Assert.True(DragFood(kitchen, apple, pet));
+            EngineLoop.Step(FrameTime);
+            Assert.True(PointerInput.Press(kitchen.GetComponentInChildren<TouchController>().gameObject, ScreenPoint(apple)));
+            PointerInput.Move(pet);
+            Seconds(1f);
+            PointerInput.Release();
+            Seconds(1f);
+
+            Assert.Equal(1, FoodItem.Apple.OwnedCount);
         }
 
         [Fact]

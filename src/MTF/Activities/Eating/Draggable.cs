@@ -118,6 +118,11 @@ namespace Pelsara.MTF.Activities.Eating
 
 		void IEndDragHandler.OnEndDrag(PointerEventData eventData)
 		{
+			if(!isDragging)
+			{
+				return;
+			}
+
 			// Food in the middle of a bite can't be dragged, so it can't be dropped (and eaten) again either.
 			if(!canDrag)
 			{
