@@ -78,13 +78,16 @@ namespace Pelsara.MTF.Ads
             // Get banner height in the local space of the parent.
             float bannerHeight = ConvertScreenHeightToLocalHeight(Services.AdsService.Banners.BannerHeight);
 
-            // Shifting by height times pivot.y keeps the top edge just below the banner: with
+            bool stretched = rectTransform.anchorMin.y == 0 && rectTransform.anchorMax.y == 1;
+
+            // For a stretched panel, shifting by height times pivot.y keeps the top edge just below the banner: with
             // pivot 0.5 and a 100-unit banner the centre drops 50 while the size shrinks 100.
-            rectTransform.anchoredPosition = new Vector2(anchoredPosition.x, anchoredPosition.y - bannerHeight * rectTransform.pivot.y);
+            // A fixed-height panel is shifted by the whole banner height.
+            rectTransform.anchoredPosition = new Vector2(anchoredPosition.x, anchoredPosition.y - (stretched ? bannerHeight * rectTransform.pivot.y : bannerHeight));
 
             // Only a panel stretched to both vertical anchors is shrunk; a fixed-height panel is
             // only moved.
-            if (rectTransform.anchorMin.y == 0 && rectTransform.anchorMax.y == 1)
+            if (stretched)
                 rectTransform.sizeDelta = new Vector2(sizeDelta.x, sizeDelta.y - bannerHeight);
         }
 
