@@ -1,7 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using System.Threading;
 using DeltaDNA;
 using Pelsara.Framework.Core;
 using Pelsara.Framework.Services;
@@ -129,8 +129,8 @@ namespace Pelsara.MTF.Analytics
 			DDNA.Instance.Settings.OnFirstRunSendNewPlayerEvent = false;
 			DDNA.Instance.Settings.OnInitSendGameStartedEvent = false;
 			
-			// Runs before StartSDK and blocks the main thread until the request completes, so the
-			// country code is set before any event is sent. Without a connection or on an error,
+			// Starts before StartSDK; the saved code (or empty) is used until the request
+			// completes, then replaced. Without a connection or on an error,
 			// the saved code (or empty) is kept.
 			FindUserCountry();
 
@@ -155,17 +155,19 @@ namespace Pelsara.MTF.Analytics
 			{
 				var www = new WWW("https://ipinfo.io/country");
 
-				while(!www.isDone)
-				{
-					Thread.Sleep(10);
-				}
+				StartCoroutine(FetchUserCountry(www));
+			}
+		}
 
-				if(string.IsNullOrEmpty(www.error))
-				{
-					this.countryCode = www.text.Trim();
+		private IEnumerator FetchUserCountry(WWW www)
+		{
+			yield return www;
 
-					SaveFile.SetString(COUNTRYCODE_KEY, this.countryCode);
-				}
+			if(string.IsNullOrEmpty(www.error))
+			{
+				this.countryCode = www.text.Trim();
+
+				SaveFile.SetString(COUNTRYCODE_KEY, this.countryCode);
 			}
 		}
 
