@@ -223,7 +223,9 @@ namespace Pelsara.MTF.Environments
 			// Registered before the caller's callback, so the pending marker is already cleared
 			// when that callback runs.
 			AddSceneLoadCallback(newScene, () => {
-				switchingToEnvironmentScene = null;
+				if (switchingToEnvironmentScene == newScene) {
+					switchingToEnvironmentScene = null;
+				}
 			});
 			if (callback != null) {
 				AddSceneLoadCallback(newScene, callback);
