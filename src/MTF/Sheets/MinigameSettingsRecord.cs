@@ -28,6 +28,9 @@ namespace Pelsara.MTF.Sheets
         [SerializeField, Column(Name = "MatchThree.ScorePerGem")]
         private int matchThreeScorePerGem;
 
+        [SerializeField, Column(Name = "PianoTiles.CoinPerScore")]
+        private int pianoTilesCoinPerScore;
+
         [SerializeField, Column(Name = "PianoTiles.MinimumSpeed")]
         private float pianoTilesMinimumSpeed;
 
@@ -79,6 +82,7 @@ namespace Pelsara.MTF.Sheets
         public int MatchThreeFirstTargetScore => matchThreeFirstTargetScore;
         public int MatchThreeTargetScoreIncreasePerLevel => matchThreeTargetScoreIncreasePerLevel;
         public int MatchThreeScorePerGem => matchThreeScorePerGem;
+        public int PianoTilesCoinPerScore => pianoTilesCoinPerScore;
         public float PianoTilesMinimumSpeed => pianoTilesMinimumSpeed;
         public float PianoTilesMaximumSpeed => pianoTilesMaximumSpeed;
         public float PianoTilesTimeTillMaximumSpeed => pianoTilesTimeTillMaximumSpeed;

@@ -62,6 +62,7 @@ namespace Pelsara.MTF.Sheets
 
         public static class PianoTiles
         {
+            public static int CoinPerScore => Record.PianoTilesCoinPerScore;
             public static float MinimumSpeed => Record.PianoTilesMinimumSpeed;
             public static float MaximumSpeed => Record.PianoTilesMaximumSpeed;
             public static float TimeTillMaximumSpeed => Record.PianoTilesTimeTillMaximumSpeed;

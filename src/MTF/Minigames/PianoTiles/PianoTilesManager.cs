@@ -59,7 +59,7 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 		protected override VirtualTransactionEvent.VirtualTransactionType VirtualTransactionType =>
 			VirtualTransactionEvent.VirtualTransactionType.band_practice;
 		protected override int CurrentLevel => rowsCleared;
-		protected override int CoinPerScore => MinigameSettingsSheet.PlanetHop.CoinPerScore;
+		protected override int CoinPerScore => MinigameSettingsSheet.PianoTiles.CoinPerScore;
 
 		public UnityEngine.Camera GameCamera => gameCamera;
 		public PianoTilesTile TilePrefab => tilePrefab;
