@@ -408,6 +408,9 @@ namespace Pelsara.MTF.Snapshots {
 
             // Sets the enabled flag on the AspectCamera component.
             snapshotCamera.enabled = false;
+            // Stops the per-frame rendering and detaches the texture the caller now owns.
+            snapshotCamera.Camera.enabled = false;
+            snapshotCamera.Camera.targetTexture = null;
         }
 
         void ISingletonSnapshotRenderer.CloseStream() {
