@@ -90,6 +90,23 @@ namespace Pelsara.MTF.UI.Activities
 			this.currencyID.PlayerAmount.OnValueChangeEvent -= new Pelsara.MTF.Tools.Observables.IntChangeDelegate(this.OnValueChangeEvent);
 		}
 		
+		protected virtual void OnEnable()
+		{
+			if (this.currencyID != null)
+			{
+				this.RegisterListeners();
+				this.SetPrice(this.currencyID, this.currencyID.PlayerAmount.Value);
+			}
+		}
+		
+		protected virtual void OnDestroy()
+		{
+			if (this.currencyID != null)
+			{
+				this.currencyID.PlayerAmount.OnValueChangeEvent -= new Pelsara.MTF.Tools.Observables.IntChangeDelegate(this.OnValueChangeEvent);
+			}
+		}
+		
 		private static string ToStringWithSingleDigitAfterComma(float f)
 		{
 			// Uses the current culture, so the decimal separator may be a comma or a point
@@ -226,6 +243,10 @@ namespace Pelsara.MTF.UI.Activities
 		
 		public override void SetPrice(Pelsara.MTF.Currencies.Price price)
 		{
+			if (this.price != null)
+			{
+				this.price.CurrencyID.PlayerAmount.OnValueChangeEvent -= new Pelsara.MTF.Tools.Observables.IntChangeDelegate(this.OnValueChange);
+			}
 			this.price = price;
 			base.SetPrice(price);
 			// Outside play mode only the text is set, so editor previews never subscribe to live
@@ -235,7 +256,7 @@ namespace Pelsara.MTF.UI.Activities
 				return;
 			}
 			// Removing first keeps one subscription per currency when SetPrice is called
-			// repeatedly; a handler on a previously set currency is not removed here.
+			// repeatedly; a handler on a previously set currency is removed above.
 			price.CurrencyID.PlayerAmount.OnValueChangeEvent -= new Pelsara.MTF.Tools.Observables.IntChangeDelegate(this.OnValueChange);
 			price.CurrencyID.PlayerAmount.OnValueChangeEvent += new Pelsara.MTF.Tools.Observables.IntChangeDelegate(this.OnValueChange);
 			this.UpdateNotEnough();
@@ -244,6 +265,14 @@ namespace Pelsara.MTF.UI.Activities
 		private void OnValueChange(int previousvalue, int newvalue, int change)
 		{
 			this.UpdateNotEnough();
+		}
+		
+		protected virtual void OnDestroy()
+		{
+			if (this.price != null)
+			{
+				this.price.CurrencyID.PlayerAmount.OnValueChangeEvent -= new Pelsara.MTF.Tools.Observables.IntChangeDelegate(this.OnValueChange);
+			}
 		}
 		
 		private void UpdateNotEnough()
