@@ -158,12 +158,13 @@ namespace Pelsara.MTF.UI.Ads
         private void Close(bool rewarded = false)
         {
             //The order is important as the close callback can/will reopen this window
-            closeCallback(rewarded);
-            // Cleared after the call so that a reopen from inside the callback can set a fresh
+            var callback = closeCallback;
+            // Cleared before the call so that a reopen from inside the callback can set a fresh
             // callback without triggering the warning in Show.
             closeCallback = null;
 
             Window.Close();
+            callback(rewarded);
         }
         
         void IOnWindowBackPressed.OnWindowBackPressed()
