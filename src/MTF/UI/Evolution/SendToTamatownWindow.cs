@@ -38,9 +38,9 @@ namespace Pelsara.MTF.UI.Evolution
 			walkOutOfHouseSequenceController = walkOutOfHouseSequenceGO.GetComponent<TamagotchiSequenceController>();
 
 			GameObject tamaGO = ActiveTamagotchiVisual.Instance.CurrentInstance;
-			// Lines this object up with the pet so the walk-out starts where the pet stands.
-			transform.position = tamaGO.transform.position;
-			transform.rotation = tamaGO.transform.rotation;
+			// Lines the sequence up with the pet so the walk-out starts where the pet stands.
+			walkOutOfHouseSequenceGO.transform.position = tamaGO.transform.position;
+			walkOutOfHouseSequenceGO.transform.rotation = tamaGO.transform.rotation;
 
 			walkOutOfHouseSequenceController.Setup(tamaGO);
 			Routine.Start(WalkOutOfHouseEnumerator());
