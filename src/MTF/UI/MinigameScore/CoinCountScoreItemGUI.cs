@@ -122,7 +122,7 @@ namespace Pelsara.MTF.UI.MinigameScore
             // it is already complete. These are the same cases in which the challenge row hides
             // itself.
             bool isChallengeComplete = minigameObjective == null || minigameObjective.MinigameID != SingletonBehaviour<MinigameScoreWindow>.Instance.MinigameID || minigameObjective.IsComplete; 
-            if (isChallengeComplete)
+            if (!isChallengeComplete)
             {
                 this.RectTransform.anchoredPosition = new Vector2(0, this.withChallengePositionY);
                 this.RectTransform.sizeDelta = new Vector2(this.RectTransform.sizeDelta.x, this.withChallengeSizeY);
