@@ -1,4 +1,4 @@
-// Namespaces that first-commit files import (using lines only) but that hold none of the game's
+// Namespaces that some of the game's files import (using lines only) but that hold none of the game's
 // types here. Declaring them lets those files compile.
 namespace Pelsara.MTF.Core { }
 namespace Pelsara.MTF.Entities { }
