@@ -34,8 +34,8 @@ namespace Pelsara.MTF.AR
 		public float GetDistanceToCameraSqr()
 		{
 			Vector3 camPos = Services.CameraController.CurrentCamera.transform.position;
-			Vector3 posPos = transform.position;
-			return Vector3.SqrMagnitude( camPos - posPos );
+			Vector3 spotPos = transform.position;
+			return Vector3.SqrMagnitude( camPos - spotPos );
 		}
 
 		public bool IsTamagotchiSeen()
@@ -46,8 +46,8 @@ namespace Pelsara.MTF.AR
 			}
 
 			Vector3 camPos = Services.CameraController.CurrentCamera.transform.position;
-			Vector3 posPos = transform.position;
-			var     toPos  = posPos - camPos;
+			Vector3 spotPos = transform.position;
+			var     toPos  = spotPos - camPos;
 			var     ray    = new Ray( camPos, toPos.normalized );
 
 			// Any blocker collider between the camera and the spot hides it, even when it is on
@@ -68,11 +68,11 @@ namespace Pelsara.MTF.AR
 			}
 
 			Vector3 camPos = Services.CameraController.CurrentCamera.transform.position;
-			Vector3 posPos = transform.position;
+			Vector3 spotPos = transform.position;
 
 			// Squared distances avoid a square root; with the default range of 3 the camera must
 			// be within 3 units.
-			if ( Vector3.SqrMagnitude( camPos - posPos ) > foundRange * foundRange )
+			if ( Vector3.SqrMagnitude( camPos - spotPos ) > foundRange * foundRange )
 			{
 				return false;
 			}
