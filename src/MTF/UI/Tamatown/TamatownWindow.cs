@@ -85,34 +85,34 @@ namespace Pelsara.MTF.UI.Tamatown
 			}
 			WindowID windowID = window != null ? window.ID : null;
 
-			CameraID Enum;
+			CameraID cameraID;
 			if (windowID == null)
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsideHouse;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsideHouse;
 			}
 			else if (windowID.Environment != null && windowID.Environment != Environments.EnvironmentScene.Tamatown)
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsideHouse;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsideHouse;
 			}
 			else if (windowID == WindowID.NavigationWindowIDs.ClothingShop)
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsideClothingShop;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsideClothingShop;
 			}
 			else if (windowID == WindowID.NavigationWindowIDs.FoodShop)
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsideGroceryStore;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsideGroceryStore;
 			}
 			else if (windowID == WindowID.Arcade)
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsideArcade;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsideArcade;
 			}
 			else if (windowID == WindowID.NavigationWindowIDs.Store)
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsideTamaDepa;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsideTamaDepa;
 			}
 			else if (windowID == WindowID.Careers)
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsidePark;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsidePark;
 			}
 			else if (windowID == WindowID.TownItemShop || windowID == WindowID.TakePhoto || windowID == WindowID.NewPhoto || windowID == WindowID.ReplacePhoto || windowID == WindowID.AlbumMoment)
 			{
@@ -126,10 +126,10 @@ namespace Pelsara.MTF.UI.Tamatown
 			}
 			else
 			{
-				Enum = LocationID.CameraIDs.TownCameraIDs.OutsideHouse;
+				cameraID = LocationID.CameraIDs.TownCameraIDs.OutsideHouse;
 			}
 
-			position = Enum.CameraPosition.Position;
+			position = cameraID.CameraPosition.Position;
 			interpolate = false;
 		}
 
