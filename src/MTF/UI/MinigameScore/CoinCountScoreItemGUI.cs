@@ -113,9 +113,9 @@ namespace Pelsara.MTF.UI.MinigameScore
         public override void Setup()
         {
             this.coinDoublerStoreItemGUI.Initialize(StoreItem.CoinDoubler);
-            bool flag = StoreItem.CoinDoubler.IsOwned;
-            this.coinDoublerInactiveGameObject.SetActive(!flag);
-            this.coinDoublerActiveGameObject.SetActive(flag);
+            bool isCoinDoublerOwned = StoreItem.CoinDoubler.IsOwned;
+            this.coinDoublerInactiveGameObject.SetActive(!isCoinDoublerOwned);
+            this.coinDoublerActiveGameObject.SetActive(isCoinDoublerOwned);
 
             MTF.Objectives.MinigameObjective minigameObjective = Services.DailyChallengeService.CurrentObjective;
             // True when there is no challenge, when the challenge is for another minigame, or when
