@@ -121,8 +121,8 @@ namespace Pelsara.MTF.UI.MinigameScore
             // True when there is no challenge, when the challenge is for another minigame, or when
             // it is already complete. These are the same cases in which the challenge row hides
             // itself.
-            bool isChallengeComplete = minigameObjective == null || minigameObjective.MinigameID != SingletonBehaviour<MinigameScoreWindow>.Instance.MinigameID || minigameObjective.IsComplete; 
-            if (!isChallengeComplete)
+            bool isChallengeRowHidden = minigameObjective == null || minigameObjective.MinigameID != SingletonBehaviour<MinigameScoreWindow>.Instance.MinigameID || minigameObjective.IsComplete; 
+            if (!isChallengeRowHidden)
             {
                 this.RectTransform.anchoredPosition = new Vector2(0, this.withChallengePositionY);
                 this.RectTransform.sizeDelta = new Vector2(this.RectTransform.sizeDelta.x, this.withChallengeSizeY);
