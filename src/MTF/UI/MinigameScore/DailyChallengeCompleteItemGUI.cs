@@ -72,16 +72,16 @@ namespace Pelsara.MTF.UI.MinigameScore
         public override void Setup()
         {
             DailyReward reward = Services.DailyChallengeService.CurrentReward;
-            MTF.Objectives.MinigameObjective obj = Services.DailyChallengeService.CurrentObjective;
+            MTF.Objectives.MinigameObjective minigameObjective = Services.DailyChallengeService.CurrentObjective;
 
             // Shown for any completed current challenge, not only one belonging to this minigame.
-            if (obj == null || !obj.IsComplete || reward == null)
+            if (minigameObjective == null || !minigameObjective.IsComplete || reward == null)
             {
                 this.HideInternal();
                 return;
             }
             this.shouldBeDisplayed = true;
-            this.challengeTitleText.Text = obj.Description;
+            this.challengeTitleText.Text = minigameObjective.Description;
             this.rewardAmountText.Text = reward.RewardAmount.ToString();
             this.currencyImage.sprite = reward.CurrencyID.Icon.Texture;
 

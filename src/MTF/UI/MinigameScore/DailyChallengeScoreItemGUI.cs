@@ -38,11 +38,11 @@ namespace Pelsara.MTF.UI.MinigameScore
 
         public override void Setup()
         {
-            MTF.Objectives.MinigameObjective obj = Services.DailyChallengeService.CurrentObjective;
+            MTF.Objectives.MinigameObjective minigameObjective = Services.DailyChallengeService.CurrentObjective;
 
             // Hidden when there is no challenge, when it belongs to another minigame, or when it
             // is complete.
-            if (obj == null || obj.MinigameID != SingletonBehaviour<MinigameScoreWindow>.Instance.MinigameID || obj.IsComplete)
+            if (minigameObjective == null || minigameObjective.MinigameID != SingletonBehaviour<MinigameScoreWindow>.Instance.MinigameID || minigameObjective.IsComplete)
             {
                 this.shouldBeDisplayed = false;
                 this.gameObject.SetActive(false);
