@@ -42,7 +42,7 @@ namespace Pelsara.MTF.UI.Locations
         /// The toggle is hidden while the Tamatown overlay is among the open windows and shown
         /// otherwise; both window arguments are ignored.
         /// </summary>
-        private void OnFocusWindowChanged(Window arg1, Window arg2)
+        private void OnFocusWindowChanged(Window from, Window to)
         {
             if (Services.WindowService.OpenWindows.Contains(NavigationWindowID.TamatownOverlay.Window))
             {

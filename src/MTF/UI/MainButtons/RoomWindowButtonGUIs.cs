@@ -46,7 +46,7 @@ namespace Pelsara.MTF.UI.MainButtons
         /// While the Tamatown overlay is open, room buttons are hidden and the remaining content
         /// aligns left.
         /// </summary>
-        private void OnFocusWindowChanged(Window window, Window window1)
+        private void OnFocusWindowChanged(Window from, Window to)
         {
             if (Services.WindowService.OpenWindows.Contains(NavigationWindowID.TamatownOverlay.Window))
             {
