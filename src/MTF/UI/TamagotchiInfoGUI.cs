@@ -33,7 +33,7 @@ namespace Pelsara.MTF.UI
         /// <summary>
         /// Both evolution IDs are ignored; the texts are always read again from the active pet.
         /// </summary>
-        private void OnEvolved(TamagotchiID arg1, TamagotchiID arg2)
+        private void OnEvolved(TamagotchiID from, TamagotchiID to)
         {
             UpdateTexts();
         }
