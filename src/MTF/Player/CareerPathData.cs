@@ -134,12 +134,12 @@ namespace Pelsara.MTF.Player
 			return careerPaths[0];
 		}
 
-		private void OnNewStarted(TamagotchiID obj)
+		private void OnNewStarted(TamagotchiID tamagotchiID)
 		{
 			Reset();
 		}
 
-		private void OnSentToTown(TamagotchiID obj)
+		private void OnSentToTown(TamagotchiID tamagotchiID)
 		{
 			Reset();
 		}
