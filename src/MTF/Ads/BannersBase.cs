@@ -143,10 +143,10 @@ namespace Pelsara.MTF.Ads
                 SendAdShowEvent("banner");
         }
 
-        protected void OnAdLoadFailed(IronSourceError obj)
+        protected void OnAdLoadFailed(IronSourceError error)
         {
-            Debug.LogWarning("OnAdLoadFailed - " + obj);
-            status = "Ad load failed: " + obj;
+            Debug.LogWarning("OnAdLoadFailed - " + error);
+            status = "Ad load failed: " + error;
             isVisible = false;
             // Retries after 60 seconds without checking canBeVisible; a later load is then removed
             // in OnAdLoaded if no longer allowed.
