@@ -59,12 +59,12 @@ namespace Pelsara.MTF.UI.Minigames
 
         private void SetPosition(Vector3 position, UnityEngine.Camera gameCamera, RectTransform canvasRectTransform)
         {
-            Vector2 vector;
+            Vector2 localPoint;
             // The world point goes through the game camera to screen space, then into canvas space
             // through the UI camera, because the two cameras differ.
             Vector2 screenPoint = gameCamera.WorldToScreenPoint(position);
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(canvasRectTransform, screenPoint, windowService.Reference.UICamera, out vector);
-            this.rectTransform.localPosition = vector;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(canvasRectTransform, screenPoint, windowService.Reference.UICamera, out localPoint);
+            this.rectTransform.localPosition = localPoint;
         }
 
         /// <summary>
