@@ -24,7 +24,7 @@ namespace Pelsara.MTF.UI.Minigames
 		private GenericButtonSubprefab closeButtonSubprefab;
 		#endregion
 
-		private int cointCount;
+		private int coinCount;
 		private int scoreCount;
 
 		private Events.Event<bool> onGamePausedEvent = new Events.Event<bool>(null);
@@ -43,30 +43,30 @@ namespace Pelsara.MTF.UI.Minigames
 		public void UpdateCoins(int newValue)
 		{
 			// Drops snap straight to the new value; only rises are counted up with an animation.
-			if (newValue < cointCount)
+			if (newValue < coinCount)
 			{
 				coinText.Text = newValue.ToString();
-				cointCount = newValue;
+				coinCount = newValue;
 			}
 			else
 			{
 				// Stops any running tween before starting a new one so two don't write the counter
 				// at once.
 				DOTween.Kill(coinText);
-				DOTween.Kill(cointCount);
+				DOTween.Kill(coinCount);
 
 				DOTween.To(() =>
 				{
-					return cointCount;
+					return coinCount;
 				},
 				(x) =>
 				{
-					cointCount = x;
+					coinCount = x;
 				},
 				newValue, 0.6f)
 				.OnUpdate(() =>
 				{
-					coinText.Text = cointCount.ToString();
+					coinText.Text = coinCount.ToString();
 				});
 
 				coinText.transform.localScale = new Vector3(1f, 1.2f, 1f);
