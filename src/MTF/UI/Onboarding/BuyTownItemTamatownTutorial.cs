@@ -44,7 +44,7 @@ namespace Pelsara.MTF.UI.Onboarding
             // swipe must carry the view that far.
             SingletonBehaviour<HandOverlay>.Instance.PointAt(transform, HandAnimation.ScrollRight, 0, 0);
 
-            while (HasCameraPassedLockOnCamera())
+            while (HasCameraNotPassedLockOnCamera())
             {
                 yield return null;
             }
@@ -82,7 +82,7 @@ namespace Pelsara.MTF.UI.Onboarding
             yield return Framework.UserInterface.WindowID.TownItemShop.Window.WaitForShow();
         }
 
-        private bool HasCameraPassedLockOnCamera()
+        private bool HasCameraNotPassedLockOnCamera()
         {
             var lockOnCameraPosition = lockOnCamera.CameraPosition.Position;
             // True while the lock-on x is left of the current camera; the swipe must move the view
