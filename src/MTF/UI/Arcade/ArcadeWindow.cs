@@ -41,11 +41,11 @@ namespace Pelsara.MTF.UI.Arcade
             // Ends any playing activity still in sequence, such as one returning from a minigame.
             InSequence.Deactivate(ActivityID.Playing);
 
-            // Despite its name, canPlay is true when playing is NOT possible; that value is what
+            // cannotPlay is true when playing is NOT possible; that value is what
             // turns on the no-energy text.
-            bool canPlay = !ActivityID.Playing.CheckIfCanPerform();
+            bool cannotPlay = !ActivityID.Playing.CheckIfCanPerform();
 
-            noEnergyText.gameObject.SetActive(canPlay);
+            noEnergyText.gameObject.SetActive(cannotPlay);
 
             EnvironmentScene currentEnvironmentScene = Services.EnvironmentService.CurrentEnvironmentScene;
 
