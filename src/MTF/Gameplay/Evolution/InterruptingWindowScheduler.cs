@@ -82,10 +82,10 @@ namespace Pelsara.MTF.Gameplay.Evolution
 			{
 				// Checked when the queued step runs, since the onboarding step may have changed in
 				// the meantime.
-				bool onboardingStep = windowToOpen == Services.OnboardingService.GetWindowToOpen();
+				bool isOnboardingWindow = windowToOpen == Services.OnboardingService.GetWindowToOpen();
 				enqueuedSequence = false;
 
-				if (!onboardingStep )
+				if (!isOnboardingWindow )
 					// fade into white and open window from behind
 					Routine.Start(OpenWindowWithFadeToWhiteEnumerator(windowToOpen.Window));
 				else
