@@ -70,9 +70,9 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 
 		public Vector2 HalfTile { get { return tileSize * 0.5f; } }
 
-		private float mimimumMoveSpeed => MinigameSettingsSheet.PianoTiles.MinimumSpeed;
+		private float minimumMoveSpeed => MinigameSettingsSheet.PianoTiles.MinimumSpeed;
 		private float maximumMoveSpeed => MinigameSettingsSheet.PianoTiles.MaximumSpeed;
-		public float moveSpeedFactor => mimimumMoveSpeed / maximumMoveSpeed;
+		public float moveSpeedFactor => minimumMoveSpeed / maximumMoveSpeed;
 		public float MoveSpeed => moveSpeed;
 
 		private int coinCooldown => MinigameSettingsSheet.PianoTiles.CoinCooldown;
@@ -118,10 +118,10 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 			var firstDuration = 1;
 			// Speed eases from zero to the minimum over one second, then a separate linear tween
 			// climbs to the maximum, started once the first finishes.
-			startupTween = DOTween.To(() => 0, x => moveSpeed = x, mimimumMoveSpeed, firstDuration).SetEase(Ease.OutSine);
+			startupTween = DOTween.To(() => 0, x => moveSpeed = x, minimumMoveSpeed, firstDuration).SetEase(Ease.OutSine);
 			StartWaitForSecondsRoutine(firstDuration, () =>
 			{
-				moveSpeedTween = DOTween.To(() => mimimumMoveSpeed, x => moveSpeed = x, maximumMoveSpeed, MinigameSettingsSheet.PianoTiles.TimeTillMaximumSpeed).SetEase(Ease.Linear);
+				moveSpeedTween = DOTween.To(() => minimumMoveSpeed, x => moveSpeed = x, maximumMoveSpeed, MinigameSettingsSheet.PianoTiles.TimeTillMaximumSpeed).SetEase(Ease.Linear);
 			});
 		}
 
