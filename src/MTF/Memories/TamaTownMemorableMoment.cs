@@ -189,9 +189,9 @@ namespace Pelsara.MTF.Memories
 			
 			
 			
-			GameObject townItemAppereance = townItem.TownLocationID.TownItemVisual.TownItemInstance;
+			GameObject townItemAppearance = townItem.TownLocationID.TownItemVisual.TownItemInstance;
 			sequenceController.Setup(
-				new MemorableMomentSequenceController.SetupData(this, townItemAppereance)
+				new MemorableMomentSequenceController.SetupData(this, townItemAppearance)
 				);
 			
 			sequenceController.Play();
@@ -224,9 +224,9 @@ namespace Pelsara.MTF.Memories
 				return;
 			}
 			
-			GameObject townItemAppereance = townItem.TownLocationID.TownItemVisual.TownItemInstance;
+			GameObject townItemAppearance = townItem.TownLocationID.TownItemVisual.TownItemInstance;
 			// Re-shows the item hidden in Setup.
-			townItemAppereance.SetActive(true);
+			townItemAppearance.SetActive(true);
 			sequenceController.ClearAndDestroy();
 			sequenceController = null;
 		}

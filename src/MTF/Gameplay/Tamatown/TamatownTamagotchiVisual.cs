@@ -93,14 +93,14 @@ namespace Pelsara.MTF.Gameplay.Tamatown
             base.Clear();
         }
 
-        private IEnumerator WaitForCompletionEnumerator(Action<TamatownTamagotchiVisual> sequenceCompletCallback)
+        private IEnumerator WaitForCompletionEnumerator(Action<TamatownTamagotchiVisual> sequenceCompleteCallback)
         {
             // Clears first so the slot is empty before the callback, which removes it from the
             // used set and may reassign it immediately.
             yield return tamaWalkInTownSequenceController.PlayableDirector.WaitFor(true);
 
             Clear();
-            sequenceCompletCallback(this);
+            sequenceCompleteCallback(this);
         }
 
         public void OnPointerClick(PointerEventData eventData)

@@ -312,9 +312,9 @@ namespace Pelsara.MTF.UI.Activities
 			}
 		}
 		
-		public void SetColors(UnityEngine.Color targetEnoughtCurrencyColor, UnityEngine.Color targetMissingCurrencyColor)
+		public void SetColors(UnityEngine.Color targetEnoughCurrencyColor, UnityEngine.Color targetMissingCurrencyColor)
 		{
-			this.defaultCurrencyColor = targetEnoughtCurrencyColor;
+			this.defaultCurrencyColor = targetEnoughCurrencyColor;
 			this.notEnoughCurrencyColor = targetMissingCurrencyColor;
 			// Once set, custom colours stay in use for every later price on this instance.
 			this.useCustomTextColors = true;
