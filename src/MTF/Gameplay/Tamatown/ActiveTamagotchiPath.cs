@@ -123,14 +123,14 @@ namespace Pelsara.MTF.Gameplay.Tamatown
         /// </summary>
         private void EnsureTamagotchiIsInScreen()
         {
-            const float extraPixels = 0.1f;
+            const float extraViewportSlack = 0.1f;
             UnityEngine.Camera camera = Services.CameraController.AspectCamera.Camera;
-            Vector3 myScreenPoint = camera.WorldToViewportPoint(activeTamagotchiPosition.transform.position);
-            if (myScreenPoint.x >= -maxViewportPositionOverflowBeforeWarp - extraPixels && myScreenPoint.x <= maxViewportPositionOverflowBeforeWarp + 1 + extraPixels)
+            Vector3 tamagotchiViewportPoint = camera.WorldToViewportPoint(activeTamagotchiPosition.transform.position);
+            if (tamagotchiViewportPoint.x >= -maxViewportPositionOverflowBeforeWarp - extraViewportSlack && tamagotchiViewportPoint.x <= maxViewportPositionOverflowBeforeWarp + 1 + extraViewportSlack)
                 return;
 
             Vector3 warpPosition;
-            if (myScreenPoint.x < 0)
+            if (tamagotchiViewportPoint.x < 0)
             {
                 warpPosition = GetPositionOnSplineWithViewportXAt(-maxViewportPositionOverflowBeforeWarp);
             }
@@ -156,14 +156,14 @@ namespace Pelsara.MTF.Gameplay.Tamatown
             float bestIndexDistance = 99999;
             for (var i = 0; i < fixedPointsAmount; i++)
             {
-                var screenPoint = camera.WorldToViewportPoint(fixedSplinePositions[i]);
+                var viewportPoint = camera.WorldToViewportPoint(fixedSplinePositions[i]);
 
                 // Skips samples behind or nearly on the camera plane, whose viewport X is
                 // meaningless.
-                if (screenPoint.z < 0.1f)
+                if (viewportPoint.z < 0.1f)
                     continue;
 
-                float absDiff = Mathf.Abs(screenPoint.x - viewportX);
+                float absDiff = Mathf.Abs(viewportPoint.x - viewportX);
                 if (absDiff < bestIndexDistance)
                 {
                     bestIndexDistance = absDiff;
@@ -196,8 +196,8 @@ namespace Pelsara.MTF.Gameplay.Tamatown
                 if (currIter == MAX_ITERS)
                     break;
 
-                var screenPoint = camera.WorldToViewportPoint(worldPoint);
-                diff = screenPoint.x - viewportX;
+                var viewportPoint = camera.WorldToViewportPoint(worldPoint);
+                diff = viewportPoint.x - viewportX;
 
                 // if t is close to the beginning of the spline, then you cannot go behind of it, so we just break
                 if (t <= 0 && diff > 0)
