@@ -20,10 +20,10 @@ namespace Pelsara.MTF.AR
 		public bool IsInScreenFocus()
 		{
 			var camera    = Services.CameraController.CurrentCamera;
-			var posToCam  = camera.WorldToViewportPoint( transform.position );
+			var viewPos   = camera.WorldToViewportPoint( transform.position );
 			// Only the middle 60% of the viewport counts, and points behind the camera (negative
 			// z) are rejected.
-			if (posToCam.x < 0.2f || posToCam.x > 0.8f || posToCam.y < 0.2f || posToCam.y > 0.8f || posToCam.z < 0 )
+			if (viewPos.x < 0.2f || viewPos.x > 0.8f || viewPos.y < 0.2f || viewPos.y > 0.8f || viewPos.z < 0 )
 			{
 				return false;
 			}
