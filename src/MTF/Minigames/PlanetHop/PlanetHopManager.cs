@@ -189,10 +189,10 @@ namespace Pelsara.MTF.Minigames.PlanetHop
 
             cameraSequence = DOTween.Sequence();
 
-            Quaternion lookat = part.transform.rotation;
+            Quaternion cameraRotation = part.transform.rotation;
             Vector3 cameraPosition = part.CameraPosition;
             cameraSequence.Append(cameraPivot.DOMove(cameraPosition, 0.7f).SetEase(Ease.InCubic));
-            cameraSequence.Insert(0.3f, cameraPivot.DORotate(lookat.eulerAngles, 0.5f, RotateMode.Fast).SetEase(Ease.InCubic));
+            cameraSequence.Insert(0.3f, cameraPivot.DORotate(cameraRotation.eulerAngles, 0.5f, RotateMode.Fast).SetEase(Ease.InCubic));
             
             // Cleanup waits for the camera move to finish, so objects are judged against the new
             // view. The oldest part is dropped only while more than two are alive.
