@@ -113,16 +113,16 @@ namespace Pelsara.MTF.UI.MinigameScore
         public override void Setup()
         {
             this.coinDoublerStoreItemGUI.Initialize(StoreItem.CoinDoubler);
-            bool flag = StoreItem.CoinDoubler.IsOwned;
-            this.coinDoublerInactiveGameObject.SetActive(!flag);
-            this.coinDoublerActiveGameObject.SetActive(flag);
+            bool isCoinDoublerOwned = StoreItem.CoinDoubler.IsOwned;
+            this.coinDoublerInactiveGameObject.SetActive(!isCoinDoublerOwned);
+            this.coinDoublerActiveGameObject.SetActive(isCoinDoublerOwned);
 
             MTF.Objectives.MinigameObjective minigameObjective = Services.DailyChallengeService.CurrentObjective;
             // True when there is no challenge, when the challenge is for another minigame, or when
             // it is already complete. These are the same cases in which the challenge row hides
             // itself.
-            bool isChallengeComplete = minigameObjective == null || minigameObjective.MinigameID != SingletonBehaviour<MinigameScoreWindow>.Instance.MinigameID || minigameObjective.IsComplete; 
-            if (!isChallengeComplete)
+            bool isChallengeRowHidden = minigameObjective == null || minigameObjective.MinigameID != SingletonBehaviour<MinigameScoreWindow>.Instance.MinigameID || minigameObjective.IsComplete; 
+            if (!isChallengeRowHidden)
             {
                 this.RectTransform.anchoredPosition = new Vector2(0, this.withChallengePositionY);
                 this.RectTransform.sizeDelta = new Vector2(this.RectTransform.sizeDelta.x, this.withChallengeSizeY);
