@@ -107,8 +107,7 @@ namespace Pelsara.MTF.Gameplay.Food
             {
                 // Built fresh on each read rather than cached, so a changed sheet value shows up
                 // right away.
-                Price skipRequirementCost = Price.Currency(CurrencyID.Diamonds, FoodRecord.SkipRequirementCost);
-                return skipRequirementCost;
+                return Price.Currency(CurrencyID.Diamonds, FoodRecord.SkipRequirementCost);
             }
         }
 
