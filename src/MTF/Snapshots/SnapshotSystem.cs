@@ -61,8 +61,7 @@ namespace Pelsara.MTF.Snapshots {
         /// </summary>
         public static IRendererInstance Acquire() {
             // Spawn a new instance
-            var instance = SimplePool.Spawn(Instance.template, Instance.transform);
-            return instance;
+            return SimplePool.Spawn(Instance.template, Instance.transform);
         }
 
         /// <summary>
