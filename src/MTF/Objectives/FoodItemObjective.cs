@@ -50,8 +50,7 @@ namespace Pelsara.MTF.Objectives
 				// A set food item takes precedence over the category when building the text.
 				if (foodItem != null)
 				{
-					 LocalizationKey localizationKey = LocalizationKeys.CareerPathsFoodItemEaten;
-					 return localizationKey.FormatLocalized(foodItem.DisplayName);
+					 return LocalizationKeys.CareerPathsFoodItemEaten.FormatLocalized(foodItem.DisplayName);
 				}
 				else
 				{
