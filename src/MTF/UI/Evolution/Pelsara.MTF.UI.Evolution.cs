@@ -382,9 +382,8 @@ namespace Pelsara.MTF.UI.Evolution
 			// (capsRadius, 0).
 			float angle = 360f * value;
 			UnityEngine.Vector3 newPosition = cap.transform.localPosition;
-			// 0.017453292 converts degrees to radians.
-			newPosition.x = this.capsRadius * UnityEngine.Mathf.Sin(angle * 0.017453292f);
-			newPosition.y = this.capsRadius * UnityEngine.Mathf.Cos(angle * 0.017453292f);
+			newPosition.x = this.capsRadius * UnityEngine.Mathf.Sin(angle * UnityEngine.Mathf.Deg2Rad);
+			newPosition.y = this.capsRadius * UnityEngine.Mathf.Cos(angle * UnityEngine.Mathf.Deg2Rad);
 			cap.transform.localPosition = newPosition;
 		}
 	}
