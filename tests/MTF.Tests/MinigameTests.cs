@@ -213,7 +213,7 @@ namespace MTF.Tests
             EngineLoop.Run(8f);
             Assert.Equal(PianoTilesManager.MinigameState.Finished, manager.minigameState);
             Assert.Equal(MinigameSettingsSheet.PianoTiles.ScorePerTileClear, manager.Score);
-            int payout = Payout(0, manager.Score, MinigameSettingsSheet.PlanetHop.CoinPerScore);
+            int payout = Payout(0, manager.Score, MinigameSettingsSheet.PianoTiles.CoinPerScore);
             Assert.Equal(payout, manager.Coins);
             Assert.Equal(coins + payout, CurrencyID.Coins.PlayerAmount.Value);
         }
@@ -302,7 +302,7 @@ namespace MTF.Tests
             manager.TryToEndGame();
             Events.Game.Player.OnXPAdded -= onXP;
 
-            int payout = Payout(3, 95, MinigameSettingsSheet.PlanetHop.CoinPerScore);
+            int payout = Payout(3, 95, MinigameSettingsSheet.PianoTiles.CoinPerScore);
             Assert.Equal(payout, manager.Coins);
             Assert.Equal(payout, coinsWhenFinished);
             Assert.Equal(coins + payout, CurrencyID.Coins.PlayerAmount.Value);
