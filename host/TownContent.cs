@@ -220,7 +220,7 @@ namespace Host
             var location = place.AddComponent<MemorableMomentLocation>();
             Set(location, "memorableMomentLocationID", (MemorableMomentLocationID)EnumItemNamed(typeof(MemorableMomentLocationID), id));
             Set(location, "environmentButton", Child(place, "Button", new Vector3(0f, 0.5f, 0f)).AddComponent<EnvironmentButton>());
-            Set(location, "camera", Child(place, "Camera", new Vector3(0f, 2f, -5f)).AddComponent<MemorableMomentCamera>());
+            Set(location, "camera", Child(place, "Camera", new Vector3(0f, 2f, -9f)).AddComponent<MemorableMomentCamera>());
         }
 
         private static void Reporter(GameObject gameObject, LocationID id)
