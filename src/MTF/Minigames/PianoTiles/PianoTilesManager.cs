@@ -354,9 +354,9 @@ namespace Pelsara.MTF.Minigames.PianoTiles
 
 			if (!forceNoCoin && !bonusTile)
 			{
-				// A coin needs the cooldown to be past its limit and a random roll at or above
-				// ChanceForCoin, so a higher setting makes coins rarer.
-				if (currentCoinCooldown > coinCooldown && UnityEngine.Random.value >= MinigameSettingsSheet.PianoTiles.ChanceForCoin)
+				// A coin needs the cooldown to be past its limit and a random roll below
+				// ChanceForCoin, so a higher setting makes coins more frequent.
+				if (currentCoinCooldown > coinCooldown && UnityEngine.Random.value < MinigameSettingsSheet.PianoTiles.ChanceForCoin)
 				{
 					coins = 1;
 					currentCoinCooldown = 0;
