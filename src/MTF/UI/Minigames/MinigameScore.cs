@@ -129,9 +129,9 @@ namespace Pelsara.MTF.UI.Minigames
 			AlertWindow.Instance.ShowQuestion(LocalizationKeys.MinigameQuitPopupTitle.Localized, LocalizationKeys.MinigameQuitPopupMessage.Localized,
 				() =>
 				{
-					// Resumes after navigating back so the manager is not left paused.
-					Services.WindowService.NavigateBack();
+					// Resumes before navigating back, whose hide unsubscribes the manager from this event.
 					onGamePausedEvent.Dispatch(false);
+					Services.WindowService.NavigateBack();
 				},
 				() =>
 				{
