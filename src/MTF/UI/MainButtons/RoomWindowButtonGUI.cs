@@ -61,6 +61,7 @@ namespace Pelsara.MTF.UI.MainButtons
             
             if (roomWindowID != null && roomWindowID.ShowAfterTutorial != null)
             {
+                roomWindowID.ShowAfterTutorial.OnCompleteEvent -= OnTutorialComplete;
                 roomWindowID.ShowAfterTutorial.OnCompleteEvent += OnTutorialComplete;
             }
         }
