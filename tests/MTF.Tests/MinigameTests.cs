@@ -219,6 +219,40 @@ namespace MTF.Tests
         }
 
         [Fact]
+        public void PianoTilesRowsPastTheCoinCooldownCarryACoinAtTheirChance()
+        {
+            // With a chance of 1 every row past the cooldown carries a coin.
+            MinigameSettingsRecord record = MinigameSettingsSheet.Instance[0];
+            float chance = MinigameSettingsSheet.PianoTiles.ChanceForCoin;
+            Set(record, "pianoTilesChanceForCoin", 1f);
+            try
+            {
+                PianoTilesManager manager = PianoTiles();
+                // Every note tapped for 5 s, as the rows come in.
+                for (int frame = 0; frame < 150; frame++)
+                {
+                    PianoTilesTile note = manager.GetFirstUnclearedTile();
+                    if (note != null)
+                    {
+                        PointerInput.Tap(note.gameObject);
+                    }
+                    EngineLoop.Step(1f / 30f);
+                }
+                Assert.Equal(PianoTilesManager.MinigameState.Playing, manager.minigameState);
+
+                PianoTilesTile coinTile = Array.Find(UnityEngine.Object.FindObjectsOfType<PianoTilesTile>(), tile =>
+                    tile.gameObject.activeInHierarchy && typeof(PianoTilesTile).GetField("tileType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tile).ToString() == "Coin");
+                Assert.NotNull(coinTile);
+                PointerInput.Tap(coinTile.gameObject);
+                Assert.True(manager.Coins > 0);
+            }
+            finally
+            {
+                Set(record, "pianoTilesChanceForCoin", chance);
+            }
+        }
+
+        [Fact]
         public void PlanetHopLandsOnTheNextPlanetAndDiesOffScreen()
         {
             GameObject Part(string name, Vector3 planetPosition) => Prefab("Tests/PlanetHop/" + name, () =>
@@ -374,9 +408,12 @@ namespace MTF.Tests
             Assert.Same(WindowID.MinigameWindowIDs.PianoTiles.Window, Services.WindowService.FocussedWindow);
             Assert.Equal(PianoTilesManager.MinigameState.Playing, PianoTilesManager.Instance.minigameState);
 
+            PianoTilesManager manager = PianoTilesManager.Instance;
             CareTutorialsTests.Play(Close, "seconds 1", "tap TamagotchiWindowManager/Alert/confirmButtonSubPrefab/IconGenericButton", "seconds 3");
             Assert.Same(WindowID.Arcade.Window, Services.WindowService.FocussedWindow);
             Assert.Equal(coins, CurrencyID.Coins.PlayerAmount.Value);
+            // Yes resumed the game before leaving it, so it is not left paused.
+            Assert.Equal(PianoTilesManager.MinigameState.Playing, manager.minigameState);
         }
 
         [Fact]
